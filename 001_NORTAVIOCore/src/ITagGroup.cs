@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using LORNEBEX;
+using LORNEBEX.TagHandler;
+
+using NORTAVIO.Core.TagHandler;
+
+namespace NORTAVIO.Core
+{
+	/// <summary>
+	/// Wraps the reader's tag functions and keeps one handler per tag, keyed by UID text. Inventory
+	/// and Select both rebuild this map, so references from earlier calls can go stale.
+	/// </summary>
+	public sealed class ITagGroup
+	{
+
+		private LORNEBEX.NortavioIscReader m_Reader;
+		/// <summary>
+		/// Returned directly by Inventory and GetTagList, so callers share this instance, and the
+		/// next Inventory clears what they hold.
+		/// </summary>
+		private Dictionary<string, TH_Base> m_mapTagHandler = new Dictionary<string, TH_Base>();
+
+
+		/*!
+	\brief Constructor.
+
+	Internal use only!
+	Do not use this member in application software.
+	*/
+		internal ITagGroup(LORNEBEX.NortavioIscReader reader)
+		{
+			this.m_Reader = reader;
+		}
+
+		/// <summary>
+		/// Sends an tag inventory command to the reader, returns the tag hanlder list of tags in the antenna fields. 
+		/// The returned list of tag handlers differ by inventory type. Full, quickAcrive, quickPassive, etc.
+		/// </summary>
+		/// <param name="all">Defines if session 2 shall be used. <c>false</c> only session 1 -> faster. <c>true</c> session 1 and session 2.</param>
+		/// <param name="mode">Selects the inventory type. Full, quickAcrive, quickPassive, etc.</param>
+		/// <param name="antennas">Defines the antennas to be used. For example <c>0x00</c> all antennas, <c>0x01</c> antenna 1 only.</param>
+		/// <returns>A <c>Dictionary</c> with the <c>TH_Base</c> objects.</returns>
+		/// <exception cref="FeException">If a library or reader error occurs.</exception>
+		public Dictionary<string, TH_Base> Inventory(bool all, byte mode, byte antennas)
+		{
+			LORNEBEX.TagHandler.NortavioIscTagHandler th = null;
+
+			// The map is cleared before the reader is asked, so if the inventory throws, the list
+			// stays empty rather than keeping the previous result.
+			m_mapTagHandler.Clear();
+
+			try
+			{
+				// Each library handler is wrapped again. A UID that appears twice would make
+				// Dictionary.Add throw an ArgumentException, which the catch clauses below do not
+				// convert.
+				foreach (KeyValuePair<string, LORNEBEX.TagHandler.NortavioIscTagHandler> pair in m_Reader.TagInventory(all, mode, antennas))
+				{
+					th = pair.Value;
+					// Null entries from the library are skipped, so the map may hold fewer entries
+					// than the inventory reported.
+					if (th != null)
+					{
+						AddNewTagHandler(th);
+					}
+				}
+			}
+			catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
+			catch (LORNEBEX.FePortDriverException ex) { throw new FeException(ex); }
+			catch (LORNEBEX.FeReaderDriverException ex) { throw new FeException(ex); }
+
+			return m_mapTagHandler;
+		}
+
+		/// <summary>
+		/// Selects a tag using its UID.
+		/// </summary>
+		/// <param name="tagHandler">Needed to initialize the tag handler object to be returned.</param>
+		/// <param name="tagDriver">Device number of the RF port where the tag is in the RF field.</param>
+		/// <returns>A <c>TH_Base</c> object.</returns>
+		/// <exception cref="FeException">If a library or reader error occurs.</exception>
+		public TH_Base Select(TH_Base tagHandler, uint tagDriver)
+		{
+			TH_Base th = null;
+
+			try
+			{
+				NortavioIscTagHandler thRead;
+				// The select is sent first, so if the reader rejects it the old entry stays in the
+				// map.
+				thRead = m_Reader.TagSelect(tagHandler.GetTagHandlerImpl(), tagDriver);
+				// The old wrapper is removed by its own IDD, and the new one is added under the
+				// UID returned by the select. If these keys differ, the old key disappears and the
+				// new key is added.
+				m_mapTagHandler.Remove(tagHandler.GetIDD());
+				th = CreateTagHandler(thRead);
+
+				// Add throws if another entry already uses this UID under a different IDD.
+				m_mapTagHandler.Add(thRead.GetUid(), th);
+			}
+			catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
+			catch (LORNEBEX.FePortDriverException ex) { throw new FeException(ex); }
+			catch (LORNEBEX.FeReaderDriverException ex) { throw new FeException(ex); }
+
+			return th;
+		}
+
+		/// <summary>
+		/// Returns the tag handler list of tags selected (when multi tag select presetting was activated) or read before with <c>ITagGroup.Inventory()</c>.
+		/// Use <c>ITagGroup.Inventory()</c> to get the most current list of detected tag handlers.
+		/// </summary>
+		/// <returns>A <c>Dictionary</c> with the <c>TH_Base</c> objects.</returns>
+		public Dictionary<string, TH_Base> GetTagList()
+		{
+			return m_mapTagHandler;
+		}
+
+		/// <summary>
+		/// Returns the tag handler for this IDD.
+		/// </summary>
+		/// <param name="IDD">Uid in text form</param>
+		/// <returns>A <c>TH_Base</c> object.</returns>
+		public TH_Base GetTagHandler(string IDD)
+		{
+			TH_Base th = null;
+
+			// A missing key returns null instead of throwing. TryGetValue alone would give the
+			// same result.
+			if (m_mapTagHandler.ContainsKey(IDD))
+			{
+				m_mapTagHandler.TryGetValue(IDD, out th);
+				return th;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Returns the tag handler of the tag which is currently selected.
+		/// The internal list (TAB_Actualized section) is checked.
+		/// </summary>
+		/// <returns>A <c>TH_Base</c> object.</returns>
+		public TH_Base GetSelectedTagHandler()
+		{
+			string uid = "";
+			try
+			{
+				// Looks up the table entry the reader flagged as selected. A negative index means
+				// nothing is currently marked.
+				int index = m_Reader.FindTableIndex((byte)0, (byte)2, 0x80000002L, true);
+				// no actualized data found
+				if (index < 0)
+					return null;
+				m_Reader.GetTableData(index, (byte)2, 0x08000002L, out uid);
+
+				// A UID found in the table but never wrapped by this group gives null, so an
+				// Inventory or Select through this group must come first.
+				if (!m_mapTagHandler.ContainsKey(uid))
+					return null;
+				TH_Base th = null;
+
+				m_mapTagHandler.TryGetValue(uid, out th);
+				// Re-checks that the stored handler still has this UID before its table item is
+				// marked as selected again.
+				if (th != null && th.GetIDD().Equals(uid))
+				{
+					((LORNEBEX.NortavioTableItem)th.GetTagHandlerImpl().GetTabItem()).SetData(0x80000002L, true);
+					return th;
+				}
+			}
+			catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
+
+			return null;
+		}
+
+		/// <summary>
+		/// Creates an not addressed tag handler object.
+		/// </summary>
+		/// <param name="tagHandlerType">Type of the tag handler.</param>
+		/// <returns>A <c>TH_Base</c> object.</returns>
+		public TH_Base CreateNonAddressedTagHandler(uint tagHandlerType)
+		{
+			try
+			{
+				// The handler is not added to the map because it has no UID to key it by.
+				LORNEBEX.TagHandler.NortavioIscTagHandler th = m_Reader.CreateNonAddressedTagHandler(tagHandlerType);
+
+				return CreateTagHandler(th);
+			}
+			catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
+
+		}
+
+		private void AddNewTagHandler(LORNEBEX.TagHandler.NortavioIscTagHandler th)
+		{
+			TH_Base tH = CreateTagHandler(th);
+			m_mapTagHandler.Add(th.GetUid(), tH);
+		}
+
+		/// <summary>
+		/// Maps the library's type code to the matching wrapper. Code 1 and every unlisted code
+		/// fall back to TH_Base, so a new chip type still gets a usable generic handler. Each cast
+		/// relies on the library having created the subclass that matches the code it reports.
+		/// </summary>
+		private TH_Base CreateTagHandler(LORNEBEX.TagHandler.NortavioIscTagHandler th)
+		{
+
+			uint driverType = th.GetTagHandlerType();
+
+			switch (driverType)
+			{
+				case 1:
+					return new TH_Base(th);
+				case 0xE0000000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693 thISO15693 = (NortavioIscTagHandler_ISO15693)th;
+					return new TH_ISO15693(thISO15693);
+				case 10:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_EPC_Class1_Gen2 thEpc = (NortavioIscTagHandler_EPC_Class1_Gen2)th;
+					return new TH_EPC_Class1_Gen2(thEpc);
+				case 20:
+					NortavioIscTagHandler_ISO14443 thISO14443 = (NortavioIscTagHandler_ISO14443)th;
+					return new TH_ISO14443(thISO14443);
+				case 30:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2 thISO14443_2 = (NortavioIscTagHandler_ISO14443_2)th;
+					return new TH_ISO14443_2(thISO14443_2);
+				case 40:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3 thISO14443_3 = (NortavioIscTagHandler_ISO14443_3)th;
+					return new TH_ISO14443_3(thISO14443_3);
+				case 50:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4 thISO14443_4 = (NortavioIscTagHandler_ISO14443_4)th;
+					return new TH_ISO14443_4(thISO14443_4);
+				case 31:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_Innovision_Jewel thISO14443_2_Innovision_Jewel = (NortavioIscTagHandler_ISO14443_2_Innovision_Jewel)th;
+					return new TH_ISO14443_2_Innovision_Jewel(thISO14443_2_Innovision_Jewel);
+				case 32:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SR176 thISO14443_2_STM_SR176 = (NortavioIscTagHandler_ISO14443_2_STM_SR176)th;
+					return new TH_ISO14443_2_STM_SR176(thISO14443_2_STM_SR176);
+				case 33:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SRIxxx thISO14443_2_STM_SRIxxx = (NortavioIscTagHandler_ISO14443_2_STM_SRIxxx)th;
+					return new TH_ISO14443_2_STM_SRIxxx(thISO14443_2_STM_SRIxxx);
+				case 47:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_ASK_CTx thISO14443_3_ASK_CTx = (NortavioIscTagHandler_ISO14443_3_ASK_CTx)th;
+					return new TH_ISO14443_3_ASK_CTx(thISO14443_3_ASK_CTx);
+				case 41:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_Infineon_my_d thISO14443_3_Infineon_my_d = (NortavioIscTagHandler_ISO14443_3_Infineon_my_d)th;
+					return new TH_ISO14443_3_Infineon_my_d(thISO14443_3_Infineon_my_d);
+				case 42:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_Infineon_my_d_move thISO14443_3_Infineon_my_d_move = (NortavioIscTagHandler_ISO14443_3_Infineon_my_d_move)th;
+					return new TH_ISO14443_3_Infineon_my_d_move(thISO14443_3_Infineon_my_d_move);
+				case 43:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_MIFARE_Classic thISO14443_3_MIFARE_Classic = (NortavioIscTagHandler_ISO14443_3_MIFARE_Classic)th;
+					return new TH_ISO14443_3_MIFARE_Classic(thISO14443_3_MIFARE_Classic);
+				case 45:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL1 thISO14443_3_MIFARE_Plus_SL1 = (NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL1)th;
+					return new TH_ISO14443_3_MIFARE_Plus_SL1(thISO14443_3_MIFARE_Plus_SL1);
+				case 46:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL2 thISO14443_3_MIFARE_Plus_SL2 = (NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL2)th;
+					return new TH_ISO14443_3_MIFARE_Plus_SL2(thISO14443_3_MIFARE_Plus_SL2);
+				case 44:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_MIFARE_Ultralight thISO14443_3_MIFARE_Ultralight = (NortavioIscTagHandler_ISO14443_3_MIFARE_Ultralight)th;
+					return new TH_ISO14443_3_MIFARE_Ultralight(thISO14443_3_MIFARE_Ultralight);
+				case 51:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire thISO14443_4_MIFARE_DESFire = (NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire)th;
+					return new TH_ISO14443_4_MIFARE_DESFire(thISO14443_4_MIFARE_DESFire);
+				case 52:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL1 thISO14443_4_MIFARE_Plus_SL1 = (NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL1)th;
+					return new TH_ISO14443_4_MIFARE_Plus_SL1(thISO14443_4_MIFARE_Plus_SL1);
+				case 53:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL2 thISO14443_4_MIFARE_Plus_SL2 = (NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL2)th;
+					return new TH_ISO14443_4_MIFARE_Plus_SL2(thISO14443_4_MIFARE_Plus_SL2);
+				case 54:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL3 thISO14443_4_MIFARE_Plus_SL3 = (NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL3)th;
+					return new TH_ISO14443_4_MIFARE_Plus_SL3(thISO14443_4_MIFARE_Plus_SL3);
+				case 21:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_Innovatron thISO14443_Innovatron = (NortavioIscTagHandler_ISO14443_Innovatron)th;
+					return new TH_ISO14443_Innovatron(thISO14443_Innovatron);
+				case 0xE005FFFF:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Infineon_my_d thISO15693_Infineon_my_d = (NortavioIscTagHandler_ISO15693_Infineon_my_d)th;
+					return new TH_ISO15693_Infineon_my_d(thISO15693_Infineon_my_d);
+
+				case 0xE0160000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_EM thISO15693_EM = (NortavioIscTagHandler_ISO15693_EM)th;
+					return new TH_ISO15693_EM(thISO15693_EM);
+				case 0xE0160004:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_EM_4034 thISO15693_EM_4034 = (NortavioIscTagHandler_ISO15693_EM_4034)th;
+					return new TH_ISO15693_EM_4034(thISO15693_EM_4034);
+				case 0xE0080000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Fujitsu thISO15693_Fujitsu = (NortavioIscTagHandler_ISO15693_Fujitsu)th;
+					return new TH_ISO15693_Fujitsu(thISO15693_Fujitsu);
+				case 0xE0080001:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Fujitsu_MB89R1xx thISO15693_Fujitsu_MB89R1xx = (NortavioIscTagHandler_ISO15693_Fujitsu_MB89R1xx)th;
+					return new TH_ISO15693_Fujitsu_MB89R1xx(thISO15693_Fujitsu_MB89R1xx);
+				case 0xE0050000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Infineon thISO15693_Infineon = (NortavioIscTagHandler_ISO15693_Infineon)th;
+					return new TH_ISO15693_Infineon(thISO15693_Infineon);
+				case 0xE0040000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP thISO15693_NXP = (NortavioIscTagHandler_ISO15693_NXP)th;
+					return new TH_ISO15693_NXP(thISO15693_NXP);
+				case 0xE0040118:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_DNA thISO15693_NXP_ICODE_DNA = (NortavioIscTagHandler_ISO15693_NXP_ICODE_DNA)th;
+					return new TH_ISO15693_NXP_ICODE_DNA(thISO15693_NXP_ICODE_DNA);
+				case 0xE0040100:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI thISO15693_NXP_ICODE_SLI = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI)th;
+					return new TH_ISO15693_NXP_ICODE_SLI(thISO15693_NXP_ICODE_SLI);
+				case 0xE0040300:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_L thISO15693_NXP_ICODE_SLI_L = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_L)th;
+					return new TH_ISO15693_NXP_ICODE_SLI_L(thISO15693_NXP_ICODE_SLI_L);
+				case 0xE0040200:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_S thISO15693_NXP_ICODE_SLI_S = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_S)th;
+					return new TH_ISO15693_NXP_ICODE_SLI_S(thISO15693_NXP_ICODE_SLI_S);
+				case 0xE0040110:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX thISO15693_NXP_ICODE_SLIX = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX)th;
+					return new TH_ISO15693_NXP_ICODE_SLIX(thISO15693_NXP_ICODE_SLIX);
+				case 0xE0040310:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_L thISO15693_NXP_ICODE_SLIX_L = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_L)th;
+					return new TH_ISO15693_NXP_ICODE_SLIX_L(thISO15693_NXP_ICODE_SLIX_L);
+				case 0xE0040210:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_S thISO15693_NXP_ICODE_SLIX_S = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_S)th;
+					return new TH_ISO15693_NXP_ICODE_SLIX_S(thISO15693_NXP_ICODE_SLIX_S);
+				case 0xE0040108:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2 thISO15693_NXP_ICODE_SLIX2 = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2)th;
+					return new TH_ISO15693_NXP_ICODE_SLIX2(thISO15693_NXP_ICODE_SLIX2);
+				case 0xE0020000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM thISO15693_STM = (NortavioIscTagHandler_ISO15693_STM)th;
+					return new TH_ISO15693_STM(thISO15693_STM);
+				case 0xE0022000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRI2K thISO15693_STM_LRI2K = (NortavioIscTagHandler_ISO15693_STM_LRI2K)th;
+					return new TH_ISO15693_STM_LRI2K(thISO15693_STM_LRI2K);
+				case 0xE0020280:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRIS2K thISO15693_STM_LRIS2K = (NortavioIscTagHandler_ISO15693_STM_LRIS2K)th;
+					return new TH_ISO15693_STM_LRIS2K(thISO15693_STM_LRIS2K);
+				case 0xE00202C0:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_M24LR64R thISO15693_STM_M24LR64R = (NortavioIscTagHandler_ISO15693_STM_M24LR64R)th;
+					return new TH_ISO15693_STM_M24LR64R(thISO15693_STM_M24LR64R);
+				case 0xE0022400:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_ST25DVxxK thISO15693_STM_ST25DVxxK = (NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)th;
+					return new TH_ISO15693_STM_ST25DVxxK(thISO15693_STM_ST25DVxxK);
+				case 0xE0070000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI thISO15693_TI = (NortavioIscTagHandler_ISO15693_TI)th;
+					return new TH_ISO15693_TI(thISO15693_TI);
+				case 0xE0078000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Plus thISO15693_TI_Tag_it_HFI_Plus = (NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Plus)th;
+					return new TH_ISO15693_TI_Tag_it_HFI_Plus(thISO15693_TI_Tag_it_HFI_Plus);
+				case 0xE007E000:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Pro thISO15693_TI_Tag_it_HFI_Pro = (NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Pro)th;
+					return new TH_ISO15693_TI_Tag_it_HFI_Pro(thISO15693_TI_Tag_it_HFI_Pro);
+				case 100:
+					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO18000_3M3 thISO18000_3M3 = (NortavioIscTagHandler_ISO18000_3M3)th;
+					return new TH_ISO18000_3M3(thISO18000_3M3);
+
+				default:
+					return new TH_Base(th);
+			}
+		}
+
+
+
+
+	}
+}
