@@ -6,7 +6,6 @@ using NORTAVIO.Core.TagHandler;
 namespace NORTAVIO.Core
 {
     using Utility;
-    using Reader;
 
     /// <summary>
     /// Receives each inventory result: an error code and the tags found, keyed by string.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LORNEBEX.Com;
 using System.Reflection;
 using System.Security;
 using LORNEBEX.TagHandler;

@@ -12,6 +12,10 @@ namespace LORNEBEX
 	///</summary>
 	public partial class NortavioIscReader
 	{
+		public const int ERRCODE_UNKNOWN_TAGHANDLERTYPE = -155;
+		public const int ERRCODE_COMBINATION_NO_SUPPORTED = -156;
+		public const int ERRCODE_UNSUPPORTED_MFRCODE_OR_TAGHANDLER_TYPE = -106;
+
 		#region protocol definitions
 		/// <summary>
 		/// <para>

@@ -38,13 +38,13 @@ namespace LORNEBEX
             int x = 0, status = 0;
             // The item's identifier selects the table it is written to. The caller's array index
             // plays no part in that choice.
-            if (item.GetIdentifier().Equals(NortavioBrmTableItem.BRM_TableItem_Id))
+            if (item.GetIdentifier().Equals(NortavioBrmTableItem.identifier))
             {
                 // BRM entries can only be read here. Writing one always throws.
                 logger.Trace(NORTAVIO_Logger_MC.NORTAVIO_TRACE_EXCEPTION, GetType() + "." + MethodBase.GetCurrentMethod().Name + " - BRM-Table is unsupported");
                 ExecuteNortavioException(NORTAVIO_Error_MC.NORTAVIO_ERROR_LORNEBEX_OPERATION_UNSUPPORTED, "SetTableItem");
             }
-            else if (item.GetIdentifier().Equals(NortavioIsoTableItem.ISO_TableItem_Id))
+            else if (item.GetIdentifier().Equals(NortavioIsoTableItem.identifier))
             {
                 // The fields are written one at a time in this fixed order. If a call fails, the
                 // fields before it stay written in the reader table, so an entry can be left
@@ -300,12 +300,12 @@ namespace LORNEBEX
 
             // The first element decides the table for the whole array. The later elements are
             // checked one by one inside SetTableItem as they are written.
-            if (table[0].GetIdentifier().Equals(NortavioBrmTableItem.BRM_TableItem_Id))
+            if (table[0].GetIdentifier().Equals(NortavioBrmTableItem.identifier))
             {
                 ExecuteNortavioException(NORTAVIO_Error_MC.NORTAVIO_ERROR_LORNEBEX_OPERATION_UNSUPPORTED, "SetTable");
                 return;
             }
-            else if (table[0].GetIdentifier().Equals(NortavioIsoTableItem.ISO_TableItem_Id))
+            else if (table[0].GetIdentifier().Equals(NortavioIsoTableItem.identifier))
             {
                 // Entries are written at indexes 0 to length-1 in array order. After the loop x
                 // equals the array length, and that becomes the table's used length. For example,

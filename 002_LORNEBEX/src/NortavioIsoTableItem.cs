@@ -4395,10 +4395,10 @@ namespace LORNEBEX
                     // UNKNOWN_TAG_HANDLER. Otherwise a new generic helper replaces it.
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler.UNKNOWN_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_BASIC)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler(this.iscReader, 
-                                                           LORNEBEX.TagHandler.NortavioIscTagHandler.UNKNOWN_TAG_HANDLER,
+                                                           LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_BASIC,
                                                            this);
                         }
                         else 
@@ -4409,7 +4409,7 @@ namespace LORNEBEX
                     else 
                     {
                         tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler(this.iscReader, 
-                                                       LORNEBEX.TagHandler.NortavioIscTagHandler.UNKNOWN_TAG_HANDLER,
+                                                       LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_BASIC,
                                                        this);
                     }
                     break;
@@ -4427,7 +4427,7 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443.ISO14443_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443.TYPE_ISO14443)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443(this.iscReader, this);
                         }
@@ -4446,7 +4446,7 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_Innovision_Jewel.ISO14443_INNOIVISON_JEWEL_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_Innovision_Jewel.TYPE_ISO14443_2_INNOVISION_JEWEL)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_Innovision_Jewel(this.iscReader, this);
                         }
@@ -4465,7 +4465,7 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_Innovatron.ISO14443_INNOVATRON_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_Innovatron.TYPE_ISO14443_INNOVATRON)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_Innovatron(this.iscReader, this);
                         }
@@ -4484,7 +4484,7 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_ASK_CTx.ISO14443_3_ASK_CTx_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_ASK_CTx.TYPE_ISO14443_3_ASK_CTX)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_ASK_CTx(this.iscReader, this);
                         }
@@ -4503,7 +4503,7 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO18000_3M3.ISO18000_3M3_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO18000_3M3.TYPE_ISO18000_3M3)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO18000_3M3(this.iscReader, this);
                         }
@@ -4522,7 +4522,7 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_EPC_Class1_Gen2.EPC_CLASS1_GEN2_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_EPC_Class1_Gen2.TYPE_EPC_CLASS1_GEN2)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_EPC_Class1_Gen2(this.iscReader, this);
                         }
@@ -4541,7 +4541,7 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SR176.ISO14443A_STM_SR176_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SR176.TYPE_ISO14443_2_STM_SR176)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SR176(this.iscReader, this);
                         }
@@ -4560,7 +4560,7 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SRIxxx.ISO14443_STM_SRIxxx_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SRIxxx.TYPE_ISO14443_2_STM_SRIxxx)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SRIxxx(this.iscReader, this);
                         }
@@ -4587,10 +4587,10 @@ namespace LORNEBEX
                 {
                     if(tagHandler != null)
                     {
-                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler.UNKNOWN_TAG_HANDLER)
+                        if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_BASIC)
                         {
                             tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler(this.iscReader, 
-                                                           LORNEBEX.TagHandler.NortavioIscTagHandler.UNKNOWN_TAG_HANDLER,
+                                                           LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_BASIC,
                                                            this);
                         }
                         else 
@@ -4601,7 +4601,7 @@ namespace LORNEBEX
                     else 
                     {
                         tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler(this.iscReader, 
-                                                       LORNEBEX.TagHandler.NortavioIscTagHandler.UNKNOWN_TAG_HANDLER,
+                                                       LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_BASIC,
                                                        this);
                     }
                     break;

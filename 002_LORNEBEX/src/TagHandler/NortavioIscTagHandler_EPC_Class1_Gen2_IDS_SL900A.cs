@@ -1,4 +1,3 @@
-using LORNEBEX.NativeCore;
 
 namespace LORNEBEX.TagHandler
 {

@@ -1,5 +1,4 @@
 using System;
-using LORNEBEX.NORTAVIO.NortavioIscCoreLib;
 
 namespace LORNEBEX.TagHandler
 {

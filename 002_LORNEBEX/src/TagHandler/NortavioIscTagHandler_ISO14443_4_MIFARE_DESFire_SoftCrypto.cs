@@ -1,4 +1,3 @@
-using LORNEBEX.MarshalMgd;
 
 namespace LORNEBEX.TagHandler
 {

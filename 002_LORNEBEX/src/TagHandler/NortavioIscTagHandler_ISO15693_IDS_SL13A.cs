@@ -1,4 +1,3 @@
-using LORNEBEX.Base;
 
 namespace LORNEBEX.TagHandler
 {

@@ -1,7 +1,5 @@
 using System;
-using LORNEBEX.NORTAVIO.Exceptions;
 
-using LORNEBEX.Iso;
 
 namespace LORNEBEX.TagHandler
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using LORNEBEX.Iso;
 
 namespace LORNEBEX.TagHandler
 {

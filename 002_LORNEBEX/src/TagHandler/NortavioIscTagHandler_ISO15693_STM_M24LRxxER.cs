@@ -102,7 +102,7 @@ namespace LORNEBEX.TagHandler
 			// error code read back; on any other failure ISOErrorCode stays 0 and Data stays 0.
 			status = iscReader.SendProtocol(0xB1);
 
-			if (status == LORNEBEX.NORTAVIO.NORTAVIO_OK)
+			if (status == Nortavio.OK)
 				iscReader.GetData("03 10 13 29 01 00 00", out Data);
 			else
 			if (status == 0x95)
@@ -224,7 +224,7 @@ namespace LORNEBEX.TagHandler
 			// than the returned byte.
 			status = iscReader.SendProtocol(0xB1);
 
-			if (status == LORNEBEX.NORTAVIO.NORTAVIO_OK)
+			if (status == Nortavio.OK)
 				iscReader.GetData("03 10 13 29 01 00 00", out Data);
 			else
 			if (status == 0x95)

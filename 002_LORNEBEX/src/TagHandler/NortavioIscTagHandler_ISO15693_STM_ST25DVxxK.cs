@@ -141,7 +141,7 @@ namespace LORNEBEX.TagHandler
 				ISOErrorCode = rspData[0];
 				return status;
 			}
-			else if (status != LORNEBEX.NORTAVIO.NORTAVIO_OK)
+			else if (status != Nortavio.OK)
 				return status;
 			// A config read must return exactly one register byte; any other length is reported as
 			// -160 and regVal stays 0.
@@ -149,7 +149,7 @@ namespace LORNEBEX.TagHandler
 				return -160;
 			regVal = rspData[0];
 
-			return LORNEBEX.NORTAVIO.NORTAVIO_OK;
+			return Nortavio.OK;
 		}
 		public int WriteCfg(byte ptrAdr, byte regVal)
 		{
@@ -326,7 +326,7 @@ namespace LORNEBEX.TagHandler
 				ISOErrorCode = rspData[0];
 				return status;
 			}
-			else if (status != LORNEBEX.NORTAVIO.NORTAVIO_OK)
+			else if (status != Nortavio.OK)
 				return status;
 
 			// The status reply must be exactly one byte, which is taken as the message length.
@@ -335,7 +335,7 @@ namespace LORNEBEX.TagHandler
 
 			msgLen = rspData[0];
 
-			return LORNEBEX.NORTAVIO.NORTAVIO_OK;
+			return Nortavio.OK;
 		}
 		public int ReadMBMsg(byte MBPointer, uint msgLen, out byte[] msg)
 		{
@@ -363,9 +363,9 @@ namespace LORNEBEX.TagHandler
 				if (tabItem.uid.Length != NORTAVIO_ISO15693_ST25_UID_LEN)
 					return -106;
 				reqData[reqDataLen++] = 0x01;					// flags: addressed mode
-				for (byte i = 0; i < NORTAVIO_ISO15693_ST25_UID_LEN; i++)			// UID_tag is the id of the tag to be accesssed
+				for (byte j = 0; j < NORTAVIO_ISO15693_ST25_UID_LEN; j++)			// UID_tag is the id of the tag to be accesssed
 				{
-					reqData[reqDataLen++] = tabItem.uid[i];
+					reqData[reqDataLen++] = tabItem.uid[j];
 				}
 			}
 
@@ -381,7 +381,7 @@ namespace LORNEBEX.TagHandler
 				ISOErrorCode = rspData[0];
 				return status;
 			}
-			else if (status != LORNEBEX.NORTAVIO.NORTAVIO_OK)
+			else if (status != Nortavio.OK)
 				return status;
 
 			if (rspDataLen[0] == 0)
@@ -402,7 +402,7 @@ namespace LORNEBEX.TagHandler
 				msg[i] = rspData[i + 1];
 			}
 
-			return LORNEBEX.NORTAVIO.NORTAVIO_OK;
+			return Nortavio.OK;
 		}
 		public int ReadDynCfg(byte ptrAdr, out byte regVal)
 		{
@@ -443,7 +443,7 @@ namespace LORNEBEX.TagHandler
 				ISOErrorCode = rspData[0];
 				return status;
 			}
-			else if (status != LORNEBEX.NORTAVIO.NORTAVIO_OK)
+			else if (status != Nortavio.OK)
 				return status;
 
 			if (rspDataLen[0] != 1)
@@ -451,7 +451,7 @@ namespace LORNEBEX.TagHandler
 
 			regVal = rspData[0];
 
-			return LORNEBEX.NORTAVIO.NORTAVIO_OK;
+			return Nortavio.OK;
 		}
 		public int WriteDynCfg(byte ptrAdr, byte regVal)
 		{

@@ -1,0 +1,14 @@
+namespace NORTAVIO.Core.TagHandler
+{
+	using LORNEBEX = LORNEBEX;
+
+	/// <summary>
+	/// This class adds nothing to TH_ISO14443_2.
+	/// </summary>
+	public class TH_ISO14443_2_STM_SR176 : TH_ISO14443_2
+	{
+		internal TH_ISO14443_2_STM_SR176(LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SR176 thImpl) : base(thImpl)
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace NORTAVIO.Core.TagHandler
+{
+	using LORNEBEX = LORNEBEX;
+
+	/// <summary>
+	/// This class adds nothing to TH_ISO14443_3.
+	/// </summary>
+	public class TH_ISO14443_3_ASK_CTx : TH_ISO14443_3
+	{
+		internal TH_ISO14443_3_ASK_CTx(LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_ASK_CTx thImpl) : base(thImpl)
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace NORTAVIO.Core.TagHandler
+{
+	using LORNEBEX = LORNEBEX;
+
+	/// <summary>
+	/// This class adds nothing to TH_ISO14443_4.
+	/// </summary>
+	public class TH_ISO14443_4_MIFARE_DESFire : TH_ISO14443_4
+	{
+		internal TH_ISO14443_4_MIFARE_DESFire(LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire thImpl) : base(thImpl)
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace NORTAVIO.Core.TagHandler
+{
+	using LORNEBEX = LORNEBEX;
+
+	/// <summary>
+	/// This class adds nothing to TH_ISO15693_NXP_ICODE_SLI.
+	/// </summary>
+	public class TH_ISO15693_NXP_ICODE_SLIX : TH_ISO15693_NXP_ICODE_SLI
+	{
+		internal TH_ISO15693_NXP_ICODE_SLIX(LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX thImpl) : base(thImpl)
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace NORTAVIO.Core.TagHandler
+{
+	using LORNEBEX = LORNEBEX;
+
+	/// <summary>
+	/// This class adds nothing to TH_ISO15693_NXP_ICODE_SLI_L.
+	/// </summary>
+	public class TH_ISO15693_NXP_ICODE_SLIX_L : TH_ISO15693_NXP_ICODE_SLI_L
+	{
+		internal TH_ISO15693_NXP_ICODE_SLIX_L(LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_L thImpl) : base(thImpl)
+		{
+		}
+	}
+}
