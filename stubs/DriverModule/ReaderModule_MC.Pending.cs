@@ -8,7 +8,6 @@ namespace LORNEBEX
 	{
 		private const int PENDING = DriverError.UNSUPPORTED;
 
-		public int SendProtocol(byte cmdByte, string requestData, out string responseData) { responseData = ""; return Result(PENDING); }
 		public int SendTransparent(string sendProtocol, bool calcCheckSum, out string recProtocol) { recProtocol = ""; return Result(PENDING); }
 		public int BuildProtocol(byte cmdByte, out byte[] protocolBuffer) { protocolBuffer = null; return Err(PENDING); }
 		public int SendQueueCommand(int mode, int commandCount, ref byte[] commandBuffer, int bufferLength, uint timeout, NortavioQueueResponseDelegate responseDelegate) { return Result(PENDING); }

@@ -15,6 +15,16 @@ namespace LORNEBEX
 		public CommandAttribute(byte cmd) { Cmd = cmd; }
 	}
 
+	/// <summary>A command on raw request data (the frame's data after the command byte); gives the data after the status byte.</summary>
+	[AttributeUsage(AttributeTargets.Method)]
+	internal sealed class RawCommandAttribute : Attribute
+	{
+		public readonly byte Cmd;
+		public RawCommandAttribute(byte cmd) { Cmd = cmd; }
+	}
+
+	internal delegate int RawHandler(NORTAVIO_ISCReaderModule_MC m, byte[] req, out byte[] rsp);
+
 	public partial class NORTAVIO_ISCReaderModule_MC
 	{
 		public const string LIB_VERSION = "05.06.00";
@@ -23,6 +33,7 @@ namespace LORNEBEX
 
 		private static readonly Dictionary<int, NORTAVIO_ISCReaderModule_MC> modules = new Dictionary<int, NORTAVIO_ISCReaderModule_MC>();
 		private static readonly Dictionary<byte, Func<NORTAVIO_ISCReaderModule_MC, int>> commands = new Dictionary<byte, Func<NORTAVIO_ISCReaderModule_MC, int>>();
+		private static readonly Dictionary<byte, RawHandler> rawCommands = new Dictionary<byte, RawHandler>();
 		private static int nextHandle = 1;
 
 		internal readonly object Sync = new object();
@@ -54,6 +65,9 @@ namespace LORNEBEX
 				CommandAttribute a = m.GetCustomAttribute<CommandAttribute>();
 				if (a != null)
 					commands[a.Cmd] = (Func<NORTAVIO_ISCReaderModule_MC, int>)Delegate.CreateDelegate(typeof(Func<NORTAVIO_ISCReaderModule_MC, int>), m);
+				RawCommandAttribute r = m.GetCustomAttribute<RawCommandAttribute>();
+				if (r != null)
+					rawCommands[r.Cmd] = (RawHandler)Delegate.CreateDelegate(typeof(RawHandler), m);
 			}
 		}
 
@@ -555,13 +569,58 @@ namespace LORNEBEX
 		/// <summary>Runs a command of the protocol engine; an unknown command gets status 0x80.</summary>
 		internal int Execute(byte cmdByte)
 		{
-			if (!commands.TryGetValue(cmdByte, out Func<NORTAVIO_ISCReaderModule_MC, int> cmd))
-				return 0x80;
-			lock (Device.Sync)
+			int status = 0x80;
+			if (commands.TryGetValue(cmdByte, out Func<NORTAVIO_ISCReaderModule_MC, int> cmd))
 			{
-				return cmd(this);
+				lock (Device.Sync)
+				{
+					status = cmd(this);
+				}
+			}
+			Protocol(cmdByte, new byte[0], status, new byte[0]);
+			return status;
+		}
+
+		/// <summary>
+		/// Sends a command with the given request data (hex, the frame's data after the command byte)
+		/// and gives the response data (hex, the frame's data after the status byte).
+		/// </summary>
+		public int SendProtocol(byte cmdByte, string requestData, out string responseData)
+		{
+			responseData = "";
+			lock (Sync)
+			{
+				int ret = CheckAccess();
+				if (ret != 0)
+					return Result(ret);
+				byte[] req = Hex.ToBytes(requestData ?? "");
+				if (req == null)
+					return Result(DriverError.ODD_STRING_LENGTH);
+				ret = ExecuteRaw(cmdByte, req, out byte[] rsp);
+				responseData = Hex.ToHex(rsp);
+				return Result(ret);
 			}
 		}
+
+		/// <summary>Runs a command on raw request data; an unknown command gets status 0x80.</summary>
+		internal int ExecuteRaw(byte cmdByte, byte[] req, out byte[] rsp)
+		{
+			rsp = null;
+			int status = 0x80;
+			if (rawCommands.TryGetValue(cmdByte, out RawHandler cmd))
+			{
+				lock (Device.Sync)
+				{
+					status = cmd(this, req, out rsp);
+				}
+			}
+			rsp ??= new byte[0];
+			Protocol(cmdByte, req, status, rsp);
+			return status;
+		}
+
+		/// <summary>Reports one exchange with the reader (request and, for a status, response) to the protocol log.</summary>
+		partial void Protocol(byte cmdByte, byte[] req, int status, byte[] rsp);
 
 		#endregion
 	}
