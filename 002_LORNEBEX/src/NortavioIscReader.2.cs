@@ -873,7 +873,7 @@ namespace LORNEBEX {
                 if (tagHandler.GetUid().Length != 16)
                 {
                     SetData("03 10 08 01 01 04 01", true);
-                    SetData("03 10 09 00 01 00 00", (uint)(tagHandler.GetUid().Length));
+                    SetData("03 10 09 00 01 00 00", (uint)(tagHandler.GetUid().Length / 2));
                 }
                 SetData("03 10 110 00 96 00 00", tagHandler.GetUid());
 

@@ -18,29 +18,6 @@ namespace LORNEBEX
 		public int GetTclIsoErrorCode() { return 0; }
 		public int CancelTclApduCommand() { return Result(PENDING); }
 
-		public int ReadCompleteConfiguration(bool EEPROM) { return Result(PENDING); }
-		public int WriteCompleteConfiguration(bool EEPROM) { return Result(PENDING); }
-		public int ResetCompleteConfiguration(bool EEPROM) { return Result(PENDING); }
-		public int ApplyConfiguration(bool EEPROM) { return Result(PENDING); }
-		public int Serialize(bool read, string fileName) { return Err(PENDING); }
-		public int TransferReaderCfgToXmlFile(string fileName) { return Err(PENDING); }
-		public int TransferXmlFileToReaderCfg(string fileName) { return Err(PENDING); }
-		public int TestConfigPara(string paraName) { return Err(PENDING); }
-		public int GetConfigPara(string paraName, out bool data, bool EEPROM) { data = false; return Err(PENDING); }
-		public int GetConfigPara(string paraName, out byte data, bool EEPROM) { data = 0; return Err(PENDING); }
-		public int GetConfigPara(string paraName, out uint data, bool EEPROM) { data = 0; return Err(PENDING); }
-		public int GetConfigPara(string paraName, out long data, bool EEPROM) { data = 0; return Err(PENDING); }
-		public int GetConfigPara(string paraName, out string data, bool EEPROM) { data = null; return Err(PENDING); }
-		public int GetConfigPara(string paraName, out byte[] data, bool EEPROM) { data = null; return Err(PENDING); }
-		public int SetConfigPara(string paraName, bool data, bool EEPROM) { return Err(PENDING); }
-		public int SetConfigPara(string paraName, byte data, bool EEPROM) { return Err(PENDING); }
-		public int SetConfigPara(string paraName, uint data, bool EEPROM) { return Err(PENDING); }
-		public int SetConfigPara(string paraName, long data, bool EEPROM) { return Err(PENDING); }
-		public int SetConfigPara(string paraName, string data, bool EEPROM) { return Err(PENDING); }
-		public int SetConfigPara(string paraName, ref byte[] data, int dataLength, bool EEPROM) { return Err(PENDING); }
-		public int GetByteContainer(int arrayID, out byte[] data) { data = null; return Err(PENDING); }
-		public int SetByteContainer(int arrayID, ref byte[] array) { return Err(PENDING); }
-
 		public int StartAsyncTask(int taskID, int flags, object taskObject, int ipPort, int notifyWithAck, int inventoryTimeout, bool cryptoMode, string authentKey, NortavioNewTagDelegate newTagDelegate) { return Err(PENDING); }
 		public int StartAsyncTask(int taskID, int flags, object taskObject, int ipPort, int notifyWithAck, int timeout, bool cryptoMode, string authentKey, bool keepAlive, int keepAliveIdleTime, int keepAliveIntervalTime, NortavioNewNotificationDelegate newNotificationDelegate) { return Err(PENDING); }
 		public int StartAsyncScanTask(int ipPort, bool keepAlive, int keepAliveIdleTime, int keepAliveIntervalTime, NortavioScanEventDelegate scanEventDelegate) { return Err(PENDING); }
