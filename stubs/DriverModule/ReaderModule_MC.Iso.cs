@@ -60,6 +60,8 @@ namespace LORNEBEX
 		public readonly byte Cmd;
 		public readonly IsoLayout Layout;
 		public byte Sub, Mode;
+		/// <summary>ISO 15693 request flags of a transparent frame (0xBF).</summary>
+		public byte Flags;
 		public int Mfr = -1;
 		/// <summary>True for the raw form: request in Data (from Pos on), response into Rsp.</summary>
 		public bool Raw;
@@ -153,21 +155,59 @@ namespace LORNEBEX
 				DbSize = Tmp.B("03 10 09 05 01 00 00");
 		}
 
-		/// <summary>The tag answered an ISO error: status 0x95, code in the command's ISO_ERROR field (raw: code + 2 bytes extended code).</summary>
+		/// <summary>A request byte: the stored field id, or (raw form) the next byte.</summary>
+		public byte Arg(string id)
+		{
+			return Raw ? Next() : Tmp.B(id);
+		}
+
+		/// <summary>A request value of n bytes (big-endian): the stored field id, or the next n bytes.</summary>
+		public uint Arg(string id, int n)
+		{
+			return Raw ? Next(n) : Tmp.U(id);
+		}
+
+		/// <summary>Request bytes: the stored field id (its whole width), or the next n bytes.</summary>
+		public byte[] Args(string id, int n)
+		{
+			return Raw ? NextBytes(n) : Tmp.Bytes(id);
+		}
+
+		/// <summary>A response field: into the stored field id, or (raw form) appended to the response.</summary>
+		public void Reply(string id, byte[] v)
+		{
+			if (Raw)
+				Rsp.AddRange(v);
+			else
+				Tmp.Put(id, v);
+		}
+
+		/// <summary>A response value of n bytes (big-endian).</summary>
+		public void Reply(string id, ulong v, int n)
+		{
+			byte[] b = new byte[n];
+			for (int i = n - 1; i >= 0; i--, v >>= 8)
+				b[i] = (byte)v;
+			Reply(id, b);
+		}
+
+		/// <summary>
+		/// The tag answered an ISO error: status 0x95, code in the command's ISO_ERROR field; raw form: the
+		/// code (0xB0 with EXT_ADR: + 2 bytes extended code).
+		/// </summary>
 		public int IsoError(byte code)
 		{
+			Tmp.Put(Layout.IsoError, code);
 			if (Raw)
 			{
 				Rsp.Clear();
 				Rsp.Add(code);
-				if (Bit5)
+				if (Cmd == 0xB0 && Bit5)
 				{
 					Rsp.Add(0);
 					Rsp.Add(0);
 				}
 			}
-			else
-				Tmp.Put(Layout.IsoError, code);
 			return 0x95;
 		}
 	}

@@ -19,5 +19,7 @@ namespace Sdk.Tests
 		public static int UsbDeviceId { get { return root.GetProperty("usbDeviceId").GetInt32(); } }
 		public static string AuthentKey { get { return root.GetProperty("authentKey").GetString(); } }
 		public static string Password { get { return root.GetProperty("password").GetString(); } }
+		public static byte Inputs { get { return root.GetProperty("inputs").GetByte(); } }
+		public static DateTime Clock { get { return root.GetProperty("clock").GetDateTime(); } }
 	}
 }
