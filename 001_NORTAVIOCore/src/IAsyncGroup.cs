@@ -383,9 +383,7 @@ namespace NORTAVIO.Core
 
             if (status == ErrorCode.OK)
             {
-                // At most one listener is cleared, in order: notification, then inventory. The
-                // scan event listener is never cleared here, so after a scan task every later
-                // start fails with TASK_STILL_RUNNING.
+                // At most one listener is cleared, in order: notification, inventory, scan event.
                 if (m_NotificationListener != null)
                 {
                     m_NotificationListener = null;
@@ -394,6 +392,10 @@ namespace NORTAVIO.Core
                 else if (m_InventoryListener != null)
                 {
                     m_InventoryListener = null;
+                }
+                else if (m_ScanEventListener != null)
+                {
+                    m_ScanEventListener = null;
                 }
             }
 

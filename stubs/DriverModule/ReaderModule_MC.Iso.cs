@@ -51,6 +51,8 @@ namespace LORNEBEX
 		public string Cmd, Mode, Mfr, Uid, UidLen, IsoError;
 		/// <summary>UID bytes when the mode's UID_LF bit is clear.</summary>
 		public int UidDefault = 8;
+		/// <summary>The command carries a tag's own command (transparent): one the stand-in does not know is the tag's 'not supported'.</summary>
+		public bool Transparent;
 	}
 
 	/// <summary>One ISO host command being run: request, target and response.</summary>
@@ -283,7 +285,14 @@ namespace LORNEBEX
 			if (layout.Mfr != null)
 				r.Mfr = Tmp.B(layout.Mfr);
 			Tmp.Put(layout.IsoError, 0);
-			return Dispatch(r);
+			try
+			{
+				return Dispatch(r);
+			}
+			catch (IsoLengthException)
+			{
+				return 0x81;
+			}
 		}
 
 		/// <summary>Runs an ISO host command from raw frame data: [mfr,] sub, mode, [UID], sub-command data.</summary>
@@ -314,7 +323,7 @@ namespace LORNEBEX
 			SubEntry field = found.Find(s => s.A.Field);
 			if (field != null)
 				return field.H(this, r);
-			if (found.Count == 0 && r.Layout.Mfr == null)
+			if (found.Count == 0 && r.Layout.Mfr == null && !r.Layout.Transparent)
 				return 0x80;
 			int ret = Resolve(r);
 			if (ret != 0)

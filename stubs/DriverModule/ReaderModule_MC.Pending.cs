@@ -15,10 +15,8 @@ namespace LORNEBEX
 		public int CancelTclApduCommand() { return Result(PENDING); }
 
 		// Calls that reach the module through the C library (NativeExports.cs).
-		internal int IsoCmdB1(byte bus, int mode, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen) { rspLen = 0; return PENDING; }
 		internal int IsoCmdB2(byte bus, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen) { rspLen = 0; return PENDING; }
 		internal int EpcCmdB3(byte bus, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen) { rspLen = 0; return PENDING; }
 		internal int TranspCmdBD(int bus, byte mode, int rspLength, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen) { rspLen = 0; return PENDING; }
-		internal int TranspCmdBF(byte bus, int mode, int rspLength, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen) { rspLen = 0; return PENDING; }
 	}
 }
