@@ -338,7 +338,8 @@ namespace LORNEBEX
 		/// <summary>
 		/// Finds the target of a tag command: addressed -> the tag whose UID is the request's UID and its
 		/// ISO-table entry (appended if the table has none); selected -> the entry with IS_SELECTED;
-		/// non-addressed -> entry 0 and its tag, else the first tag in the field. 0x01 if no tag answers.
+		/// non-addressed -> entry 0's tag, else the first tag in the field (for a manufacturer command the first
+		/// of that manufacturer). 0x01 if no tag answers.
 		/// </summary>
 		private int Resolve(IsoRequest r)
 		{
@@ -347,9 +348,12 @@ namespace LORNEBEX
 				case 0:
 					{
 						TableEntry e0 = IsoTable.At(0);
-						SimTag t = e0.Bool(SimTable.IS_SNR) ? Device.FindTag(e0.Get(SimTable.SNR)) : null;
-						if (t == null || t.Quiet)
-							t = Device.TagsInField(0).Find(x => !x.Quiet);
+						List<SimTag> tags = Device.TagsInField(0).FindAll(x => !x.Quiet);
+						SimTag t = e0.Bool(SimTable.IS_SNR) ? tags.Find(x => x.Uid.AsSpan().SequenceEqual(e0.Get(SimTable.SNR))) : null;
+						if (t != null)
+							tags.Insert(0, t);
+						// a manufacturer command: the tags of other manufacturers keep silent
+						t = tags.Find(x => r.Mfr < 0 || x.Family != TagFamily.Iso15693 || x.Mfr == r.Mfr) ?? (tags.Count > 0 ? tags[0] : null);
 						if (t == null)
 							return 0x01;
 						r.Tag = t;

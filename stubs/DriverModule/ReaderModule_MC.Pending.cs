@@ -8,15 +8,7 @@ namespace LORNEBEX
 	{
 		private const int PENDING = DriverError.UNSUPPORTED;
 
-		public int SendTclApduCommand(ref byte[] apduData, int apduLength, byte cid, byte nad, bool useCid, bool useNad, NortavioTclApduResponseDelegate responseDelegate) { return Result(PENDING); }
-		public int SendTclPing(bool useCid, byte cid) { return Result(PENDING); }
-		public int SendTclDeselect(bool useCid, byte cid) { return Result(PENDING); }
-		public int GetTclIsoErrorCode() { return 0; }
-		public int CancelTclApduCommand() { return Result(PENDING); }
 
 		// Calls that reach the module through the C library (NativeExports.cs).
-		internal int IsoCmdB2(byte bus, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen) { rspLen = 0; return PENDING; }
-		internal int EpcCmdB3(byte bus, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen) { rspLen = 0; return PENDING; }
-		internal int TranspCmdBD(int bus, byte mode, int rspLength, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen) { rspLen = 0; return PENDING; }
 	}
 }

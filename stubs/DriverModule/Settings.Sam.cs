@@ -10,7 +10,7 @@ namespace LORNEBEX
 		public List<SamSettings> Sams { get; set; } = new List<SamSettings>();
 	}
 
-	/// <summary>One SAM: its slot, the version data it reports and its PIN.</summary>
+	/// <summary>One SAM: its slot, the version data it reports, its PIN and its keys.</summary>
 	internal sealed class SamSettings
 	{
 		public int Slot { get; set; }
@@ -20,5 +20,7 @@ namespace LORNEBEX
 		public string Pin { get; set; } = "";
 		/// <summary>Wrong PINs in a row that the SAM takes before it blocks the PIN.</summary>
 		public int Tries { get; set; } = 3;
+		/// <summary>The SAM's key store: keys (hex) by key number.</summary>
+		public List<string> Keys { get; set; } = new List<string>();
 	}
 }

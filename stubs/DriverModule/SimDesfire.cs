@@ -105,7 +105,7 @@ namespace LORNEBEX
 							return new[] { DUPLICATE_ERROR };
 						App app = new App { Aid = aid, Settings1 = a[4], Settings2 = a[5], Keys = new Key[Math.Max(1, a[5] & 0x0F)] };
 						for (int i = 0; i < app.Keys.Length; i++)
-							app.Keys[i] = new Key { Value = new byte[(a[5] & 0x80) != 0 ? 16 : 16] };
+							app.Keys[i] = new Key { Value = new byte[16] };
 						int pos = 6;
 						if ((a[5] & 0x20) != 0 && a.Length >= 8)
 						{

@@ -21,6 +21,12 @@ namespace LORNEBEX
 			triesLeft = s.Tries;
 		}
 
+		/// <summary>Key keyNo of the SAM's key store, or null.</summary>
+		public byte[] Key(int keyNo)
+		{
+			return keyNo < Settings.Keys.Count ? Hex.ToBytes(Settings.Keys[keyNo]) : null;
+		}
+
 		/// <summary>The SAM's answer to a short APDU (CLA INS P1 P2 [Lc data] [Le]): data and SW1 SW2.</summary>
 		public byte[] Apdu(byte[] apdu)
 		{

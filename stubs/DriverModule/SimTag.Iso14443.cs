@@ -3,6 +3,7 @@
 // READ BINARY / UPDATE BINARY on its memory, a MAX660x0 card its block and SHA-1 MAC commands, a
 // DESFire card its native commands (SimDesfire).
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 
 namespace LORNEBEX
@@ -306,7 +307,7 @@ namespace LORNEBEX
 			byte[] mac = new byte[20];
 			uint[] words = { e, d, c, b, a };
 			for (int i = 0; i < 5; i++)
-				BitConverter.TryWriteBytes(mac.AsSpan(i * 4, 4), words[i]);
+				BinaryPrimitives.WriteUInt32LittleEndian(mac.AsSpan(i * 4, 4), words[i]);
 			return mac;
 		}
 

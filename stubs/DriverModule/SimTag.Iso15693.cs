@@ -87,9 +87,11 @@ namespace LORNEBEX
 			return 0;
 		}
 
+		/// <summary>Block security status: bit 0 locked; bits 1-4 the protect status of its 32-block sector (prop "protNN").</summary>
 		public byte SecurityStatus(int block)
 		{
-			return Locked[block] ? (byte)0x01 : (byte)0x00;
+			byte[] prot = Prop("prot" + (block / 32).ToString("X2"));
+			return (byte)((Locked[block] ? 0x01 : 0x00) | (prot != null && prot.Length > 0 ? prot[0] & 0x1E : 0));
 		}
 
 		/// <summary>Compares a presented password with password number nr; records the result.</summary>

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using LORNEBEX;
 using LORNEBEX.TagHandler;
+using NORTAVIO.Core;
+using NORTAVIO.Core.TagHandler;
 using Xunit;
 
 namespace Sdk.Tests
@@ -9,26 +11,157 @@ namespace Sdk.Tests
 	/// <summary>Inventory, select, non-addressed handlers and the ISO table (J17–J20) on the simulated field.</summary>
 	public class InventoryTests : IDisposable
 	{
-		private readonly NortavioIscReader reader = new NortavioIscReader();
+		private const string GENERIC = "E0990000A0000001", SLIX2 = "E004010811000003", LRIS64K = "E002440012000003", FUJITSU = "E008010015000001";
+
+		private readonly ReaderModule module = new ReaderModule();
+		private readonly NortavioIscReader reader;
 
 		public InventoryTests()
 		{
+			reader = module.GetReaderImpl();
 			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
 		}
 
 		public void Dispose()
 		{
-			reader.DisConnect();
-			reader.Dispose();
+			module.Dispose();
 		}
 
 		[Fact]
 		public void InventoryGivesOneHandlerPerTagOfTheClassItsUidSelects()
 		{
 			Dictionary<string, NortavioIscTagHandler> tags = reader.TagInventory(true, 0x00, 0);
-			foreach (var kv in tags)
-				Console.WriteLine(kv.Key + " " + kv.Value.GetType().Name);
-			Assert.IsType<NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2>(tags["E004010811000003"]);
+
+			Assert.IsType<NortavioIscTagHandler_ISO15693>(tags[GENERIC]);
+			Assert.IsType<NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2>(tags[SLIX2]);
+			Assert.IsType<NortavioIscTagHandler_ISO15693_STM_LRIS64K>(tags[LRIS64K]);
+			Assert.Equal(reader.GetTableLength(2), tags.Count);
+			Assert.Equal(tags.Count, reader.GetTagList().Count);
+			Assert.IsType<NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2>(reader.GetTagHandler(SLIX2));
+			Assert.Null(reader.GetTagHandler("E0FFFFFFFFFFFFFF"));
+		}
+
+		[Fact]
+		public void CoreInventoryWrapsEachHandler()
+		{
+			Dictionary<string, TH_Base> tags = module.ITag.Inventory(true, 0x00, 0);
+
+			Assert.IsType<TH_ISO15693>(tags[GENERIC]);
+			Assert.IsType<TH_ISO15693_NXP_ICODE_SLIX2>(tags[SLIX2]);
+			Assert.IsType<TH_ISO15693_STM_M24LR64R>(tags[LRIS64K]);
+			Assert.Same(tags[SLIX2], module.ITag.GetTagHandler(SLIX2));
+			Assert.Equal(tags.Count, module.ITag.GetTagList().Count);
+		}
+
+		[Fact]
+		public void AntennaMaskLimitsTheInventory()
+		{
+			Dictionary<string, NortavioIscTagHandler> tags = reader.TagInventory(true, 0x10, 0x02);
+
+			Assert.True(tags.ContainsKey(FUJITSU));
+			Assert.False(tags.ContainsKey(GENERIC));
+		}
+
+		[Fact]
+		public void AntennaWithoutTagsGivesAnEmptyList()
+		{
+			Dictionary<string, NortavioIscTagHandler> tags = reader.TagInventory(true, 0x10, 0x80);
+
+			Assert.Empty(tags);
+			Assert.Equal(0x01, reader.GetLastError());
+			Assert.Equal(0, reader.GetTableLength(2));
+		}
+
+		[Fact]
+		public void SelectedTagIsAnsweredInSelectedMode()
+		{
+			NortavioIscTagHandler tag = reader.TagInventory(true, 0x00, 0)[GENERIC];
+
+			Assert.Same(tag, reader.TagSelect(tag, 0));
+			Assert.Same(tag, reader.GetSelectedTagHandler());
+			Assert.True(tag.GetTabItem().isSelected);
+			Assert.Equal(0, tag.ReadMultipleBlocks(0, 2, out uint blockSize, out byte[] data));
+			Assert.Equal("47454E45", FeHexConvert.ByteArrayToHexString(data, 0, 4));
+		}
+
+		[Fact]
+		public void CoreSelectGivesTheSelectedHandler()
+		{
+			TH_Base tag = module.ITag.Inventory(true, 0x00, 0)[SLIX2];
+
+			TH_Base selected = module.ITag.Select(tag, 0);
+
+			Assert.IsType<TH_ISO15693_NXP_ICODE_SLIX2>(selected);
+			Assert.Same(selected, module.ITag.GetSelectedTagHandler());
+			Assert.True(selected.IsSelected());
+		}
+
+		[Fact]
+		public void NonAddressedHandlerReadsTheTagOfTableEntryZero()
+		{
+			reader.TagInventory(true, 0x00, 0);
+			string first = reader.GetTableItem(0, 2).GetUid();
+			reader.GetTagHandler(first).ReadMultipleBlocks(0, 1, out uint size, out byte[] expected);
+
+			NortavioIscTagHandler any = reader.CreateNonAddressedTagHandler(0xE0000000);
+
+			Assert.IsType<NortavioIscTagHandler_ISO15693>(any);
+			Assert.True(any.nonAddressedMode);
+			Assert.Equal(0, any.ReadMultipleBlocks(0, 1, out size, out byte[] data));
+			Assert.Equal(expected, data);
+		}
+
+		[Fact]
+		public void CoreNonAddressedHandlerIsAnIso15693Handler()
+		{
+			module.ITag.Inventory(true, 0x00, 0);
+
+			TH_ISO15693 any = Assert.IsType<TH_ISO15693>(module.ITag.CreateNonAddressedTagHandler(0xE0000000));
+
+			Assert.True(any.IsNonAddressedModeEnabled());
+			Assert.Equal(0, any.ReadMultipleBlocksEx(0, 1, out uint blockSize, out byte[] data));
+			Assert.Equal(4u, blockSize);
+		}
+
+		[Fact]
+		public void NonAddressedIso14443HandlerIsRefused()
+		{
+			NortavioException ex = Assert.Throws<NortavioException>(() => reader.CreateNonAddressedTagHandler(20));
+			Assert.Equal(-118, ex.Errorcode);
+		}
+
+		[Fact]
+		public void IsoTableRowsAndFieldsAreReadAndWritten()
+		{
+			Dictionary<string, NortavioIscTagHandler> tags = reader.TagInventory(true, 0x00, 0);
+			int idx = reader.FindTableIndex(0, 2, 0x08000002L, GENERIC);
+			NortavioIsoTableItem item = (NortavioIsoTableItem)reader.GetTableItem(idx, 2);
+
+			Assert.Equal(256, reader.GetTableSize(2));
+			Assert.Equal(tags.Count, reader.GetTable(2).Length);
+			Assert.Equal(GENERIC, item.GetUid());
+			Assert.Equal(0x03, item.transponderType);
+			Assert.True(item.IsDataValid(0x08000002L));
+			Assert.Equal(4, item.blockSize);
+
+			reader.SetTableData(idx, 2, 0x0800000BL, (byte)0x5A);
+			Assert.Equal(0, reader.GetTableData(idx, 2, 0x0800000BL, out byte afi));
+			Assert.Equal(0x5A, afi);
+			Assert.Equal(0, reader.GetTableData(idx, 2, 0x08000002L, out string uid));
+			Assert.Equal(GENERIC, uid);
+
+			reader.SetTableLength(2, 1);
+			Assert.Equal(1, reader.GetTableLength(2));
+			reader.ResetTable(2);
+			Assert.Equal(0, reader.GetTableLength(2));
+		}
+
+		[Fact]
+		public void UnknownTableRowValueIsNotFound()
+		{
+			reader.TagInventory(true, 0x00, 0);
+
+			Assert.Equal(NORTAVIO_Error_MC.NORTAVIO_ERROR_INVALID_TABLE, reader.FindTableIndex(0, 2, 0x08000002L, "E0FFFFFFFFFFFFFF"));
 		}
 	}
 }
