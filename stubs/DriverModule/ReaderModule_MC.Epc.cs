@@ -110,7 +110,7 @@ namespace LORNEBEX
 			return complete && r.DbAdr + n < words ? 0x94 : 0;
 		}
 
-		/// <summary>0xB0 0x24 write words (DB_SIZE 2) of a bank from the table; an EPC write changes the tag's SNR.</summary>
+		/// <summary>0xB0 0x24 write words (2 bytes, whatever DB_SIZE says) of a bank from the table; an EPC write changes the tag's SNR.</summary>
 		[SubCommand(0xB0, 0x24, TagFamily.Epc)]
 		private int B0_EpcWrite(IsoRequest r)
 		{
@@ -118,8 +118,6 @@ namespace LORNEBEX
 			SimEpc s = r.Tag.Epc;
 			int bank = r.Bank & 0x03;
 			byte[] b = s.Banks[bank];
-			if (r.DbSize != 2)
-				return 0x11;
 			if (r.DbAdr + r.Dbn > b.Length / 2)
 				return r.IsoError(EPC_OVERRUN);
 			byte[] pw = r.Raw ? null : Password((r.Bank & 0x80) != 0, "03 10 24 00 01 00 00", "03 10 24 01 31 00 00");

@@ -51,6 +51,8 @@ namespace LORNEBEX
 			t.AuthSector = -1;
 			t.Authenticated = false;
 			t.CompatWrite = -1;
+			if (t.Chip == "desfire")
+				t.Desfire.Select(0);
 			PutTmp(CARD_INFO_ADR, t.Prop("cardinfo") ?? new byte[0]);
 			return First(t, "format");
 		}
@@ -295,13 +297,15 @@ namespace LORNEBEX
 		#region 0xBD transparent frames (my-d move)
 
 		/// <summary>
-		/// 0xBD, raw form: [mode][response bits (2)][request]; the request is [0x7F][header][00 00 00][bits][frame]
+		/// 0xBD (readers of type 82 to 86), raw form: [mode][response bits (2)][request]; the request is [0x7F][header][00 00 00][bits][frame]
 		/// for the selected card. The answer is [received bits (2)][data][CRC] or, for a 4-bit answer, [00 04][ACK 0x0A | NAK].
 		/// </summary>
 		[RawCommand(0xBD)]
 		private int Raw_0xBD(byte[] req, out byte[] rsp)
 		{
 			rsp = null;
+			if (readerType < 82 || readerType > 86)
+				return 0x80;
 			if (req.Length < 10 || req[3] != 0x7F)
 				return 0x81;
 			SimTag card = Selected();

@@ -132,7 +132,6 @@ namespace LORNEBEX
 		private int Nxp_GetRandomNumber(IsoRequest r)
 		{
 			byte[] random = RandomNumberGenerator.GetBytes(2);
-			r.Tag.SetState("random", random);
 			r.Reply("03 10 17 01 02 00 00", random);
 			return 0;
 		}

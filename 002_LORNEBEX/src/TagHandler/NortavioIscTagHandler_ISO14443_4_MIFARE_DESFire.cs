@@ -12,6 +12,11 @@ namespace LORNEBEX.TagHandler
         internal NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_Impl impl_C1;
         internal NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_Impl_C3 impl_C3;
 
+        /// <summary>The card's commands with the keys in the reader (reader command 0xC1 and APDUs).</summary>
+        public readonly NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_SoftCrypto SoftCrypto;
+        /// <summary>The card's commands with the keys in a SAM of the reader.</summary>
+        public readonly NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_SamCrypto SamCrypto;
+
         /// <summary>
         /// Handler type 51.
         /// </summary>
@@ -21,6 +26,8 @@ namespace LORNEBEX.TagHandler
             tagName = "ISO 14443-4 Type A : MIFARE DESFire";
             impl_C1 = new NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_Impl(this);
             impl_C3 = new NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_Impl_C3(this);
+            SoftCrypto = new NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_SoftCrypto(this);
+            SamCrypto = new NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_SamCrypto(this);
         }
     }
 }
