@@ -8,11 +8,12 @@ namespace LORNEBEX
 	{
 		private static readonly Dictionary<byte, string> transponders = new Dictionary<byte, string>
 		{
-			{ 0x00, "Philips I-Code1" }, { 0x01, "Tag-it HF" }, { 0x03, "ISO 15693" }, { 0x04, "ISO 14443-A" },
+			{ 0x00, "I-Code1" }, { 0x01, "Tag-it HF" }, { 0x03, "ISO 15693" }, { 0x04, "ISO 14443-A" },
 			{ 0x05, "ISO 14443-B" }, { 0x06, "I-Code EPC" }, { 0x07, "I-Code UID" }, { 0x08, "Innovision Jewel" },
 			{ 0x09, "ISO 18000-3M3" }, { 0x0A, "STM SR176" }, { 0x0B, "STM SRIxx" }, { 0x0C, "MCRFxxx" },
-			{ 0x0D, "Innovatron" }, { 0x0E, "ASK CTx" }, { 0x80, "ISO 18000-6 A" }, { 0x81, "ISO 18000-6 B" },
-			{ 0x83, "EM4222" }, { 0x84, "EPC Class1 Gen2" }, { 0x88, "EPC Class0" }, { 0x89, "EPC Class1 Gen1" },
+			{ 0x0E, "Keyboard" }, { 0x10, "Innovatron" }, { 0x11, "ASK CTx" }, { 0x80, "ISO 18000-6 A" },
+			{ 0x81, "ISO 18000-6 B" }, { 0x83, "EM4222" }, { 0x84, "EPC Class1 Gen2" }, { 0x88, "EPC Class0" },
+			{ 0x89, "EPC Class1 Gen1" },
 		};
 
 		// ISO/IEC 7816-6 manufacturer codes of the ISO 15693 UID (byte 2).
