@@ -30,7 +30,7 @@ namespace LORNEBEX
 			e.Set(TRINFO, First(t, "trinfo"));
 			e.Set(OPTINFO, First(t, "optinfo"));
 			e.Set(PROTOINFO, First(t, "protoinfo"));
-			foreach (string name in new[] { "chipID", "verlog", "config" })
+			foreach (string name in new[] { "chipID", "verlog", "config", "productCode", "fabCode", "appCode", "embedderCode" })
 				e.S[name] = new[] { First(t, name.ToLowerInvariant()) };
 			byte[] atr = t.Prop("atr") ?? new byte[0];
 			e.S["atr-len"] = new[] { (byte)atr.Length };

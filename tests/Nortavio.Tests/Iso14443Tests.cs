@@ -54,7 +54,9 @@ namespace Sdk.Tests
 			Dictionary<string, TH_Base> tags = module.ITag.Inventory(true, 0x00, 0);
 			Assert.IsType<TH_ISO14443_2_STM_SR176>(tags[SR176]);
 			Assert.IsType<TH_ISO14443_2_STM_SRIxxx>(tags[SRIX]);
-			Assert.IsType<TH_ISO14443_3_ASK_CTx>(tags[CTX]);
+			NortavioIscTagHandler_ISO14443_3_ASK_CTx ctx = (NortavioIscTagHandler_ISO14443_3_ASK_CTx)
+				Assert.IsType<TH_ISO14443_3_ASK_CTx>(tags[CTX]).GetTagHandlerImpl();
+			Assert.Equal(Hex("01020304"), new[] { ctx.GetProductCode(), ctx.GetFabCode(), ctx.GetAppCode(), ctx.GetEmbedderCode() });
 			Assert.IsType<TH_ISO14443>(tags[CARD_3]);
 			Assert.Equal(0x04, tags[SR176].GetTagHandlerImpl().GetTabItem().chipID);
 			Assert.Equal(0x0C, tags[SRIX].GetTagHandlerImpl().GetTabItem().chipID);
@@ -187,75 +189,66 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void DesfireAnswersNativeCommandsAndTheReadersSecuredCommands()
+		public void DesfireRunsTheCardsCommandsWithTheReadersKeys()
 		{
-			NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire desfire = (NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire)
-				CoreSelect<TH_ISO14443_4_MIFARE_DESFire>(DESFIRE).GetTagHandlerImpl();
+			NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_SoftCrypto desfire = ((NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire)
+				CoreSelect<TH_ISO14443_4_MIFARE_DESFire>(DESFIRE).GetTagHandlerImpl()).SoftCrypto;
+			const uint AID = 0x123456;
 
-			Assert.Equal(0, desfire.Apdu(Hex("60"), out byte[] rsp));
-			Assert.Equal(Hex("AF04010101001805"), rsp);
-			Assert.Equal(0, desfire.Apdu(Hex("CA5634120F02"), out rsp));
+			Assert.Equal(0, desfire.CreateApplication(AID, 0x0F, 0x01, 0, null, out byte[] rsp));
 			Assert.Equal(Hex("00"), rsp);
 			try
 			{
-				Assert.Equal(0, desfire.Apdu(Hex("5A563412"), out rsp));
-				Assert.Equal(0, desfire.Apdu(Hex("CD0100EEEE200000"), out rsp));
+				Assert.Equal(0, desfire.GetApplicationIDs(out rsp));
+				Assert.Equal(Hex("00 563412"), rsp);
+				Assert.Equal(0, desfire.SelectApplication(AID, out rsp));
+				Assert.Equal(0, desfire.CreateStdDataFile(1, false, 0, 0x00, 0, 0, 0, 0, 16, out rsp));
+				Assert.Equal(0, desfire.CreateValueFile(2, 0x00, 0, 0, 0, 0, 0, 1000, 100, 0, out rsp));
 				Assert.Equal(Hex("00"), rsp);
 
-				// a secured command: the reader selects the application and authenticates with its key
-				reader.SetData("03 10 41 00 01 00 00", (byte)0x3D);
-				reader.SetData("03 10 41 02 03 00 00", 0x563412u);
-				reader.SetData("03 10 41 05 01 00 00", KEY_DESFIRE);
-				reader.SetData("03 10 41 06 01 00 00", (byte)0);
-				reader.SetData("03 10 41 07 01 00 00", (byte)1);
-				reader.SetData("03 10 41 09 03 00 00", 2u);
-				reader.SetData("03 10 41 12 03 00 00", 3u);
-				int idx = reader.FindTableIndex(0, 2, 0x08000002L, DESFIRE);
-				reader.SetTableData(idx, 2, 0x04000002L, 2, 3, 1, Hex("C0FFEE"));
-				Assert.Equal(0, reader.SendProtocol(0xC1));
-				reader.SetData("03 10 41 00 01 00 00", (byte)0xBD);
-				reader.SetData("03 10 41 09 03 00 00", 0u);
-				reader.SetData("03 10 41 12 03 00 00", 6u);
-				Assert.Equal(0, reader.SendProtocol(0xC1));
-				Assert.Equal(0, reader.GetTableData(idx, 2, 0x04000001L, 0, 6, out byte[] data));
+				// the reader selects the application and authenticates with its key for each secured command
+				Assert.Equal(0, desfire.Authenticate(AID, KEY_DESFIRE, 0));
+				Assert.Equal(0, desfire.WriteStandardData(AID, KEY_DESFIRE, 0, 1, 0x00, 2, 3, Hex("C0FFEE")));
+				Assert.Equal(0, desfire.ReadStandardData(AID, KEY_DESFIRE, 0, 1, 0x00, 0, 6, out byte[] data));
 				Assert.Equal(Hex("0000C0FFEE00"), data);
-
-				reader.SetData("03 10 41 05 01 00 00", KEY_NONE);
-				Assert.Equal(0x97, reader.SendProtocol(0xC1));
-				reader.GetData("03 10 44 01 02 00 00", out uint cardError);
-				Assert.Equal(0xAEu, cardError);
+				Assert.Equal(0, desfire.Credit(AID, KEY_DESFIRE, 0, 2, 0x00, 50));
+				Assert.Equal(0, desfire.Debit(AID, KEY_DESFIRE, 0, 2, 0x00, 30));
+				Assert.Equal(0, desfire.CommitTransaction(out rsp));
+				Assert.Equal(0, desfire.GetValue(AID, KEY_DESFIRE, 0, 2, 0x00, out uint value));
+				Assert.Equal(120u, value);
 			}
 			finally
 			{
-				Assert.Equal(0, desfire.Apdu(Hex("5A000000"), out rsp));
-				Assert.Equal(0, desfire.Apdu(Hex("DA563412"), out rsp));
+				Assert.Equal(0, desfire.SelectApplication(0, out rsp));
+				Assert.Equal(0, desfire.DeleteApplication(AID, out rsp));
 			}
-			Assert.Equal(0, desfire.Apdu(Hex("6A"), out rsp));
+			Assert.Equal(0, desfire.GetApplicationIDs(out rsp));
 			Assert.Equal(Hex("00"), rsp);
 		}
 
 		[Fact]
-		public void DesfireAuthenticatesWithTheKeyOfTheSamInItsSlot()
+		public void DesfireRunsTheCardsCommandsWithTheKeysOfTheSam()
 		{
-			NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire desfire = Select<NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire>(DESFIRE);
-			Assert.Equal(0, desfire.Apdu(Hex("5A000000"), out byte[] rsp));
+			NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire_SamCrypto desfire =
+				Select<NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire>(DESFIRE).SamCrypto;
 
-			reader.SetData("03 10 75 00 01 00 00", (byte)0x0A);
-			reader.SetData("03 10 75 01 01 00 00", (byte)1);
-			reader.SetData("03 10 75 02 01 00 00", (byte)1);
-			reader.SetData("03 10 41 06 01 00 00", (byte)0);
-			reader.SetData("03 10 75 06 01 00 00", (byte)0);
-			Assert.Equal(0, reader.SendProtocol(0xC3));
-			reader.SetData("03 10 75 06 01 00 00", (byte)1);
-			Assert.Equal(0x97, reader.SendProtocol(0xC3));
-			reader.SetData("03 10 75 02 01 00 00", (byte)2);
-			Assert.Equal(0x01, reader.SendProtocol(0xC3));
+			Assert.Equal(0, desfire.Authenticate(1, 0, 0, 0, 0, 0, null));
+			Assert.Equal(0, desfire.GetVersion(1, 0, out byte[] version));
+			Assert.Equal(Hex("04010101001805 04010101001805 D35F000000000A 00000000000000"), version);
+		}
 
-			reader.SetData("03 10 75 00 01 00 00", (byte)0x51);
-			Assert.Equal(0, reader.SendProtocol(0xC3));
-			reader.GetData("03 10 129 00 02 00 00", out uint len);
-			reader.GetData(4130, (int)len, 10, out byte[] uid);
-			Assert.Equal(Hex("D35F000000000A"), uid);
+		[Fact]
+		public void DesfireRefusesAWrongKey()
+		{
+			NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire card = Select<NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire>(DESFIRE);
+
+			Assert.Equal(0x97, card.SoftCrypto.Authenticate(0, KEY_NONE, 0));
+			Assert.Equal(1, card.SoftCrypto.GetErrorSource());
+			Assert.Equal(0xAEu, card.SoftCrypto.GetErrorCode());
+			Assert.Equal(0x97, card.SamCrypto.Authenticate(1, 0, 0, 0, 1, 0, null));
+			Assert.Equal(1, card.SamCrypto.GetErrorSource());
+			Assert.Equal(0xAEu, card.SamCrypto.GetErrorCode());
+			Assert.Equal(0x01, card.SamCrypto.Authenticate(2, 0, 0, 0, 0, 0, null));
 		}
 
 		[Fact]
