@@ -12,9 +12,9 @@ namespace LORNEBEX
 	///</summary>
 	public partial class NortavioIscReader
 	{
-		public const int ERRCODE_UNKNOWN_TAGHANDLERTYPE = -155;
-		public const int ERRCODE_COMBINATION_NO_SUPPORTED = -156;
-		public const int ERRCODE_UNSUPPORTED_MFRCODE_OR_TAGHANDLER_TYPE = -106;
+		public const int ERRCODE_UNKNOWN_TAGHANDLERTYPE = Nortavio.ERROR_UNKNOWN_TAG_HANDLER_TYPE;
+		public const int ERRCODE_COMBINATION_NO_SUPPORTED = Nortavio.ERROR_UNSUPPORTED_TRANSPONDER_TYPE;
+		public const int ERRCODE_UNSUPPORTED_MFRCODE_OR_TAGHANDLER_TYPE = Nortavio.ERROR_PARAMETER;
 
 		#region protocol definitions
 		/// <summary>

@@ -4378,7 +4378,7 @@ namespace LORNEBEX
             // NORTAVIO_ERROR_OK.
             switch(this.transponderType)
             {
-                // These type codes get the generic helper built with UNKNOWN_TAG_HANDLER, the same
+                // These type codes get the generic helper built with TYPE_BASIC, the same
                 // as the default branch.
                 case 0x00:
                 case 0x01:
@@ -4392,7 +4392,7 @@ namespace LORNEBEX
                 case 0x89:
                 {
                     // A non-null helper is reused only if its tagHandlerType is already
-                    // UNKNOWN_TAG_HANDLER. Otherwise a new generic helper replaces it.
+                    // TYPE_BASIC. Otherwise a new generic helper replaces it.
                     if(tagHandler != null)
                     {
                         if(tagHandler.tagHandlerType != LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_BASIC)
@@ -4582,7 +4582,7 @@ namespace LORNEBEX
                     break;
                 }
                 // Any type not listed gets the generic helper, reusing it when it is already of
-                // UNKNOWN_TAG_HANDLER type.
+                // TYPE_BASIC type.
                 default:
                 {
                     if(tagHandler != null)

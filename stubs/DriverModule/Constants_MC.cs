@@ -31,7 +31,6 @@ namespace LORNEBEX
 	{
 		public const long NORTAVIO_ISO_DATA_TRTYPE = 0x08000001;
 		public const long NORTAVIO_ISO_DATA_UID = 0x08000002;
-		public const long NORTAVIO_ISO_DATA_UID_LEN = 0x08000003;
 		public const long NORTAVIO_ISO_DATA_EPC_TYPE = 0x0800000A;
 		public const long NORTAVIO_ISO_DATA_AFI = 0x0800000B;
 		public const long NORTAVIO_ISO_DATA_DSFID = 0x0800000C;
@@ -46,13 +45,10 @@ namespace LORNEBEX
 		public const long NORTAVIO_ISO_DATA_NAD = 0x08000015;
 		public const long NORTAVIO_ISO_DATA_CID = 0x08000016;
 		public const long NORTAVIO_ISO_DATA_PROTOINFO = 0x08000017;
-		public const long NORTAVIO_ISO_DATA_EPC_CL1_GEN2_PC = 0x08000018;
 		public const long NORTAVIO_ISO_DATA_RxDB = 0x04000001;
 		public const long NORTAVIO_ISO_DATA_TxDB = 0x04000002;
 		public const long NORTAVIO_ISO_DATA_SEC_STATUS = 0x04000003;
 		public const long NORTAVIO_ISO_DATA_BLOCK_SIZE = 0x04000004;
-		public const long NORTAVIO_ISO_DATA_VALUE = 0x04000005;
-		public const long NORTAVIO_ISO_DATA_ANT_RSSI = 0x0400000A;
 		public const long NORTAVIO_ISO_DATA_RxDB_EPC_BANK = 0x04001001;
 		public const long NORTAVIO_ISO_DATA_TxDB_EPC_BANK = 0x04001002;
 		public const long NORTAVIO_ISO_DATA_RxDB_TID_BANK = 0x04001003;
@@ -68,22 +64,5 @@ namespace LORNEBEX
 		public const long NORTAVIO_ISO_DATA_IS_AFI = 0x80000005;
 		public const long NORTAVIO_ISO_DATA_IS_SYSINFO = 0x80000008;
 		public const long NORTAVIO_ISO_DATA_IS_ISO14443_4_INFO = 0x8000000D;
-		public const long NORTAVIO_ISO_DATA_IS_RSSI = 0x8000000F;
-
-		// BRM table fields
-		public const long NORTAVIO_BRM_DATA_TIMER = 0x01000001;
-		public const long NORTAVIO_BRM_DATA_DB_ADR = 0x01000002;
-		public const long NORTAVIO_BRM_DATA_DBN = 0x01000003;
-		public const long NORTAVIO_BRM_DATA_ANT_NR = 0x01000004;
-		public const long NORTAVIO_BRM_DATA_DATE = 0x01000005;
-		public const long NORTAVIO_BRM_DATA_INPUT = 0x01000006;
-		public const long NORTAVIO_BRM_DATA_STATE = 0x01000007;
-		public const long NORTAVIO_BRM_DATA_MAC_ADR = 0x01000008;
-		public const long NORTAVIO_BRM_DATA_IS_DB = 0x80000009;
-		public const long NORTAVIO_BRM_DATA_IS_TIMER = 0x8000000A;
-		public const long NORTAVIO_BRM_DATA_IS_ANT_NR = 0x8000000B;
-		public const long NORTAVIO_BRM_DATA_IS_DATE = 0x8000000C;
-		public const long NORTAVIO_BRM_DATA_IS_INPUT = 0x8000000E;
-		public const long NORTAVIO_BRM_DATA_IS_MAC_ADR = 0x80000010;
 	}
 }

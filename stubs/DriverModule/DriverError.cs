@@ -5,22 +5,18 @@ namespace LORNEBEX
 {
 	internal static class DriverError
 	{
-		public const int OK = 0;
 		public const int PARAMETER = -106;
 		public const int ODD_STRING_LENGTH = -108;
 		public const int NO_DATA = -109;
 		public const int UNKNOWN_MEM_ID = -113;
 		public const int UNKNOWN_COMMAND = -117;
-		public const int UNSUPPORTED = -118;
 		public const int NULL_POINTER = -121;
 		public const int UNKNOWN_TABLE_ID = -124;
 		public const int ARRAY_BOUNDARY = -104;
 		public const int OPEN_FILE = -129;
 		public const int ALREADY_CONNECTED = -137;
 		public const int NOT_CONNECTED = -138;
-		public const int TASK_STILL_RUNNING = -151;
 		public const int COM_PORT_NOT_FOUND = -1005;
-		public const int COM_NO_CONNECT = -1011;
 		public const int USB_NO_DEVICE_FOUND = -1112;
 		public const int TCP_SERVER_NOT_FOUND = -1204;
 		public const int TCP_NO_CONNECTION = -1211;
@@ -28,7 +24,6 @@ namespace LORNEBEX
 		public const int ISC_UNKNOWN_HANDLE = -4020;
 		public const int ISC_PROTOCOL_LENGTH = -4030;
 		public const int ISC_CHECKSUM = -4031;
-		public const int ISC_FALSE_COMMAND_BYTE = -4035;
 		public const int ISC_FALSE_BUS_ADDRESS = -4037;
 		public const int ISC_UNKNOWN_PARAMETER = -4050;
 		public const int ISC_TASK_STILL_RUNNING = -4080;
@@ -51,7 +46,6 @@ namespace LORNEBEX
 			{ -129, "cannot open file" },
 			{ -137, "already connected" },
 			{ -138, "not connected" },
-			{ -149, "version conflict" },
 			{ -151, "task still running" },
 			{ -200, "XML file not found" },
 			{ -201, "XML file has no root element LORNEBEX" },
@@ -60,7 +54,6 @@ namespace LORNEBEX
 			{ -205, "XML tag has no valid value" },
 			{ -206, "XML tag has not the expected attribute" },
 			{ -1005, "port not found" },
-			{ -1011, "no connection to the port" },
 			{ -1112, "no USB device found" },
 			{ -1204, "server not found" },
 			{ -1211, "no connection" },
@@ -68,7 +61,6 @@ namespace LORNEBEX
 			{ -4020, "unknown reader handle" },
 			{ -4030, "protocol length error" },
 			{ -4031, "checksum error" },
-			{ -4035, "false command byte" },
 			{ -4037, "false bus address" },
 			{ -4050, "unknown parameter" },
 			{ -4080, "task still running" },

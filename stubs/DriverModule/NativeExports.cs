@@ -10,7 +10,8 @@ namespace LORNEBEX
 {
 	internal static unsafe class NativeExports
 	{
-		private const int DEFAULT_RSP_CAPACITY = 256;
+		/// <summary>Room assumed when the caller passes rspLen 0: its smallest such buffer (the my-d move handler's) has 64 bytes.</summary>
+		private const int DEFAULT_RSP_CAPACITY = 64;
 		private static readonly string[] libraries = { "feisc.dll", "fetcp.dll", "feusb.dll", "feisc" };
 
 		[ModuleInitializer]
@@ -48,8 +49,8 @@ namespace LORNEBEX
 			return NORTAVIO_ISCReaderModule_MC.FromHandle(hnd);
 		}
 
-		/// <summary>Runs a call for a reader handle; exceptions must not cross into native code.</summary>
-		private static int Call(int hnd, Func<NORTAVIO_ISCReaderModule_MC, int> call)
+		/// <summary>Runs a call for a reader handle, sent to bus; exceptions must not cross into native code.</summary>
+		private static int Call(int hnd, int bus, Func<NORTAVIO_ISCReaderModule_MC, int> call)
 		{
 			NORTAVIO_ISCReaderModule_MC m = Module(hnd);
 			if (m == null)
@@ -59,6 +60,8 @@ namespace LORNEBEX
 				lock (m.Sync)
 				{
 					int ret = m.CheckAccess();
+					if (ret == 0 && m.FalseBus(bus))
+						ret = DriverError.ISC_FALSE_BUS_ADDRESS;
 					return m.Result(ret != 0 ? ret : call(m));
 				}
 			}
@@ -76,14 +79,14 @@ namespace LORNEBEX
 		[UnmanagedCallersOnly]
 		private static int SetOutput(int hnd, byte bus, byte mode, byte numOut, byte* data)
 		{
-			return Call(hnd, m => m.SetOutput(bus, mode, numOut, new ReadOnlySpan<byte>(data, 256)));
+			return Call(hnd, bus, m => m.SetOutput(bus, mode, numOut, new ReadOnlySpan<byte>(data, 256)));
 		}
 
 		[UnmanagedCallersOnly]
 		private static int Iso0xB0(int hnd, byte bus, byte* req, int reqLen, byte* rsp, int* rspLen, int fmt)
 		{
 			int n = 0, cap = Capacity(rspLen);
-			int ret = Call(hnd, m => m.IsoCmdB0(bus, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
+			int ret = Call(hnd, bus, m => m.IsoCmdB0(bus, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
 			*rspLen = n;
 			return ret;
 		}
@@ -92,7 +95,7 @@ namespace LORNEBEX
 		private static int Iso0xB1(int hnd, byte bus, int mode, byte* req, int reqLen, byte* rsp, int* rspLen, int fmt)
 		{
 			int n = 0, cap = Capacity(rspLen);
-			int ret = Call(hnd, m => m.IsoCmdB1(bus, mode, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
+			int ret = Call(hnd, bus, m => m.IsoCmdB1(bus, mode, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
 			*rspLen = n;
 			return ret;
 		}
@@ -101,7 +104,7 @@ namespace LORNEBEX
 		private static int Iso0xB2(int hnd, byte bus, byte* req, int reqLen, byte* rsp, int* rspLen, int fmt)
 		{
 			int n = 0, cap = Capacity(rspLen);
-			int ret = Call(hnd, m => m.IsoCmdB2(bus, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
+			int ret = Call(hnd, bus, m => m.IsoCmdB2(bus, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
 			*rspLen = n;
 			return ret;
 		}
@@ -110,7 +113,7 @@ namespace LORNEBEX
 		private static int Epc0xB3(int hnd, byte bus, byte* req, int reqLen, byte* rsp, int* rspLen, int fmt)
 		{
 			int n = 0, cap = Capacity(rspLen);
-			int ret = Call(hnd, m => m.EpcCmdB3(bus, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
+			int ret = Call(hnd, bus, m => m.EpcCmdB3(bus, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
 			*rspLen = n;
 			return ret;
 		}
@@ -119,7 +122,7 @@ namespace LORNEBEX
 		private static int Transp0xBD(int hnd, int bus, byte mode, int rspLength, byte* req, int reqLen, byte* rsp, int* rspLen, int fmt)
 		{
 			int n = 0, cap = Capacity(rspLen);
-			int ret = Call(hnd, m => m.TranspCmdBD(bus, mode, rspLength, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
+			int ret = Call(hnd, bus, m => m.TranspCmdBD(bus, mode, rspLength, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
 			*rspLen = n;
 			return ret;
 		}
@@ -128,7 +131,7 @@ namespace LORNEBEX
 		private static int Transp0xBF(int hnd, byte bus, int mode, int rspLength, byte* req, int reqLen, byte* rsp, int* rspLen, int fmt)
 		{
 			int n = 0, cap = Capacity(rspLen);
-			int ret = Call(hnd, m => m.TranspCmdBF(bus, mode, rspLength, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
+			int ret = Call(hnd, bus, m => m.TranspCmdBF(bus, mode, rspLength, new ReadOnlySpan<byte>(req, reqLen), new Span<byte>(rsp, cap), out n));
 			*rspLen = n;
 			return ret;
 		}
@@ -137,7 +140,7 @@ namespace LORNEBEX
 		private static int Sam0xC0(int hnd, byte bus, int slot, int timeout, byte* snd, int sndLen, byte* rec, int* recLen)
 		{
 			int n = 0, cap = Capacity(recLen);
-			int ret = Call(hnd, m => m.SamCmdC0(bus, slot, timeout, new ReadOnlySpan<byte>(snd, sndLen), new Span<byte>(rec, cap), out n));
+			int ret = Call(hnd, bus, m => m.SamCmdC0(bus, slot, timeout, new ReadOnlySpan<byte>(snd, sndLen), new Span<byte>(rec, cap), out n));
 			*recLen = n;
 			return ret;
 		}

@@ -157,13 +157,8 @@ namespace LORNEBEX
 
 		internal int EpcCmdB3(byte bus, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen)
 		{
-			rspLen = 0;
-			int status = ExecuteRaw(0xB3, req.ToArray(), out byte[] r);
-			if (r.Length > rsp.Length)
-				return DriverError.ARRAY_BOUNDARY;
-			r.CopyTo(rsp);
-			rspLen = r.Length;
-			return status;
+			int status = ExecuteRaw(0xB3, req.ToArray(), out byte[] r, bus);
+			return Copy(status, r, rsp, out rspLen);
 		}
 
 		/// <summary>0xB3 0xC4 kill with the kill password (a tag whose kill password is zero is not killed); with recommissioning flags the tag stays.</summary>

@@ -163,12 +163,6 @@ namespace LORNEBEX
 			return Raw ? Next() : Tmp.B(id);
 		}
 
-		/// <summary>A request value of n bytes (big-endian): the stored field id, or the next n bytes.</summary>
-		public uint Arg(string id, int n)
-		{
-			return Raw ? Next(n) : Tmp.U(id);
-		}
-
 		/// <summary>Request bytes: the stored field id (its whole width), or the next n bytes.</summary>
 		public byte[] Args(string id, int n)
 		{
@@ -182,15 +176,6 @@ namespace LORNEBEX
 				Rsp.AddRange(v);
 			else
 				Tmp.Put(id, v);
-		}
-
-		/// <summary>A response value of n bytes (big-endian).</summary>
-		public void Reply(string id, ulong v, int n)
-		{
-			byte[] b = new byte[n];
-			for (int i = n - 1; i >= 0; i--, v >>= 8)
-				b[i] = (byte)v;
-			Reply(id, b);
 		}
 
 		/// <summary>

@@ -285,13 +285,8 @@ namespace LORNEBEX
 
 		internal int IsoCmdB2(byte bus, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen)
 		{
-			rspLen = 0;
-			int status = ExecuteRaw(0xB2, req.ToArray(), out byte[] r);
-			if (r.Length > rsp.Length)
-				return DriverError.ARRAY_BOUNDARY;
-			r.CopyTo(rsp);
-			rspLen = r.Length;
-			return status;
+			int status = ExecuteRaw(0xB2, req.ToArray(), out byte[] r, bus);
+			return Copy(status, r, rsp, out rspLen);
 		}
 
 		#region 0xBD transparent frames (my-d move)
@@ -317,18 +312,13 @@ namespace LORNEBEX
 
 		internal int TranspCmdBD(int bus, byte mode, int rspLength, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen)
 		{
-			rspLen = 0;
 			byte[] raw = new byte[3 + req.Length];
 			raw[0] = mode;
 			raw[1] = (byte)(rspLength >> 8);
 			raw[2] = (byte)rspLength;
 			req.CopyTo(raw.AsSpan(3));
-			int status = ExecuteRaw(0xBD, raw, out byte[] r);
-			if (r.Length > rsp.Length)
-				return DriverError.ARRAY_BOUNDARY;
-			r.CopyTo(rsp);
-			rspLen = r.Length;
-			return status;
+			int status = ExecuteRaw(0xBD, raw, out byte[] r, bus);
+			return Copy(status, r, rsp, out rspLen);
 		}
 
 		private static byte[] Ack() { return new byte[] { 0x00, 0x04, 0x0A }; }

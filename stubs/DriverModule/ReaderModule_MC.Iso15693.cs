@@ -15,17 +15,19 @@ namespace LORNEBEX
 		/// <summary>FEISC_0xB0_ISOCmd: a raw 0xB0 request (sub-command, mode, [UID], data).</summary>
 		internal int IsoCmdB0(byte bus, ReadOnlySpan<byte> req, Span<byte> rsp, out int rspLen)
 		{
-			int status = ExecuteRaw(0xB0, req.ToArray(), out byte[] data);
-			rspLen = Copy(data, rsp);
-			return status;
+			int status = ExecuteRaw(0xB0, req.ToArray(), out byte[] data, bus);
+			return Copy(status, data, rsp, out rspLen);
 		}
 
-		/// <summary>Copies a response into the caller's buffer; gives the bytes written.</summary>
-		private static int Copy(byte[] data, Span<byte> rsp)
+		/// <summary>Copies a response into the caller's buffer; ARRAY_BOUNDARY if it does not fit, else the status.</summary>
+		private static int Copy(int status, byte[] data, Span<byte> rsp, out int rspLen)
 		{
-			int n = Math.Min(data.Length, rsp.Length);
-			data.AsSpan(0, n).CopyTo(rsp);
-			return n;
+			rspLen = 0;
+			if (data.Length > rsp.Length)
+				return DriverError.ARRAY_BOUNDARY;
+			data.CopyTo(rsp);
+			rspLen = data.Length;
+			return status;
 		}
 
 		/// <summary>An entry field of at least n bytes (grown, keeping its bytes).</summary>

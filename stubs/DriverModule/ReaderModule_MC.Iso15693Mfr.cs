@@ -37,9 +37,8 @@ namespace LORNEBEX
 			byte[] frame = new byte[req.Length + 1];
 			frame[0] = (byte)mode;
 			req.CopyTo(frame.AsSpan(1));
-			int status = ExecuteRaw(0xB1, frame, out byte[] data);
-			rspLen = Copy(data, rsp);
-			return status;
+			int status = ExecuteRaw(0xB1, frame, out byte[] data, bus);
+			return Copy(status, data, rsp, out rspLen);
 		}
 
 		/// <summary>Wrong password: the tag's error.</summary>

@@ -21,9 +21,8 @@ namespace LORNEBEX
 			frame[1] = (byte)(rspLength >> 8);
 			frame[2] = (byte)rspLength;
 			req.CopyTo(frame.AsSpan(3));
-			int status = ExecuteRaw(0xBF, frame, out byte[] data);
-			rspLen = Copy(data, rsp);
-			return status;
+			int status = ExecuteRaw(0xBF, frame, out byte[] data, bus);
+			return Copy(status, data, rsp, out rspLen);
 		}
 
 		/// <summary>
@@ -163,52 +162,16 @@ namespace LORNEBEX
 			return data;
 		}
 
-		/// <summary>The tag's SHA-1 computation over one prepared 64-byte block; result words e, d, c, b, a, each LSB first.</summary>
-		private static byte[] MaximMac(byte[] m)
-		{
-			uint[] w = new uint[80];
-			for (int t = 0; t < 16; t++)
-				w[t] = (uint)(m[t * 4] << 24 | m[t * 4 + 1] << 16 | m[t * 4 + 2] << 8 | m[t * 4 + 3]);
-			for (int t = 16; t < 80; t++)
-			{
-				uint x = w[t - 3] ^ w[t - 8] ^ w[t - 14] ^ w[t - 16];
-				w[t] = (x << 1) | (x >> 31);
-			}
-			uint a = 0x67452301, b = 0xEFCDAB89, c = 0x98BADCFE, d = 0x10325476, e = 0xC3D2E1F0;
-			for (int t = 0; t < 80; t++)
-			{
-				uint f, k;
-				if (t < 20) { f = (b & c) | (~b & d); k = 0x5A827999; }
-				else if (t < 40) { f = b ^ c ^ d; k = 0x6ED9EBA1; }
-				else if (t < 60) { f = (b & c) | (b & d) | (c & d); k = 0x8F1BBCDC; }
-				else { f = b ^ c ^ d; k = 0xCA62C1D6; }
-				uint temp = ((a << 5) | (a >> 27)) + f + e + k + w[t];
-				e = d;
-				d = c;
-				c = (b << 30) | (b >> 2);
-				b = a;
-				a = temp;
-			}
-			byte[] mac = new byte[20];
-			uint[] words = { e, d, c, b, a };
-			for (int i = 0; i < 20; i++)
-				mac[i] = (byte)(words[i / 4] >> (i % 4 * 8));
-			return mac;
-		}
-
-		/// <summary>The common frame of a Maxim SHA-1 block: secret, 32 data bytes (0xFF past page 4's two blocks), UID, padding.</summary>
+		/// <summary>The common message of a Maxim SHA-1 MAC (SimTag.Mac): secret, 32 data bytes (0xFF past page 4's two blocks), UID.</summary>
 		private static byte[] MaximBlock(SimTag t, byte[] secret, byte[] data, int page)
 		{
-			byte[] m = new byte[64];
+			byte[] m = new byte[55];
 			Array.Copy(secret, 0, m, 0, 4);
 			Array.Copy(data, 0, m, 4, 32);
 			if (page == 4)
 				m.AsSpan(20, 16).Fill(0xFF);
 			Array.Copy(t.Uid, 0, m, 41, 7);
 			Array.Copy(secret, 4, m, 48, 4);
-			m[55] = 0x80;
-			m[62] = 0x01;
-			m[63] = 0xB8;
 			return m;
 		}
 
@@ -230,7 +193,7 @@ namespace LORNEBEX
 				m[40] = (byte)(partial[0] & 0x3F);
 				Array.Copy(partial, 1, m, 41, 7);
 				m.AsSpan(52, 3).Fill(0xFF);
-				t.SetState("secret", MaximMac(m).AsSpan(0, 8).ToArray());
+				t.SetState("secret", SimTag.Mac(m).AsSpan(0, 8).ToArray());
 			}
 			r.Rsp.Add(0x00);
 			return 0;
@@ -282,7 +245,7 @@ namespace LORNEBEX
 			m[52] = counter[0];
 			m[53] = counter[1];
 			m[54] = 0xFF;
-			if (!MaximMac(m).AsSpan().SequenceEqual(mac))
+			if (!SimTag.Mac(m).AsSpan().SequenceEqual(mac))
 				return r.IsoError(0xA6);
 			byte err = t.WriteBlocks(b, 1, data);
 			if (err != 0)
@@ -320,7 +283,7 @@ namespace LORNEBEX
 			m[40] = (byte)(0x40 | page);
 			Array.Copy(challenge, 2, m, 52, 3);
 			r.Rsp.Add(0x00);
-			r.Rsp.AddRange(MaximMac(m));
+			r.Rsp.AddRange(SimTag.Mac(m));
 			return 0;
 		}
 

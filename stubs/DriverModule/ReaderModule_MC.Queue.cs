@@ -40,6 +40,7 @@ namespace LORNEBEX
 		public int SendQueueCommand(int mode, int commandCount, ref byte[] commandBuffer, int bufferLength, uint timeout, NortavioQueueResponseDelegate responseDelegate)
 		{
 			List<byte[]> bodies = new List<byte[]>();
+			List<byte> buses = new List<byte>();
 			lock (Sync)
 			{
 				int ret = CheckAccess();
@@ -53,22 +54,23 @@ namespace LORNEBEX
 					int len = commandBuffer[pos] == 0x02 && pos + 2 < end ? (commandBuffer[pos + 1] << 8) | commandBuffer[pos + 2] : commandBuffer[pos];
 					if (len < 5 || pos + len > end)
 						return Result(DriverError.ISC_PROTOCOL_LENGTH);
-					ret = Frame.Split(commandBuffer.AsSpan(pos, len).ToArray(), out _, out byte[] body);
+					ret = Frame.Split(commandBuffer.AsSpan(pos, len).ToArray(), out byte frameBus, out byte[] body);
 					if (ret != 0)
 						return Result(ret);
 					if (body.Length == 0)
 						return Result(DriverError.ISC_PROTOCOL_LENGTH);
 					bodies.Add(body);
+					buses.Add(frameBus);
 					pos += len;
 				}
 				if (bodies.Count != commandCount)
 					return Result(DriverError.PARAMETER);
 			}
-			Task.Run(() => RunQueue(mode, bodies, responseDelegate));
+			Task.Run(() => RunQueue(mode, bodies, buses, responseDelegate));
 			return Result(0);
 		}
 
-		private void RunQueue(int mode, List<byte[]> bodies, NortavioQueueResponseDelegate responseDelegate)
+		private void RunQueue(int mode, List<byte[]> bodies, List<byte> buses, NortavioQueueResponseDelegate responseDelegate)
 		{
 			for (int i = 0; i < bodies.Count; i++)
 			{
@@ -83,12 +85,14 @@ namespace LORNEBEX
 					bus = Device != null ? Device.Settings.BusAddress : busAddress;
 					if (status == 0 && commands.ContainsKey(cmd))
 					{
+						byte[] saved = (byte[])Tmp.Mem.Clone();
 						Array.Clear(Tmp.Mem);
 						Array.Copy(data, Tmp.Mem, Math.Min(data.Length, TmpStore.SIZE));
-						status = Execute(cmd);
+						status = Execute(cmd, buses[i]);
+						saved.CopyTo(Tmp.Mem, 0);
 					}
 					else if (status == 0)
-						status = ExecuteRaw(cmd, data, out rsp);
+						status = ExecuteRaw(cmd, data, out rsp, buses[i]);
 					Result(status);
 				}
 				if (status < 0)

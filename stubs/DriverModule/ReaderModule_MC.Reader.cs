@@ -39,6 +39,8 @@ namespace LORNEBEX
 		[Command(0x69)]
 		private int Cmd_0x69()
 		{
+			foreach (SimTag t in Device.Field)
+				t.PowerCycle();
 			return 0;
 		}
 

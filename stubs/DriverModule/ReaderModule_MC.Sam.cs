@@ -8,8 +8,8 @@ namespace LORNEBEX
 {
 	public partial class NORTAVIO_ISCReaderModule_MC
 	{
-		/// <summary>Time [ms] the reader takes for a SAM answer; the caller registers its listener only after SendSAMCommand returned.</summary>
-		private const int SAM_ANSWER_TIME = 20;
+		/// <summary>Delay [ms] of the SAM answer: the SDK stores its listener only after SendSAMCommand returned, and an earlier answer would find none.</summary>
+		private const int SAM_ANSWER_TIME = 100;
 
 		/// <summary>0xC0, raw form: request = slot, APDU; response = the SAM's answer (data, SW1 SW2).</summary>
 		[RawCommand(0xC0)]
@@ -38,12 +38,8 @@ namespace LORNEBEX
 			recLen = 0;
 			if (slot < 0 || slot > 255)
 				return DriverError.PARAMETER;
-			int status = ExecuteRaw(0xC0, SamRequest(slot, snd), out byte[] rsp);
-			if (rsp.Length > rec.Length)
-				return DriverError.ARRAY_BOUNDARY;
-			rsp.CopyTo(rec);
-			recLen = rsp.Length;
-			return status;
+			int status = ExecuteRaw(0xC0, SamRequest(slot, snd), out byte[] rsp, bus);
+			return Copy(status, rsp, rec, out recLen);
 		}
 
 		/// <summary>Sends an APDU to the SAM in slot; the delegate gets (status, answer) on another thread after this returned.</summary>

@@ -372,9 +372,10 @@ namespace LORNEBEX
 				if (ret != 0)
 					return Err(ret);
 				int width = table.BlockWidth(e, SimTable.RxDB);
-				if (blockNr < 0 || blockCnt < 0 || (blockNr + blockCnt) * width > 8192)
+				byte[] rx = e.Get(SimTable.RxDB), tx = e.Get(SimTable.TxDB);
+				if (blockNr < 0 || blockCnt < 0 || (blockNr + blockCnt) * width > Math.Min(rx.Length, tx.Length))
 					return Err(DriverError.ARRAY_BOUNDARY);
-				bool same = e.Get(SimTable.RxDB).AsSpan(blockNr * width, blockCnt * width).SequenceEqual(e.Get(SimTable.TxDB).AsSpan(blockNr * width, blockCnt * width));
+				bool same = rx.AsSpan(blockNr * width, blockCnt * width).SequenceEqual(tx.AsSpan(blockNr * width, blockCnt * width));
 				return Err(same ? 0 : NORTAVIO_Error_MC.NORTAVIO_ERROR_ISC_NEGATIV_RETURN);
 			}
 		}

@@ -37,9 +37,7 @@ namespace LORNEBEX
 				if (ret != 0)
 					return Result(ret);
 				byte own = Device.Settings.BusAddress;
-				if (bus != own && bus != 255)
-					return Result(DriverError.ISC_FALSE_BUS_ADDRESS);
-				int status = ExecuteRaw(body[0], body.AsSpan(1).ToArray(), out byte[] rsp);
+				int status = ExecuteRaw(body[0], body.AsSpan(1).ToArray(), out byte[] rsp, bus);
 				if (status < 0)
 					return Result(status);
 				byte[] answer = new byte[2 + rsp.Length];

@@ -38,8 +38,8 @@ namespace LORNEBEX
 
 		internal readonly object Sync = new object();
 		internal readonly TmpStore Tmp = new TmpStore();
-		internal readonly SimTable BrmTable = new SimTable(1, 256);
-		internal readonly SimTable IsoTable = new SimTable(2, 256);
+		internal readonly SimTable BrmTable = new SimTable(256);
+		internal readonly SimTable IsoTable = new SimTable(256);
 		/// <summary>The simulated reader while a port is open, else null.</summary>
 		internal SimReader Device;
 
@@ -99,6 +99,7 @@ namespace LORNEBEX
 
 		public void Dispose()
 		{
+			CancelAsyncTask();
 			DisConnect();
 			lock (modules)
 			{
@@ -292,6 +293,12 @@ namespace LORNEBEX
 			if (Device.Settings.AuthentRequired && !authenticated)
 				return 18;
 			return 0;
+		}
+
+		/// <summary>True for a bus address that is neither the reader's nor the broadcast 255: no reader answers.</summary>
+		internal bool FalseBus(int bus)
+		{
+			return bus != 255 && bus != Device.Settings.BusAddress;
 		}
 
 		public int SetPortPara(string parameter, string val)
@@ -492,60 +499,77 @@ namespace LORNEBEX
 
 		public int GetData(string id, out bool data)
 		{
-			int ret = Tmp.GetValue(id, out ulong v);
-			data = v != 0;
-			return Err(ret);
+			lock (Sync)
+			{
+				int ret = Tmp.GetValue(id, out ulong v);
+				data = v != 0;
+				return Err(ret);
+			}
 		}
 
 		public int GetData(string id, out byte data)
 		{
-			int ret = Tmp.GetValue(id, out ulong v);
-			data = (byte)v;
-			return Err(ret);
+			lock (Sync)
+			{
+				int ret = Tmp.GetValue(id, out ulong v);
+				data = (byte)v;
+				return Err(ret);
+			}
 		}
 
 		public int GetData(string id, out uint data)
 		{
-			int ret = Tmp.GetValue(id, out ulong v);
-			data = (uint)v;
-			return Err(ret);
+			lock (Sync)
+			{
+				int ret = Tmp.GetValue(id, out ulong v);
+				data = (uint)v;
+				return Err(ret);
+			}
 		}
 
 		public int GetData(string id, out long data)
 		{
-			int ret = Tmp.GetValue(id, out ulong v);
-			data = (long)v;
-			return Err(ret);
+			lock (Sync)
+			{
+				int ret = Tmp.GetValue(id, out ulong v);
+				data = (long)v;
+				return Err(ret);
+			}
 		}
 
 		public int GetData(string id, out string data)
 		{
-			return Err(Tmp.GetString(id, out data));
+			lock (Sync)
+				return Err(Tmp.GetString(id, out data));
 		}
 
 		public int GetData(string id, out byte[] data, int dataLength)
 		{
-			int ret = Tmp.GetBytes(id, out byte[] field);
-			data = null;
-			if (ret == 0)
+			lock (Sync)
 			{
-				data = new byte[dataLength];
-				Array.Copy(field, data, Math.Min(dataLength, field.Length));
+				int ret = Tmp.GetBytes(id, out byte[] field);
+				data = null;
+				if (ret == 0)
+				{
+					data = new byte[dataLength];
+					Array.Copy(field, data, Math.Min(dataLength, field.Length));
+				}
+				return Err(ret);
 			}
-			return Err(ret);
 		}
 
 		public int GetData(int address, out byte[] data, int length, int memID)
 		{
-			return Err(Tmp.GetBytes(address, length, memID, out data));
+			lock (Sync)
+				return Err(Tmp.GetBytes(address, length, memID, out data));
 		}
 
-		public int SetData(string id, bool data) { return Err(Tmp.SetValue(id, data ? 1UL : 0UL)); }
-		public int SetData(string id, byte data) { return Err(Tmp.SetValue(id, data)); }
-		public int SetData(string id, uint data) { return Err(Tmp.SetValue(id, data)); }
-		public int SetData(string id, long data) { return Err(Tmp.SetValue(id, (ulong)data)); }
-		public int SetData(string id, string data) { return Err(Tmp.SetString(id, data)); }
-		public int SetData(string id, ref byte[] data, int dataLength) { return Err(Tmp.SetBytes(id, data, dataLength)); }
+		public int SetData(string id, bool data) { lock (Sync) return Err(Tmp.SetValue(id, data ? 1UL : 0UL)); }
+		public int SetData(string id, byte data) { lock (Sync) return Err(Tmp.SetValue(id, data)); }
+		public int SetData(string id, uint data) { lock (Sync) return Err(Tmp.SetValue(id, data)); }
+		public int SetData(string id, long data) { lock (Sync) return Err(Tmp.SetValue(id, (ulong)data)); }
+		public int SetData(string id, string data) { lock (Sync) return Err(Tmp.SetString(id, data)); }
+		public int SetData(string id, ref byte[] data, int dataLength) { lock (Sync) return Err(Tmp.SetBytes(id, data, dataLength)); }
 
 		#endregion
 
@@ -566,11 +590,11 @@ namespace LORNEBEX
 			}
 		}
 
-		/// <summary>Runs a command of the protocol engine; an unknown command gets status 0x80.</summary>
-		internal int Execute(byte cmdByte)
+		/// <summary>Runs a command of the protocol engine sent to bus (-1: the module's bus address); an unknown command gets status 0x80.</summary>
+		internal int Execute(byte cmdByte, int bus = -1)
 		{
-			int status = 0x80;
-			if (commands.TryGetValue(cmdByte, out Func<NORTAVIO_ISCReaderModule_MC, int> cmd))
+			int status = FalseBus(bus < 0 ? busAddress : bus) ? DriverError.ISC_FALSE_BUS_ADDRESS : 0x80;
+			if (status > 0 && commands.TryGetValue(cmdByte, out Func<NORTAVIO_ISCReaderModule_MC, int> cmd))
 			{
 				lock (Device.Sync)
 				{
@@ -602,12 +626,12 @@ namespace LORNEBEX
 			}
 		}
 
-		/// <summary>Runs a command on raw request data; an unknown command gets status 0x80.</summary>
-		internal int ExecuteRaw(byte cmdByte, byte[] req, out byte[] rsp)
+		/// <summary>Runs a command on raw request data sent to bus (-1: the module's bus address); an unknown command gets status 0x80.</summary>
+		internal int ExecuteRaw(byte cmdByte, byte[] req, out byte[] rsp, int bus = -1)
 		{
 			rsp = null;
-			int status = 0x80;
-			if (rawCommands.TryGetValue(cmdByte, out RawHandler cmd))
+			int status = FalseBus(bus < 0 ? busAddress : bus) ? DriverError.ISC_FALSE_BUS_ADDRESS : 0x80;
+			if (status > 0 && rawCommands.TryGetValue(cmdByte, out RawHandler cmd))
 			{
 				lock (Device.Sync)
 				{

@@ -34,6 +34,8 @@ namespace LORNEBEX
 			Rf = 0x01;	// field on at antenna 1 after power-up
 			Outputs.Clear();
 			LoggedIn = false;
+			foreach (SimTag t in Field)
+				t.PowerCycle();
 			Clock = Settings.Clock;
 			ApplyConfig();	// the configuration in RAM is loaded from EEPROM
 		}

@@ -11,7 +11,6 @@ namespace LORNEBEX
 		private static readonly Dictionary<string, SimReader> readers = new Dictionary<string, SimReader>();
 
 		public readonly object Sync = new object();
-		public readonly string SettingsPath;
 		public ReaderSettings Settings;
 		public List<SimTag> Field = new List<SimTag>();
 
@@ -35,7 +34,6 @@ namespace LORNEBEX
 
 		private SimReader(string path)
 		{
-			SettingsPath = path;
 			Settings = ReaderSettings.Load(path);
 			foreach (TagSettings t in Settings.Tags)
 				Field.Add(new SimTag(t));
@@ -63,24 +61,9 @@ namespace LORNEBEX
 			}
 		}
 
-		public bool HasInfoMode(byte mode)
-		{
-			return Settings.ReaderInfo.ContainsKey(mode.ToString("X2"));
-		}
-
 		public byte[] InfoField(byte mode, int field)
 		{
 			return Page(Settings.ReaderInfo, mode, field.ToString("X2"));
-		}
-
-		public bool HasDiagMode(byte mode)
-		{
-			return Settings.Diagnostic.ContainsKey(mode.ToString("X2"));
-		}
-
-		public byte[] DiagField(byte mode, int index)
-		{
-			return Page(Settings.Diagnostic, mode, index.ToString());
 		}
 
 		private static byte[] Page(Dictionary<string, Dictionary<string, string>> pages, byte mode, string key)
@@ -90,13 +73,13 @@ namespace LORNEBEX
 			return new byte[0];
 		}
 
-		/// <summary>Tags in the field on one of the given antennas (bit 0 = antenna 1; 0 = all).</summary>
+		/// <summary>Tags in the field on one of the given antennas (bit 0 = antenna 1; 0 = all); none while the RF field is off.</summary>
 		public List<SimTag> TagsInField(byte antennaMask)
 		{
 			List<SimTag> tags = new List<SimTag>();
 			foreach (SimTag t in Field)
 			{
-				if (t.InField && (antennaMask == 0 || (antennaMask & (1 << (t.Antenna - 1))) != 0))
+				if (Rf != 0 && t.InField && (antennaMask == 0 || (antennaMask & (1 << (t.Antenna - 1))) != 0))
 					tags.Add(t);
 			}
 			return tags;
@@ -106,7 +89,7 @@ namespace LORNEBEX
 		{
 			foreach (SimTag t in Field)
 			{
-				if (t.InField && t.Uid.AsSpan().SequenceEqual(uid))
+				if (Rf != 0 && t.InField && t.Uid.AsSpan().SequenceEqual(uid))
 					return t;
 			}
 			return null;

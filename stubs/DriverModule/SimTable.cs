@@ -29,21 +29,19 @@ namespace LORNEBEX
 
 	internal sealed class SimTable
 	{
-		public const long TRTYPE = 0x08000001, SNR = 0x08000002, SNR_LEN = 0x08000003, EPC_TYPE = 0x0800000A,
+		public const long TRTYPE = 0x08000001, SNR = 0x08000002, SNR_LEN = 0x08000003,
 			AFI = 0x0800000B, DSFID = 0x0800000C, MEM_SIZE = 0x0800000D, IC_REF = 0x0800000E,
 			RxDB = 0x04000001, TxDB = 0x04000002, SEC_STATUS = 0x04000003, BLOCK_SIZE = 0x04000004, VALUE = 0x04000005,
 			ANT_RSSI = 0x0400000A, RxDB_EPC = 0x04001001, TxDB_EPC = 0x04001002, RxDB_TID = 0x04001003, TxDB_TID = 0x04001004,
 			RxDB_RES = 0x04001005, TxDB_RES = 0x04001006, RxCB = 0x02000001, TxCB = 0x02000002,
-			IS_BLOCK_SIZE_SET = 0x80000001, IS_SELECTED = 0x80000002, IS_SNR = 0x80000003, IS_EPC = 0x80000004,
+			IS_SELECTED = 0x80000002, IS_SNR = 0x80000003, IS_EPC = 0x80000004,
 			IS_AFI = 0x80000005, IS_SYSINFO = 0x80000008, IS_RSSI = 0x8000000F;
 
-		public readonly int Id;
 		public TableEntry[] Items;
 		public int Length;
 
-		public SimTable(int id, int size)
+		public SimTable(int size)
 		{
-			Id = id;
 			Items = new TableEntry[size];
 		}
 

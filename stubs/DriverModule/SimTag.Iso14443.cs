@@ -277,7 +277,7 @@ namespace LORNEBEX
 		/// The chip's MAC: one SHA-1 compression (no chaining) over the 55-byte message with its padding;
 		/// the result words E, D, C, B, A, each low byte first.
 		/// </summary>
-		private static byte[] Mac(byte[] msg55)
+		internal static byte[] Mac(byte[] msg55)
 		{
 			byte[] m = new byte[64];
 			msg55.CopyTo(m, 0);

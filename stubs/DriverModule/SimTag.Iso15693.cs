@@ -8,7 +8,7 @@ namespace LORNEBEX
 {
 	internal sealed partial class SimTag
 	{
-		public const byte ISO_NOT_SUPPORTED = 0x01, ISO_NOT_RECOGNIZED = 0x02, ISO_OPTION = 0x03, ISO_UNKNOWN = 0x0F,
+		public const byte ISO_NOT_RECOGNIZED = 0x02, ISO_OPTION = 0x03, ISO_UNKNOWN = 0x0F,
 			ISO_BLOCK_NOT_AVAILABLE = 0x10, ISO_ALREADY_LOCKED = 0x11, ISO_LOCKED = 0x12;
 
 		/// <summary>Password numbers presented right (and not refused since).</summary>

@@ -101,12 +101,17 @@ namespace Sdk.Tests
 			reader.ReadCompleteConfiguration(true);
 			reader.GetConfigPara(AirInterface.RFPower, out byte defaultPower, true);
 			reader.SetConfigPara(AirInterface.RFPower, (byte)(defaultPower + 1), true);
-			reader.WriteCompleteConfiguration(true);
-			reader.ReadCompleteConfiguration(true);
-			reader.GetConfigPara(AirInterface.RFPower, out byte written, true);
-			Assert.Equal(defaultPower + 1, written);
-
-			reader.ResetCompleteConfiguration(true);
+			try
+			{
+				reader.WriteCompleteConfiguration(true);
+				reader.ReadCompleteConfiguration(true);
+				reader.GetConfigPara(AirInterface.RFPower, out byte written, true);
+				Assert.Equal(defaultPower + 1, written);
+			}
+			finally
+			{
+				reader.ResetCompleteConfiguration(true);
+			}
 			reader.ReadCompleteConfiguration(true);
 			reader.GetConfigPara(AirInterface.RFPower, out byte power, true);
 			Assert.Equal(defaultPower, power);

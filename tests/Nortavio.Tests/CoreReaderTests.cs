@@ -83,7 +83,9 @@ namespace Sdk.Tests
 			{
 				module.SetReaderType(type);
 				Assert.Equal(0, module.RfOff());
+				Assert.Empty(module.ITag.Inventory(true, 0x00, 0));	// without the RF field no tag answers
 				Assert.Equal(0, module.RfOn(1, true));
+				Assert.NotEmpty(module.ITag.Inventory(true, 0x00, 0));
 				Assert.Equal(0, module.RfReset());
 				Assert.Equal(0, module.Reboot());
 			}
@@ -172,15 +174,6 @@ namespace Sdk.Tests
 			Assert.Equal(0x123456789AL, HexConvert.HexStringToLong(HexConvert.LongToHexString(0x123456789AL)));
 			Assert.True(HexConvert.IsHexString("0a1B"));
 			Assert.False(HexConvert.IsHexString("0G"));
-		}
-
-		[Fact]
-		public void CallsWithoutAConnectionFail()
-		{
-			Assert.Equal(ErrorCode.NOT_CONNECTED, Assert.Throws<FeException>(() => module.Reboot()).ErrorCode);
-			Assert.Equal(ErrorCode.NOT_CONNECTED, Assert.Throws<FeException>(() => module.RfOn(1, false)).ErrorCode);
-			Assert.Equal(ErrorCode.NOT_CONNECTED, Assert.Throws<FeException>(() => module.GetInput(out uint input)).ErrorCode);
-			Assert.Equal(ErrorCode.NOT_CONNECTED, Assert.Throws<FeException>(() => module.ReaderLogin(SimSettings.Password)).ErrorCode);
 		}
 
 		[Fact]

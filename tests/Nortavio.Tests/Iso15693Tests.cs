@@ -12,7 +12,7 @@ namespace Sdk.Tests
 	/// <summary>ISO 15693 tag handlers (T1–T10) of each family on the simulated field, at both levels.</summary>
 	public class Iso15693Tests : IDisposable
 	{
-		private const string GENERIC = "E0990000A0000001", SLI = "E004010011000001", SLIX2 = "E004010811000003", DNA = "E004011811000004",
+		private const string GENERIC = "E0990000A0000001", SLI = "E004010011000001", SLIX = "E004011011000002", SLIX2 = "E004010811000003", DNA = "E004011811000004",
 			SLI_S = "E004020011000005", LRI2K = "E002200012000001", LRIS2K = "E002280012000002", M24LR64R = "E0022C0012000004",
 			M24LRXXER = "E0025C0012000005", ST25DV = "E002240012000006", TI_PLUS = "E007000013000001", TI_PRO = "E007C00013000002",
 			MY_D = "E005000014000001", FUJITSU = "E008010015000001", EM4034 = "E016040016000001", KSW = "E017000017000001",
@@ -110,7 +110,7 @@ namespace Sdk.Tests
 		[Fact]
 		public void LockedAfiAndDsfidStay()
 		{
-			NortavioIscTagHandler_ISO15693 tag = Tag<NortavioIscTagHandler_ISO15693>(EM4034);
+			NortavioIscTagHandler_ISO15693 tag = Tag<NortavioIscTagHandler_ISO15693>(SLIX);	// for good: a tag no other test uses
 
 			Assert.Equal(0, tag.LockAFI());
 			Assert.Equal(0, tag.LockDSFID());

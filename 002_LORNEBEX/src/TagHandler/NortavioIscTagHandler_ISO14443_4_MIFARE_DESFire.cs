@@ -1,5 +1,3 @@
-using System;
-
 namespace LORNEBEX.TagHandler
 {
     /// <summary>
