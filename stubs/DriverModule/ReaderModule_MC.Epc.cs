@@ -190,7 +190,7 @@ namespace LORNEBEX
 				int mask = (v >> (18 - 2 * f)) & 3, action = (v >> (8 - 2 * f)) & 3;
 				if (mask == 0)
 					continue;
-				if ((locks[f] & 0x01) != 0 && (mask & 0x02) != 0 && ((action ^ locks[f]) & 0x02) != 0)
+				if ((locks[f] & 0x01) != 0 && ((action ^ locks[f]) & mask) != 0)
 					return r.IsoError(EPC_LOCKED);
 				locks[f] = (byte)((locks[f] & ~mask) | (action & mask));
 			}
