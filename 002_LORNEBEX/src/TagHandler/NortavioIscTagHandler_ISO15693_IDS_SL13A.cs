@@ -1,4 +1,3 @@
-
 namespace LORNEBEX.TagHandler
 {
     /// <summary>

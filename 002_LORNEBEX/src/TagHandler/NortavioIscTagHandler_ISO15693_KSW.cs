@@ -1,6 +1,5 @@
 using System;
 
-
 namespace LORNEBEX.TagHandler
 {
 	/// <summary>
