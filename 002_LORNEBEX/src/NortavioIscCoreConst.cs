@@ -8,14 +8,14 @@ namespace LORNEBEX
     /// </summary>
     public struct NortavioIscCoreConst
     {
-        public const Byte CFG_TABLE_ISO_TYPE_ISO15693              = 0x03;
-        public const Byte CFG_TABLE_ISO_TYPE_ISO14443A             = 0x04;
-        public const Byte CFG_TABLE_ISO_TYPE_INNOVISION_JEWEL      = 0x08;
-        public const Byte CFG_TABLE_ISO_TYPE_ISO18000_3_MODE_3     = 0x09;
-        public const Byte CFG_TABLE_ISO_TYPE_ISO14443A_STM_SR176   = 0x0A;
-        public const Byte CFG_TABLE_ISO_TYPE_ISO14443A_STM_SRIXXX  = 0x0B;
-        public const Byte CFG_TABLE_ISO_TYPE_INNOVATRON            = 0x10;
-        public const Byte CFG_TABLE_ISO_TYPE_ISO14443A_ASK_CTX     = 0x11;
-        public const Byte CFG_TABLE_ISO_TYPE_EPC_CLASS1_GEN2       = 0x84;
+        public const Byte CFG_TABLE_ISO_TYPE_ISO15693              = NortavioIscReaderConst.TR_TYPE_ISO15693;
+        public const Byte CFG_TABLE_ISO_TYPE_ISO14443A             = NortavioIscReaderConst.TR_TYPE_ISO14443A;
+        public const Byte CFG_TABLE_ISO_TYPE_INNOVISION_JEWEL      = NortavioIscReaderConst.TR_TYPE_JEWEL;
+        public const Byte CFG_TABLE_ISO_TYPE_ISO18000_3_MODE_3     = NortavioIscReaderConst.TR_TYPE_ISO18000_3M3;
+        public const Byte CFG_TABLE_ISO_TYPE_ISO14443A_STM_SR176   = NortavioIscReaderConst.TR_TYPE_STM_SR176;
+        public const Byte CFG_TABLE_ISO_TYPE_ISO14443A_STM_SRIXXX  = NortavioIscReaderConst.TR_TYPE_STM_SRIxx;
+        public const Byte CFG_TABLE_ISO_TYPE_INNOVATRON            = NortavioIscReaderConst.TR_TYPE_INNOVATRON;
+        public const Byte CFG_TABLE_ISO_TYPE_ISO14443A_ASK_CTX     = NortavioIscReaderConst.TR_TYPE_ASK_CTx;
+        public const Byte CFG_TABLE_ISO_TYPE_EPC_CLASS1_GEN2       = NortavioIscReaderConst.TR_TYPE_EPC_CLASS1_GEN2;
     }
 }
