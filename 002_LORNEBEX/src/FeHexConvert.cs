@@ -9,11 +9,13 @@ namespace LORNEBEX
     /// </summary>
     public static class FeHexConvert
     {
+        /// <summary>Returns the whole array as a hex string, two digits per byte.</summary>
         public static string ByteArrayToHexString(byte[] data)
         {
             return ByteArrayToHexString(data, 0, data.Length);
         }
 
+        /// <summary>Returns count bytes from position start as a hex string, two digits per byte.</summary>
         public static string ByteArrayToHexString(byte[] data, int start, int count)
         {
             StringBuilder sb = new StringBuilder(count * 2);
@@ -24,6 +26,7 @@ namespace LORNEBEX
             return sb.ToString();
         }
 
+        /// <summary>Returns the array as hex digit pairs separated by one space, e.g. "0A FF".</summary>
         public static string ByteArrayToHexStringWithSpaces(byte[] inData)
         {
             StringBuilder sb = new StringBuilder(inData.Length * 3);
@@ -36,21 +39,25 @@ namespace LORNEBEX
             return sb.ToString();
         }
 
+        /// <summary>Returns the byte as two hex digits.</summary>
         public static string ByteToHexString(byte inData)
         {
             return inData.ToString("X2");
         }
 
+        /// <summary>Returns the integer as hex digits without leading zeros.</summary>
         public static string IntegerToHexString(int inData)
         {
             return inData.ToString("X");
         }
 
+        /// <summary>Returns the long integer as hex digits without leading zeros.</summary>
         public static string LongToHexString(long value)
         {
             return value.ToString("X");
         }
 
+        /// <summary>Converts a hex string to a byte.</summary>
         public static byte HexStringToByte(string str)
         {
             return Convert.ToByte(str, 16);
@@ -82,11 +89,13 @@ namespace LORNEBEX
             return data;
         }
 
+        /// <summary>Converts a hex string to an integer.</summary>
         public static int HexStringToInteger(string str)
         {
             return Convert.ToInt32(str, 16);
         }
 
+        /// <summary>Converts a hex string to a long integer.</summary>
         public static long HexStringToLong(string str)
         {
             return Convert.ToInt64(str, 16);

@@ -11,6 +11,7 @@ namespace LORNEBEX
     {
         private Int32 errorCode;
 
+        /// <summary>Creates the exception with its message and the port driver error code.</summary>
         public FePortDriverException(String msg, Int32 errorCode)
         :   base(msg)
         {

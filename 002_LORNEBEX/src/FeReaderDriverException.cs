@@ -11,6 +11,7 @@ namespace LORNEBEX
     {
         private Int32 errorcode;
 
+        /// <summary>Creates the exception with its message and the reader driver error code.</summary>
         public FeReaderDriverException(String msg, Int32 errorcode)
         :   base(msg)
         {

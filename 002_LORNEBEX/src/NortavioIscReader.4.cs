@@ -12,8 +12,11 @@ namespace LORNEBEX
 	///</summary>
 	public partial class NortavioIscReader
 	{
+		/// <summary>Error (-155) when the tag handler type is not a known value.</summary>
 		public const int ERRCODE_UNKNOWN_TAGHANDLERTYPE = Nortavio.ERROR_UNKNOWN_TAG_HANDLER_TYPE;
+		/// <summary>Error (-156) when the tag handler is not of type EPC Class 1 Gen 2.</summary>
 		public const int ERRCODE_COMBINATION_NO_SUPPORTED = Nortavio.ERROR_UNSUPPORTED_TRANSPONDER_TYPE;
+		/// <summary>Error (-106) when the manufacturer code and tag handler type combination is not supported.</summary>
 		public const int ERRCODE_UNSUPPORTED_MFRCODE_OR_TAGHANDLER_TYPE = Nortavio.ERROR_PARAMETER;
 
 		#region protocol definitions
