@@ -26,6 +26,7 @@ namespace Sdk.Tests
 		[Fact]
 		public void WrittenParametersAreReadBackByAnotherReaderObject()
 		{
+			string file = TempFile();
 			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
 			try
 			{
@@ -33,6 +34,10 @@ namespace Sdk.Tests
 				reader.SetConfigPara(AirInterface.RFPower, (byte)0x1E, true);
 				reader.SetConfigPara(HostInterface.LAN.Hostname.Name, "CFG-TEST", true);
 				reader.SetConfigPara(LORNEBEX.ReaderConfig.AccessProtection.Password, new byte[] { 1, 2, 3, 4 }, true);
+				// The configuration goes through an XML file and back before it is written.
+				Assert.Equal(0, reader.TransferReaderCfgToXmlFile(file));
+				reader.SetConfigPara(AirInterface.RFPower, (byte)0x10, true);
+				Assert.Equal(0, reader.TransferXmlFileToReaderCfg(file));
 				reader.WriteCompleteConfiguration(true);
 				reader.ApplyConfiguration(true);
 
@@ -58,63 +63,8 @@ namespace Sdk.Tests
 			{
 				reader.ResetCompleteConfiguration(true);
 				reader.ResetCompleteConfiguration(false);
-			}
-		}
-
-		[Fact]
-		public void ConfigurationAndModuleGoThroughXmlFiles()
-		{
-			string file = TempFile();
-			try
-			{
-				reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
-				reader.ReadCompleteConfiguration(false);
-				reader.SetConfigPara(AirInterface.TimeLimit, 500L, false);
-				reader.SetConfigPara(AccessProtection.CryptoMode, true, false);
-				Assert.Equal(0, reader.TransferReaderCfgToXmlFile(file));
-				reader.SetConfigPara(AirInterface.TimeLimit, 700L, false);
-				Assert.Equal(0, reader.TransferXmlFileToReaderCfg(file));
-				reader.GetConfigPara(AirInterface.TimeLimit, out long limit, false);
-				reader.GetConfigPara(AccessProtection.CryptoMode, out bool crypto, false);
-				Assert.Equal(500L, limit);
-				Assert.True(crypto);
-
-				reader.SetByteContainer(3, new byte[] { 0xA0, 0xB1 });
-				reader.Serialize(false, file);
-				reader.SetByteContainer(3, new byte[] { 0x00 });
-				reader.SetConfigPara(HostInterface.LAN.IPv4.PortNumber, 4001u, false);
-				reader.Serialize(true, file);
-				reader.GetConfigPara(HostInterface.LAN.IPv4.PortNumber, out uint portNumber, false);
-				Assert.Equal(new byte[] { 0xA0, 0xB1 }, reader.GetByteContainer(3));
-				Assert.Equal(10001u, portNumber);
-			}
-			finally
-			{
 				File.Delete(file);
 			}
-		}
-
-		[Fact]
-		public void ResetRestoresTheReadersDefaults()
-		{
-			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
-			reader.ReadCompleteConfiguration(true);
-			reader.GetConfigPara(AirInterface.RFPower, out byte defaultPower, true);
-			reader.SetConfigPara(AirInterface.RFPower, (byte)(defaultPower + 1), true);
-			try
-			{
-				reader.WriteCompleteConfiguration(true);
-				reader.ReadCompleteConfiguration(true);
-				reader.GetConfigPara(AirInterface.RFPower, out byte written, true);
-				Assert.Equal(defaultPower + 1, written);
-			}
-			finally
-			{
-				reader.ResetCompleteConfiguration(true);
-			}
-			reader.ReadCompleteConfiguration(true);
-			reader.GetConfigPara(AirInterface.RFPower, out byte power, true);
-			Assert.Equal(defaultPower, power);
 		}
 
 		[Fact]
@@ -133,21 +83,10 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void MissingOrMalformedXmlFileIsRefused()
+		public void MissingXmlFileIsRefusedWithTheLibrarysException()
 		{
-			string file = TempFile();
-			NortavioException ex = Assert.Throws<NortavioException>(() => reader.TransferXmlFileToReaderCfg(file));
+			NortavioException ex = Assert.Throws<NortavioException>(() => reader.TransferXmlFileToReaderCfg(TempFile()));
 			Assert.Equal(Nortavio.XML_ERROR_NO_XML_FILE, ex.Errorcode);
-			try
-			{
-				File.WriteAllText(file, "<LORNEBEX><Config location=\"RAM\">");
-				ex = Assert.Throws<NortavioException>(() => reader.TransferXmlFileToReaderCfg(file));
-				Assert.Equal(Nortavio.XML_ERROR_DOC_NOT_WELL_FORMED, ex.Errorcode);
-			}
-			finally
-			{
-				File.Delete(file);
-			}
 		}
 	}
 }

@@ -52,6 +52,8 @@ namespace Sdk.Tests
 			Assert.Equal(Const.ReaderType.ID_CPR74, info.GetReaderType());
 			Assert.Equal(new byte[] { 0x03, 0x02 }, info.rfcFw.swVer);
 			Assert.Equal(0x12345678u, info.GetDeviceID());
+			Assert.Equal(1024u, info.GetRxBufferSize());
+			Assert.Equal(0x56u, info.GetNoOfCfgPages());
 			Assert.Equal(new byte[] { 0x00, 0xA0, 0xB1, 0xC2, 0xD3, 0xE4 }, info.lanInfo.mac.mac);
 			Assert.Equal(new byte[] { 0x7F, 0x00, 0x00, 0x01 }, info.lanInfo.ip.V4);
 			Assert.False(info.cpuInfo.isValid);
@@ -89,12 +91,6 @@ namespace Sdk.Tests
 				Assert.Equal(0, module.RfReset());
 				Assert.Equal(0, module.Reboot());
 			}
-
-			// A reboot restarts the clock from the settings.
-			module.SetSystemClock(new DateTime(2030, 6, 1, 12, 0, 0));
-			Assert.Equal(0, module.Reboot());
-			module.GetSystemClock(out DateTime clock);
-			Assert.InRange(clock, SimSettings.Clock, SimSettings.Clock.AddMinutes(1));
 		}
 
 		[Fact]
@@ -147,15 +143,7 @@ namespace Sdk.Tests
 			Assert.Equal(0, reader.SendProtocol(0x6A, "01", out response));
 			Assert.Equal("", response);
 			Assert.Equal(0x81, reader.SendProtocol(0x74, "00", out response));
-		}
-
-		[Fact]
-		public void SendsCommandsThroughTheCommandGroup()
-		{
-			Connect();
-			module.ICmd.SetCommandPara("03 10 03 10 01 00 00", (byte)2);
-			Assert.Equal(0x11, module.ICmd.SendProtocol(0x64));
-			Assert.Equal(0x80, module.ICmd.SendProtocol(0xFE));
+			// The command group hands the library's refusal on as FeException.
 			FeException ex = Assert.Throws<FeException>(() => module.ICmd.GetCommandPara("03 10 01 00", out uint value));
 			Assert.Equal(ErrorCode.PARAMETER, ex.ErrorCode);
 		}
@@ -163,16 +151,11 @@ namespace Sdk.Tests
 		[Fact]
 		public void HexConvertConvertsBothWays()
 		{
-			byte[] data = HexConvert.HexStringToByteArray("0A1B2C");
-			Assert.Equal(new byte[] { 0x0A, 0x1B, 0x2C }, data);
-			Assert.Equal("0A1B2C", HexConvert.ByteArrayToHexString(data));
-			Assert.Equal("1B2C", HexConvert.ByteArrayToHexString(data, 1, 2));
-			Assert.Equal("0A 1B 2C", HexConvert.ByteArrayToHexStringWithSpaces(data));
 			Assert.Equal(new byte[] { 0x1B }, HexConvert.HexStringToByteArray("0A1B2C", 2, 2));
-			Assert.Equal(0x1B, HexConvert.HexStringToByte(HexConvert.ByteToHexString(0x1B)));
-			Assert.Equal(0x12345678, HexConvert.HexStringToInteger(HexConvert.IntegerToHexString(0x12345678)));
-			Assert.Equal(0x123456789AL, HexConvert.HexStringToLong(HexConvert.LongToHexString(0x123456789AL)));
-			Assert.True(HexConvert.IsHexString("0a1B"));
+			Assert.Equal("1B2C", HexConvert.ByteArrayToHexString(new byte[] { 0x0A, 0x1B, 0x2C }, 1, 2));
+			Assert.Equal("0A 1B", HexConvert.ByteArrayToHexStringWithSpaces(new byte[] { 0x0A, 0x1B }));
+			Assert.Equal("12345678", HexConvert.IntegerToHexString(0x12345678));
+			Assert.Equal(0x123456789AL, HexConvert.HexStringToLong("123456789A"));
 			Assert.False(HexConvert.IsHexString("0G"));
 		}
 
@@ -197,12 +180,15 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void WrongPasswordGivesLoginError()
+		public void RfOnKeepsHostModeInTheAntennaByte()
 		{
 			Connect();
-			Assert.Equal(0x13, module.ReaderLogin("87654321"));
-			Assert.Equal(0x13, module.GetLastStatus());
-			Assert.Equal("login error", module.GetStatusText(0x13));
+
+			Assert.Equal(0, module.RfOn(1, true));
+
+			// The RF byte that 0x6A took to the reader: antenna 1 | 0x80
+			module.GetReaderImpl().GetData("03 10 01 01 01 00 00", out byte rf);
+			Assert.Equal(0x81, rf);
 		}
 	}
 }

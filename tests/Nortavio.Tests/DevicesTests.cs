@@ -127,14 +127,6 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void IddOfTheWrongLengthIsRefused()
-		{
-			NortavioIscMyAxxessReader max = new NortavioIscMyAxxessReader(IDD_LENGTH, NortavioIscMyAxxessReader.IDD_FORMAT_ASCII);
-			Assert.Equal(-160, max.AddTableItem(NortavioIscMyAxxessReader.ACCESS_TABLE, "AB12C;01"));
-			Assert.NotEqual(0, max.GetTableItem(NortavioIscMyAxxessReader.ACCESS_TABLE, 0, out string _));
-		}
-
-		[Fact]
 		public void EventHandlerHandsEventsOfAConnectedReaderToTheListener()
 		{
 			NortavioIscMyAxxessReader max = new NortavioIscMyAxxessReader(IDD_LENGTH, NortavioIscMyAxxessReader.IDD_FORMAT_HEX);

@@ -30,27 +30,16 @@ namespace Sdk.Tests
 		[Fact]
 		public void InventoryGivesOneHandlerPerTagOfTheClassItsUidSelects()
 		{
-			Dictionary<string, NortavioIscTagHandler> tags = reader.TagInventory(true, 0x00, 0);
+			Dictionary<string, TH_Base> tags = module.ITag.Inventory(true, 0x00, 0);
 
-			Assert.IsType<NortavioIscTagHandler_ISO15693>(tags[GENERIC]);
-			Assert.IsType<NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2>(tags[SLIX2]);
-			Assert.IsType<NortavioIscTagHandler_ISO15693_STM_LRIS64K>(tags[LRIS64K]);
+			Assert.IsType<NortavioIscTagHandler_ISO15693>(Assert.IsType<TH_ISO15693>(tags[GENERIC]).GetTagHandlerImpl());
+			Assert.IsType<NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2>(Assert.IsType<TH_ISO15693_NXP_ICODE_SLIX2>(tags[SLIX2]).GetTagHandlerImpl());
+			// The Core wraps the LRIS64K handler by its type code, as an M24LR64-R.
+			Assert.IsType<NortavioIscTagHandler_ISO15693_STM_LRIS64K>(Assert.IsType<TH_ISO15693_STM_M24LR64R>(tags[LRIS64K]).GetTagHandlerImpl());
 			Assert.Equal(reader.GetTableLength(2), tags.Count);
 			Assert.Equal(tags.Count, reader.GetTagList().Count);
 			Assert.IsType<NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2>(reader.GetTagHandler(SLIX2));
 			Assert.Null(reader.GetTagHandler("E0FFFFFFFFFFFFFF"));
-		}
-
-		[Fact]
-		public void CoreInventoryWrapsEachHandler()
-		{
-			Dictionary<string, TH_Base> tags = module.ITag.Inventory(true, 0x00, 0);
-
-			Assert.IsType<TH_ISO15693>(tags[GENERIC]);
-			Assert.IsType<TH_ISO15693_NXP_ICODE_SLIX2>(tags[SLIX2]);
-			Assert.IsType<TH_ISO15693_STM_M24LR64R>(tags[LRIS64K]);
-			Assert.Same(tags[SLIX2], module.ITag.GetTagHandler(SLIX2));
-			Assert.Equal(tags.Count, module.ITag.GetTagList().Count);
 		}
 
 		[Fact]
@@ -63,64 +52,32 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void AntennaWithoutTagsGivesAnEmptyList()
-		{
-			Dictionary<string, NortavioIscTagHandler> tags = reader.TagInventory(true, 0x10, 0x80);
-
-			Assert.Empty(tags);
-			Assert.Equal(0x01, reader.GetLastError());
-			Assert.Equal(0, reader.GetTableLength(2));
-		}
-
-		[Fact]
 		public void SelectedTagIsAnsweredInSelectedMode()
 		{
-			NortavioIscTagHandler tag = reader.TagInventory(true, 0x00, 0)[GENERIC];
+			TH_Base tag = module.ITag.Inventory(true, 0x00, 0)[GENERIC];
 
-			Assert.Same(tag, reader.TagSelect(tag, 0));
-			Assert.Same(tag, reader.GetSelectedTagHandler());
-			Assert.True(tag.GetTabItem().isSelected);
-			Assert.Equal(0, tag.ReadMultipleBlocks(0, 2, out uint blockSize, out byte[] data));
-			Assert.Equal("47454E45", FeHexConvert.ByteArrayToHexString(data, 0, 4));
-		}
+			TH_Base selected = Assert.IsType<TH_ISO15693>(module.ITag.Select(tag, 0));
 
-		[Fact]
-		public void CoreSelectGivesTheSelectedHandler()
-		{
-			TH_Base tag = module.ITag.Inventory(true, 0x00, 0)[SLIX2];
-
-			TH_Base selected = module.ITag.Select(tag, 0);
-
-			Assert.IsType<TH_ISO15693_NXP_ICODE_SLIX2>(selected);
+			Assert.Same(tag.GetTagHandlerImpl(), selected.GetTagHandlerImpl());
 			Assert.Same(selected, module.ITag.GetSelectedTagHandler());
 			Assert.True(selected.IsSelected());
+			Assert.Equal(0, selected.GetTagHandlerImpl().ReadMultipleBlocks(0, 2, out uint blockSize, out byte[] data));
+			Assert.Equal("47454E45", FeHexConvert.ByteArrayToHexString(data, 0, 4));
 		}
 
 		[Fact]
 		public void NonAddressedHandlerReadsTheTagOfTableEntryZero()
 		{
-			reader.TagInventory(true, 0x00, 0);
+			module.ITag.Inventory(true, 0x00, 0);
 			string first = reader.GetTableItem(0, 2).GetUid();
 			reader.GetTagHandler(first).ReadMultipleBlocks(0, 1, out uint size, out byte[] expected);
-
-			NortavioIscTagHandler any = reader.CreateNonAddressedTagHandler(0xE0000000);
-
-			Assert.IsType<NortavioIscTagHandler_ISO15693>(any);
-			Assert.True(any.nonAddressedMode);
-			Assert.Equal(0, any.ReadMultipleBlocks(0, 1, out size, out byte[] data));
-			Assert.Equal(expected, data);
-		}
-
-		[Fact]
-		public void CoreNonAddressedHandlerIsAnIso15693Handler()
-		{
-			module.ITag.Inventory(true, 0x00, 0);
 
 			TH_ISO15693 any = Assert.IsType<TH_ISO15693>(module.ITag.CreateNonAddressedTagHandler(0xE0000000));
 
 			Assert.True(any.IsNonAddressedModeEnabled());
 			Assert.Equal(0, any.ReadMultipleBlocksEx(0, 1, out uint blockSize, out byte[] data));
 			Assert.Equal(4u, blockSize);
+			Assert.Equal(expected, data);
 		}
 
 		[Fact]

@@ -15,7 +15,7 @@ namespace Sdk.Tests
 			INNOVATRON = "494E4E4F00000005", CARD_3 = "1443300000000006", CLASSIC = "C1A5510000000007", ULTRALIGHT = "55AA1C0000000804",
 			MY_D = "4D59440000000009", MY_D_MOVE = "4D44560000003005", PLUS_SL1 = "504C310000000011", PLUS_SL2 = "504C320000000012",
 			PLUS_SL3 = "504C330000000013", DESFIRE = "D35F000000000A04", CARD_4 = "1443400000000015", MAX66000 = "2B00000066000016",
-			MAX66020 = "2B00000066020017", MAX66040 = "2B00000066040018";
+			MAX66020 = "2B00000066020017", MAX66040 = "2B00000066040018", UID_7_BYTES = "04A1B2C3D4E5F6";
 		/// <summary>Reader key store indexes of the settings.</summary>
 		private const byte KEY_SECTOR1 = 1, KEY_ULTRALIGHT = 2, KEY_DESFIRE = 3, KEY_MY_D = 4, KEY_AES = 5, KEY_NONE = 6;
 
@@ -301,6 +301,16 @@ namespace Sdk.Tests
 			Assert.Equal(0x01, card.Apdu(Hex("00B0000004"), out rsp));
 			Assert.Null(rsp);
 			Assert.NotNull(reader.TagSelect(card, 0));
+		}
+
+		[Fact]
+		public void CardWithASevenByteUidIsSelected()
+		{
+			NortavioIscTagHandler_ISO14443_3 card = Select<NortavioIscTagHandler_ISO14443_3>(UID_7_BYTES);
+
+			Assert.Equal(UID_7_BYTES, card.GetUid());
+			Assert.Equal(0, card.ReadMultipleBlocks(0, 1, out uint blockSize, out byte[] data));
+			Assert.Equal(Hex("55494437"), data);
 		}
 	}
 }

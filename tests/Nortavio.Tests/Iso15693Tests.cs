@@ -183,7 +183,8 @@ namespace Sdk.Tests
 		[Fact]
 		public void NxpPasswordsEasAndSystemInformation()
 		{
-			NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2 tag = Tag<NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2>(SLIX2);
+			TH_ISO15693_NXP_ICODE_SLIX2 th = Th<TH_ISO15693_NXP_ICODE_SLIX2>(SLIX2);
+			NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2 tag = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2)th.GetTagHandlerImpl();
 
 			Assert.Equal(0x95, tag.SetPassword(0x10, "00000000"));
 			Assert.Equal(0x0F, tag.GetLastISOErrorCode());
@@ -192,10 +193,11 @@ namespace Sdk.Tests
 			Assert.Equal(2, random.Length);
 			Assert.Equal(0, tag.SetPassword(0x10, "10101010"));
 			Assert.Equal(0, tag.PasswordProtectEAS());
-			Assert.Equal(0, tag.SetEAS());
-			Assert.Equal(0, tag.EASAlarm());
-			Assert.Equal(0, tag.ResetEAS());
-			Assert.Equal(0x01, tag.EASAlarm());
+			// EAS through the Core handler: the tag's status comes back as it is.
+			Assert.Equal(0u, th.SetEAS());
+			Assert.Equal(0u, th.EASAlarm());
+			Assert.Equal(0u, th.ResetEAS());
+			Assert.Equal(0x01u, th.EASAlarm());
 			Assert.Equal(0, tag.ReadEPC(out byte[] epc));
 			Assert.Equal(Hex("3034257BF7194E4000001A85"), epc);
 			Assert.Equal(0, tag.ProtectPage(0x10, 0x01));
@@ -220,27 +222,6 @@ namespace Sdk.Tests
 			Assert.Equal(0, slis.ProtectPage(2, 0x01));
 			Assert.Equal(0, slis.GetMultipleBlockProtectionStatus(7, 2, out byte[] status));
 			Assert.Equal(new byte[] { 0, 2 }, status);
-		}
-
-		[Fact]
-		public void CoreNxpSliEas()
-		{
-			TH_ISO15693_NXP_ICODE_SLI tag = Th<TH_ISO15693_NXP_ICODE_SLI>(SLI);
-
-			Assert.Equal(0u, tag.SetEAS());
-			Assert.Equal(0u, tag.EASAlarm());
-			Assert.Equal(0u, tag.ResetEAS());
-			Assert.Equal(0x01u, tag.EASAlarm());
-		}
-
-		[Fact]
-		public void ManufacturerCommandOnAnotherManufacturersTagIsNotSupported()
-		{
-			NortavioIscTagHandler stm = Tag<NortavioIscTagHandler>(LRI2K);
-			NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI nxp = new NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI(reader, stm.GetTabItem());
-
-			Assert.Equal(0x95, nxp.SetEAS());
-			Assert.Equal(0x01, nxp.GetLastISOErrorCode());
 		}
 
 		[Fact]

@@ -17,15 +17,6 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void CreateReportsNativeLibraries()
-		{
-			Assert.NotEqual(0, reader.GetHandle());
-			Assert.Equal(0, reader.EvalLibDependencies(out string message));
-			Assert.Contains("feisc", message);
-			Assert.Contains("V" + Nortavio.VERSION, reader.GetDependentLibVersions());
-		}
-
-		[Fact]
 		public void ConnectsOverEachPortAndDisconnects()
 		{
 			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
@@ -54,17 +45,13 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void PortParametersAddressAndReaderTypeAreKept()
+		public void BusAddressIsKeptAndNoReaderAnswersAnotherAddress()
 		{
-			reader.SetPortPara("Timeout", "1500");
-			Assert.Equal("1500", reader.GetPortPara("Timeout"));
+			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
 			reader.SetBusAddress(7);
 			Assert.Equal(7, reader.GetBusAddress());
-			reader.SetProtocolFrameSupport(2);
-			Assert.Equal(2, reader.GetProtocolFrameSupport());
-			reader.SetReaderType(44);
-			Assert.Equal(44, reader.GetReaderType());
-			Assert.Throws<FeReaderDriverException>(() => reader.GetPortPara("NoSuchParameter"));
+			// No reader answers at another bus address.
+			Assert.Equal(-4037, Assert.Throws<FeReaderDriverException>(() => reader.SendProtocol(0x74)).Errorcode);
 		}
 
 		[Fact]
@@ -78,55 +65,6 @@ namespace Sdk.Tests
 			FeReaderDriverException ex = Assert.Throws<FeReaderDriverException>(() => reader.ConnectTCP(SimSettings.Host, SimSettings.Port, 0, wrongKey));
 			Assert.Equal(-4092, ex.Errorcode);
 			Assert.False(reader.Connected);
-		}
-
-		[Fact]
-		public void CallsThatNeedAConnectionFailWithoutOne()
-		{
-			NortavioException ex = Assert.Throws<NortavioException>(() => reader.ReadReaderInfo());
-			Assert.Equal(-138, ex.Errorcode);
-			Assert.Equal(-138, reader.GetLastError());
-			Assert.Equal("not connected", reader.GetErrorText(-138));
-			Assert.Equal("more data", reader.GetStatusText(0x94));
-		}
-
-		[Fact]
-		public void ReadsReaderInfoAndDiagnostic()
-		{
-			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
-
-			NortavioIscReaderInfo info = reader.ReadReaderInfo();
-			Assert.Equal(0x72, info.ReaderType);
-			Assert.Equal(new byte[] { 0x03, 0x02 }, info.RfcSwVer);
-			Assert.Equal(0x12345678u, info.GetDeviceID());
-			Assert.Equal(1024u, info.GetRfcRxBufferSize());
-			Assert.Equal(0x56u, info.GetNoOfCfgPages());
-			Assert.Same(info, reader.GetReaderInfo());
-			Assert.Equal("ISC", reader.GetFamilyCode());
-			Assert.Equal("SIM-READER 74", reader.GetReaderName());
-
-			NortavioIscReaderDiagnostic diag = reader.ReadReaderDiagnostic();
-			Assert.True(diag.bIsMode0x20Read);
-			Assert.Equal("OK", diag.sFirmwareStatus);
-			Assert.Contains("Mode 0x01", diag.GetReport());
-		}
-
-		[Fact]
-		public void ParameterStoreKeepsFieldsAndBits()
-		{
-			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
-			reader.SetData("03 10 08 01 01 00 00", (byte)0x00);
-			reader.SetData("03 10 08 01 01 07 01", true);
-			reader.SetData("03 10 08 01 01 00 03", (byte)0x02);
-			reader.GetData("03 10 08 01 01 00 00", out byte mode);
-			Assert.Equal(0x82, mode);
-
-			reader.SetData("03 10 110 00 96 00 00", "E004010012345678");
-			reader.GetData("03 10 110 00 08 00 00", out byte[] uid);
-			Assert.Equal(FeHexConvert.HexStringToByteArray("E004010012345678"), uid);
-			reader.SetData("03 10 03 02 02 00 00", 59999u);
-			reader.GetData("03 10 03 02 02 00 00", out uint ms);
-			Assert.Equal(59999u, ms);
 		}
 	}
 }

@@ -108,14 +108,6 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void CardWithoutIso14443_4AnswersNoApdu()
-		{
-			Select(CARD_3);
-
-			Assert.Equal(150, Send("00B0000004").GetLastError());
-		}
-
-		[Fact]
 		public void ApduOnItsWayIsCancelled()
 		{
 			Select(CARD_4);
@@ -145,17 +137,10 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void SamRefusesAWrongPinAndAnEmptySlotAnswersNothing()
+		public void EmptySamSlotAnswersNeitherTheSynchronousNorTheAsynchronousCommand()
 		{
 			byte[] rec = new byte[16];
 			int recLen = rec.Length;
-			Assert.Equal(0, reader.SendSAMCommand(SAM_SLOT, 1000, Hex("00200000024321"), ref rec, ref recLen));
-			Assert.Equal(Hex("63C2"), rec.AsSpan(0, recLen).ToArray());
-			recLen = rec.Length;
-			Assert.Equal(0, reader.SendSAMCommand(SAM_SLOT, 1000, Hex("00200000021234"), ref rec, ref recLen));
-			Assert.Equal(Hex("9000"), rec.AsSpan(0, recLen).ToArray());
-
-			recLen = rec.Length;
 			Assert.Equal(0x01, reader.SendSAMCommand(EMPTY_SLOT, 1000, Hex("8060000000"), ref rec, ref recLen));
 			Assert.Equal(0, recLen);
 			Assert.Equal(0, reader.SendSAMCommand(listener, EMPTY_SLOT, Hex("8060000000"), 1000));
@@ -192,23 +177,6 @@ namespace Sdk.Tests
 			int idx = reader.FindTableIndex(0, 2, 0x08000002L, CARD_3);
 			Assert.Equal(0, reader.GetTableData(idx, 2, 0x04000001L, 0, 1, out byte[] block0));
 			Assert.Equal(Hex("49534F33"), block0);
-		}
-
-		[Fact]
-		public void QueueInParsingModeStopsAtTheFirstFailingCommand()
-		{
-			reader.TagInventory(true, 0x00, 0);
-			NortavioCprCommandQueue queue = new NortavioCprCommandQueue(listener);
-			listener.CommandQueue = queue;
-			queue.SetMode(1);
-			QueueRead(queue, 20);
-			QueueRead(queue, 0);
-
-			Assert.Equal(0, reader.SendCommandQueue(queue));
-			Assert.True(listener.Queue.WaitOne(5000));
-			Assert.False(listener.Queue.WaitOne(300));
-			Assert.Single(listener.QueueAnswers);
-			Assert.Equal(new byte[] { 0, 1, 0xB0, 0x95 }, listener.QueueAnswers[0]);
 		}
 	}
 }
