@@ -96,8 +96,7 @@ namespace NORTAVIO.Core
                 option.KeepAliveIntervalTime = m_opt.KeepAliveIntervalTime;
 
                 // The listener is stored before the task starts, so callbacks arriving right after
-                // start find it set. If the start throws, the field stays set and later start
-                // calls fail with TASK_STILL_RUNNING.
+                // start find it set.
                 m_NotificationListener = listener;
                 // Task mode 3 is used for notification tasks here; modes 1 and 2 are used for
                 // inventory tasks.
@@ -105,14 +104,17 @@ namespace NORTAVIO.Core
             }
             catch (LORNEBEX.NortavioException e)
             {
+                m_NotificationListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FePortDriverException e)
             {
+                m_NotificationListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FeReaderDriverException e)
             {
+                m_NotificationListener = null;
                 throw new FeException(e);
             }
         }
@@ -183,14 +185,17 @@ namespace NORTAVIO.Core
             }
             catch (LORNEBEX.NortavioException e)
             {
+                m_NotificationListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FePortDriverException e)
             {
+                m_NotificationListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FeReaderDriverException e)
             {
+                m_NotificationListener = null;
                 throw new FeException(e);
             }
         }
@@ -231,14 +236,17 @@ namespace NORTAVIO.Core
             }
             catch (LORNEBEX.NortavioException e)
             {
+                m_ScanEventListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FePortDriverException e)
             {
+                m_ScanEventListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FeReaderDriverException e)
             {
+                m_ScanEventListener = null;
                 throw new FeException(e);
             }
         }
@@ -279,14 +287,17 @@ namespace NORTAVIO.Core
             }
             catch (LORNEBEX.NortavioException e)
             {
+                m_InventoryListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FePortDriverException e)
             {
+                m_InventoryListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FeReaderDriverException e)
             {
+                m_InventoryListener = null;
                 throw new FeException(e);
             }
         }
@@ -348,14 +359,17 @@ namespace NORTAVIO.Core
             }
             catch (LORNEBEX.NortavioException e)
             {
+                m_InventoryListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FePortDriverException e)
             {
+                m_InventoryListener = null;
                 throw new FeException(e);
             }
             catch (LORNEBEX.FeReaderDriverException e)
             {
+                m_InventoryListener = null;
                 throw new FeException(e);
             }
         }
@@ -430,14 +444,14 @@ namespace NORTAVIO.Core
             }
 
             /// <summary>
-            /// Called from the driver's task thread. The tag list is read from the owning module at
-            /// callback time, not passed in by the driver.
+            /// Called from the driver's task thread. The owning module's tag list is rebuilt at
+            /// callback time from the tags the task found, not passed in by the driver.
             /// </summary>
             public void OnNewTag(int error)
             {
                 // Throws NullReferenceException if no inventory listener is set when the driver
                 // raises this callback.
-                m_Parent.m_InventoryListener.OnNewTag(error, m_Parent.m_Parent.ITag.GetTagList());
+                m_Parent.m_InventoryListener.OnNewTag(error, m_Parent.m_Parent.ITag.GetTaskTagList());
             }
 
             /// <summary>

@@ -117,6 +117,20 @@ namespace NORTAVIO.Core
 		}
 
 		/// <summary>
+		/// Rebuilds the map from the reader's tag list, which holds the tags the asynchronous
+		/// inventory task found last.
+		/// </summary>
+		internal Dictionary<string, TH_Base> GetTaskTagList()
+		{
+			m_mapTagHandler.Clear();
+			foreach (KeyValuePair<string, LORNEBEX.TagHandler.NortavioIscTagHandler> pair in m_Reader.GetTagList())
+			{
+				AddNewTagHandler(pair.Value);
+			}
+			return m_mapTagHandler;
+		}
+
+		/// <summary>
 		/// Returns the tag handler for this IDD.
 		/// </summary>
 		/// <param name="IDD">Uid in text form</param>

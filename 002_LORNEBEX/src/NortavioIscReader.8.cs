@@ -118,22 +118,23 @@ namespace LORNEBEX
                 mutex.ReleaseMutex();
                 ExecuteNortavioException(-4080, "StartAsyncScanTask");
             }
-            // Unlike StartAsyncTask, the failure branches below do not clear taskListener after it
-            // is set here.
             taskListener = l;
             ret = reader.StartAsyncScanTask(opt.IPPort, opt.KeepAlive, opt.KeepAliveIdleTime, opt.KeepAliveIntervalTime, scanEventDelegate);
             if (ret > -1000 && ret <= -100)
             {
+                taskListener = null;
                 mutex.ReleaseMutex();
                 ExecuteNortavioException(ret, "StartAsyncScanTask");
             }
             else if (ret > -4100 && ret < -4000)
             {
+                taskListener = null;
                 mutex.ReleaseMutex();
                 ExecuteReaderDriverException(ret, "StartAsyncScanTask");
             }
             else if (ret < 0)
             {
+                taskListener = null;
                 mutex.ReleaseMutex();
                 ExecuteNortavioException(ret, "StartAsyncScanTask");
             }
