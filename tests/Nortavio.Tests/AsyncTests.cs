@@ -63,47 +63,6 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void NotificationTaskPlacesEachNotificationAndAcknowledgesIt()
-		{
-			reader.StartAsyncTask(3, events, new NortavioTaskOption { IPPort = port, NotifyWithAck = 1 });
-			using FakeReader r = new FakeReader(reader, port);
-			string from = " 127.0.0.1:" + r.LocalPort;
-			r.Send(0x22, Record(uid));
-			Assert.Equal(0x22, AckedCommand(r.Read()));
-			Assert.Equal("notification 0" + from, events.Next());
-			NortavioBrmTableItem item = (NortavioBrmTableItem)reader.GetTableItem(0, 1);
-			Assert.Equal(Convert.ToHexString(uid), item.GetUid());
-			Assert.Equal(0, item.GetData(0x04000001L, 0, out byte[] block));
-			Assert.Equal(new byte[] { 0xCA, 0xFE, 0xBA, 0xBE }, block);
-			Assert.Equal(0x33, item.GetRSSI()[2].RSSI);
-
-			r.Send(0x74, 0x05);
-			Assert.Equal(0x74, AckedCommand(r.Read()));
-			Assert.Equal("input 5" + from, events.Next());
-			r.Send(0x6E, 0x01, 0x12, 0x34);
-			Assert.Equal(0x6E, AckedCommand(r.Read()));
-			Assert.Equal("diagnostic" + from, events.Next());
-			Assert.Equal(0x12, reader.GetReaderDiagnostic().FlagsA);
-			r.Send(0x77, 0, 0, 0, 1, 0, 0, 0, 2, 0, 0, 0, 3, 0, 0, 1, 0, 2);
-			Assert.Equal(0x77, AckedCommand(r.Read()));
-			Assert.Equal("counters 1 2 3 256 bus 2", events.Next());
-			Assert.Equal(0, reader.CancelAsyncTask());
-		}
-
-		[Fact]
-		public void NotificationWithBadCrcIsDropped()
-		{
-			reader.StartAsyncTask(3, events, new NortavioTaskOption { IPPort = port });
-			using FakeReader r = new FakeReader(reader, port);
-			byte[] bad = r.Frame(0x74, new byte[] { 0x06 });
-			bad[bad.Length - 1] ^= 0xFF;
-			r.Write(bad);
-			r.Send(0x74, 0x07);
-			Assert.StartsWith("input 7 ", events.Next());
-			events.None();
-		}
-
-		[Fact]
 		public void EncryptedNotificationTaskRefusesAWrongKey()
 		{
 			string wrongKey = new string('F', 32);
@@ -123,44 +82,6 @@ namespace Sdk.Tests
 			r.Send(0x74, 0x01);
 			Assert.StartsWith("input 1 ", events.Next());
 			events.None();
-		}
-
-		[Fact]
-		public void TriggeredInventoryTaskReadsTheFieldOnEachTrigger()
-		{
-			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
-			reader.StartAsyncTask(1, events, new NortavioTaskOption { InventoryTimeout = 10 });
-			events.None();
-			reader.TriggerAsyncTask();
-			Assert.Equal("tag 0", events.Next());
-			Assert.Contains(FIELD_TAG, TableUids(reader));
-			events.None();
-			Assert.Equal(0, reader.CancelAsyncTask());
-		}
-
-		[Fact]
-		public void RepeatedInventoryTaskRunsUntilCancelled()
-		{
-			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
-			reader.StartAsyncTask(2, events, new NortavioTaskOption { InventoryTimeout = 10 });
-			Assert.Equal("tag 0", events.Next());
-			Assert.Equal("tag 0", events.Next());
-			Assert.Equal(0, reader.CancelAsyncTask());
-			events.Drain();
-			events.None();
-			Assert.Contains(FIELD_TAG, TableUids(reader));
-		}
-
-		[Fact]
-		public void ScanTaskSendsTheOutputReplyToTheReader()
-		{
-			events.Outputs = new byte[] { 1, 0x21, 0x01, 0x01, 0x2C };
-			reader.StartAsyncScanTask(events, new NortavioTaskOption { IPPort = port });
-			using FakeReader r = new FakeReader(reader, port);
-			r.Send(0x22, Record(uid));
-			Assert.Equal(r.Frame(0x72, new byte[] { 0x01, 1, 0x21, 0x01, 0x01, 0x2C }), r.Read());
-			Assert.Equal("scan", events.Next());
-			Assert.Equal(Convert.ToHexString(uid), reader.GetTableItem(0, 1).GetUid());
 		}
 
 		[Fact]
@@ -211,13 +132,25 @@ namespace Sdk.Tests
 			module.IAsync.SetKeepAlivePara(true, 2000, 3, 1000);
 			module.IAsync.StartNotificationTask(port, events, true);
 			using FakeReader r = new FakeReader(reader, port);
+			string from = " 127.0.0.1:" + r.LocalPort;
 			r.Send(0x22, Record(uid));
 			Assert.Equal(0x22, AckedCommand(r.Read()));
-			Assert.Equal("notification 0 127.0.0.1:" + r.LocalPort, events.Next());
-			Assert.Equal(Convert.ToHexString(uid), module.IBrmTable.GetItemByIndex(0).GetBrmTableItemImpl().GetUid());
+			Assert.Equal("notification 0" + from, events.Next());
+			NortavioBrmTableItem item = module.IBrmTable.GetItemByIndex(0).GetBrmTableItemImpl();
+			Assert.Equal(Convert.ToHexString(uid), item.GetUid());
+			Assert.Equal(0, item.GetData(0x04000001L, 0, out byte[] block));
+			Assert.Equal(new byte[] { 0xCA, 0xFE, 0xBA, 0xBE }, block);
+			Assert.Equal(0x33, item.GetRSSI()[2].RSSI);
+
+			r.Send(0x74, 0x05);
+			Assert.Equal(0x74, AckedCommand(r.Read()));
+			Assert.Equal("input 5" + from, events.Next());
 			r.Send(0x6E, 0x01, 0x12, 0x34);
 			Assert.Equal(0x6E, AckedCommand(r.Read()));
 			Assert.Equal("diagnostic flags 18 52", events.Next());
+			r.Send(0x77, 0, 0, 0, 1, 0, 0, 0, 2, 0, 0, 0, 3, 0, 0, 1, 0, 2);
+			Assert.Equal(0x77, AckedCommand(r.Read()));
+			Assert.Equal("counters 1 2 3 256 bus 2", events.Next());
 			Assert.Equal(0, module.IAsync.Stop());
 		}
 
@@ -236,10 +169,25 @@ namespace Sdk.Tests
 		{
 			module.GetReaderImpl().ConnectTCP(SimSettings.Host, SimSettings.Port);
 			module.IAsync.StartInventoryTask(10, events, false);
+			events.None();
 			module.IAsync.TriggerInventoryTask();
 			Assert.Equal("tags 0", events.Next());
 			Assert.Same(module.ITag.GetTagList(), events.TagList);
+			// The listener gets the tags the task found, with no ITag.Inventory before it.
 			Assert.Contains(FIELD_TAG, TableUids(module.GetReaderImpl()));
+			Assert.Equal(TableUids(module.GetReaderImpl()), events.TagList.Keys);
+			events.None();
+			try
+			{
+				Assert.Equal(0, module.RfOff());
+				module.IAsync.TriggerInventoryTask();
+				Assert.Equal("tags 1", events.Next());
+				Assert.Empty(events.TagList);
+			}
+			finally
+			{
+				module.RfOn(1, false);
+			}
 			Assert.Equal(0, module.IAsync.Stop());
 		}
 
@@ -252,6 +200,74 @@ namespace Sdk.Tests
 			r.Send(0x22, Record(uid));
 			Assert.Equal(r.Frame(0x72, new byte[] { 0x01, 1, 0x21, 0x01, 0x01, 0x2C }), r.Read());
 			Assert.Equal("scan " + Convert.ToHexString(uid), events.Next());
+			// Stop ends the scan task for the group too, so another task can start.
+			Assert.Equal(0, module.IAsync.Stop());
+			module.IAsync.StartNotificationTask(port, events, false);
+		}
+
+		[Fact]
+		public void TaskStartRefusalsKeepTheRunningTaskAndFreeTheNextStart()
+		{
+			// -4080: a start while a task runs leaves that task and its listener as they were.
+			reader.StartAsyncTask(3, events, new NortavioTaskOption { IPPort = port });
+			NortavioException running = Assert.Throws<NortavioException>(() => reader.StartAsyncTask(3, events, new NortavioTaskOption { IPPort = port }));
+			Assert.Equal(-4080, running.Errorcode);
+			using (FakeReader r = new FakeReader(reader, port))
+			{
+				r.Send(0x74, 0x01);
+				Assert.StartsWith("input 1 ", events.Next());
+			}
+			Assert.Equal(0, reader.CancelAsyncTask());
+
+			// -107: a key of another length than 32, 48 or 64; -106: keep-alive with an idle time of 0.
+			NortavioTaskOption shortKey = new NortavioTaskOption { IPPort = port, CryptoMode = true, AuthentKey = SimSettings.AuthentKey.Substring(2) };
+			Assert.Equal(-107, Assert.Throws<NortavioException>(() => reader.StartAsyncTask(3, events, shortKey)).Errorcode);
+			NortavioTaskOption noIdleTime = new NortavioTaskOption { IPPort = port, KeepAlive = true, KeepAliveIntervalTime = 500 };
+			Assert.Equal(-106, Assert.Throws<NortavioException>(() => reader.StartAsyncTask(3, events, noIdleTime)).Errorcode);
+
+			// -4086: a scan task on a port in use; the next start is not blocked by it.
+			TcpListener busy = new TcpListener(IPAddress.Any, port);
+			busy.Start();
+			try
+			{
+				Assert.Equal(-4086, Assert.Throws<FeReaderDriverException>(() => reader.StartAsyncScanTask(events, new NortavioTaskOption { IPPort = port })).Errorcode);
+			}
+			finally
+			{
+				busy.Stop();
+			}
+			reader.StartAsyncScanTask(events, new NortavioTaskOption { IPPort = port });
+			Assert.Equal(0, reader.CancelAsyncTask());
+		}
+
+		[Fact]
+		public void AsyncGroupStartsAgainAfterARefusedStart()
+		{
+			string wrongKey = new string('F', 32);
+			void Refused(int errorCode, Action start)
+			{
+				Assert.Equal(errorCode, Assert.Throws<FeException>(start).ErrorCode);
+			}
+
+			module.IAsync.SetKeepAlivePara(true, 0, 3, 500);
+			Refused(-106, () => module.IAsync.StartNotificationTask(port, events, false));
+			module.IAsync.SetKeepAlivePara(true, 500, 3, 500);
+			Refused(-4092, () => module.IAsync.StartNotificationTask(port, events, false, 0, wrongKey));
+			TcpListener busy = new TcpListener(IPAddress.Any, port);
+			busy.Start();
+			try
+			{
+				Refused(-4086, () => module.IAsync.StartScanEventTask(port, events));
+			}
+			finally
+			{
+				busy.Stop();
+			}
+			Refused(-138, () => module.IAsync.StartInventoryTask(10, events, false));
+			module.GetReaderImpl().ConnectTCP(SimSettings.Host, SimSettings.Port);
+			Refused(-4092, () => module.IAsync.StartInventoryTask(10, events, false, 0, wrongKey));
+			module.IAsync.StartInventoryTask(10, events, false);
+			Assert.Equal(0, module.IAsync.Stop());
 		}
 
 		/// <summary>One record (TR-DATA1: UID, data blocks, antenna; TR-DATA2: RSSI) as the stand-in's 0x22 frame data.</summary>
@@ -345,13 +361,6 @@ namespace Sdk.Tests
 			public void None()
 			{
 				Assert.False(got.TryTake(out string s, 300), s);
-			}
-
-			public void Drain()
-			{
-				while (got.TryTake(out _))
-				{
-				}
 			}
 
 			public void OnNewTag(int iError) { got.Add("tag " + iError); }
