@@ -79,6 +79,8 @@ namespace LORNEBEX
 					v = old;
 				}
 				e.Set(dataID, v);
+				if (dataID == SimTable.SNR)
+					e.Set(SimTable.SNR_LEN, (byte)v.Length);
 				return Err(0);
 			}
 		}

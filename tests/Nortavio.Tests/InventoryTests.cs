@@ -163,5 +163,14 @@ namespace Sdk.Tests
 
 			Assert.Equal(NORTAVIO_Error_MC.NORTAVIO_ERROR_INVALID_TABLE, reader.FindTableIndex(0, 2, 0x08000002L, "E0FFFFFFFFFFFFFF"));
 		}
+
+		[Fact]
+		public void IsoTableRowsKeepTheUidLengthTheyAreGiven()
+		{
+			string[] uids = { "E0040108110000030102030A", GENERIC, "E0990000A00001" };
+			reader.SetTable(Array.ConvertAll(uids, u => (NortavioTableItem)new NortavioIsoTableItem(0, reader) { uid = FeHexConvert.HexStringToByteArray(u), transponderType = 0x03 }));
+			for (int i = 0; i < uids.Length; i++)
+				Assert.Equal(uids[i], reader.GetTableItem(i, 2).GetUid());
+		}
 	}
 }
