@@ -380,6 +380,8 @@ namespace LORNEBEX
 			lock (Sync)
 			{
 				int ret = CheckAccess();
+				if (ret == 0 && FalseBus(busAddress))
+					ret = DriverError.ISC_FALSE_BUS_ADDRESS;
 				if (ret != 0)
 					return Result(ret);
 				info = Device.Settings.ReaderInfo;
@@ -424,6 +426,8 @@ namespace LORNEBEX
 			lock (Sync)
 			{
 				int ret = CheckAccess();
+				if (ret == 0 && FalseBus(busAddress))
+					ret = DriverError.ISC_FALSE_BUS_ADDRESS;
 				if (ret != 0)
 					return Result(ret);
 				diag = Device.Settings.Diagnostic;

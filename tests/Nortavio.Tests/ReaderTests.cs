@@ -128,5 +128,14 @@ namespace Sdk.Tests
 			reader.GetData("03 10 03 02 02 00 00", out uint ms);
 			Assert.Equal(59999u, ms);
 		}
+
+		[Fact]
+		public void ReaderInfoAndDiagnosticAreRefusedAtAFalseBusAddress()
+		{
+			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
+			reader.SetBusAddress(7);
+			Assert.Equal(-4037, Assert.Throws<FeReaderDriverException>(() => reader.ReadReaderInfo()).Errorcode);
+			Assert.Equal(-4037, Assert.Throws<FeReaderDriverException>(() => reader.ReadReaderDiagnostic()).Errorcode);
+		}
 	}
 }
