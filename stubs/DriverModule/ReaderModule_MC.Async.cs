@@ -219,11 +219,11 @@ namespace LORNEBEX
 				byte[] saved = (byte[])Tmp.Mem.Clone();
 				Tmp.Put("03 10 08 00 01 00 00", 0x01);
 				Tmp.Put("03 10 08 01 01 00 00", 0x00);
-				int status = Execute(0xB0);
+				int status = Execute(0xB0, out _);
 				while (status == 0x94)
 				{
 					Tmp.Put("03 10 08 01 01 07 01", 1);
-					status = Execute(0xB0);
+					status = Execute(0xB0, out _);
 				}
 				saved.CopyTo(Tmp.Mem, 0);
 				return status;

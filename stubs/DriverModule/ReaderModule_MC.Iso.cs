@@ -269,7 +269,7 @@ namespace LORNEBEX
 			r.Mode = Tmp.B(layout.Mode);
 			if (layout.Mfr != null)
 				r.Mfr = Tmp.B(layout.Mfr);
-			Tmp.Put(layout.IsoError, 0);
+			Tmp.SetValue(layout.IsoError, 0);
 			try
 			{
 				return Dispatch(r);

@@ -88,7 +88,7 @@ namespace LORNEBEX
 						byte[] saved = (byte[])Tmp.Mem.Clone();
 						Array.Clear(Tmp.Mem);
 						Array.Copy(data, Tmp.Mem, Math.Min(data.Length, TmpStore.SIZE));
-						status = Execute(cmd, buses[i]);
+						status = Execute(cmd, out rsp, buses[i]);
 						saved.CopyTo(Tmp.Mem, 0);
 					}
 					else if (status == 0)

@@ -590,14 +590,19 @@ namespace LORNEBEX
 				int ret = CheckAccess();
 				if (ret != 0)
 					return Result(ret);
-				return Result(Execute(cmdByte));
+				return Result(Execute(cmdByte, out _));
 			}
 		}
 
-		/// <summary>Runs a command of the protocol engine sent to bus (-1: the module's bus address); an unknown command gets status 0x80.</summary>
-		internal int Execute(byte cmdByte, int bus = -1)
+		/// <summary>
+		/// Runs a command of the protocol engine sent to bus (-1: the module's bus address); an unknown command gets status 0x80.
+		/// Gives the response data: the store fields the command wrote (the fields it read are its request data).
+		/// </summary>
+		internal int Execute(byte cmdByte, out byte[] rsp, int bus = -1)
 		{
 			int status = FalseBus(bus < 0 ? busAddress : bus) ? DriverError.ISC_FALSE_BUS_ADDRESS : 0x80;
+			Tmp.Read = new List<byte>();
+			Tmp.Written = new List<byte>();
 			if (status > 0 && commands.TryGetValue(cmdByte, out Func<NORTAVIO_ISCReaderModule_MC, int> cmd))
 			{
 				lock (Device.Sync)
@@ -605,7 +610,10 @@ namespace LORNEBEX
 					status = cmd(this);
 				}
 			}
-			Protocol(cmdByte, new byte[0], status, new byte[0]);
+			byte[] req = Tmp.Read.ToArray();
+			rsp = Tmp.Written.ToArray();
+			Tmp.Read = Tmp.Written = null;
+			Protocol(cmdByte, req, status, rsp);
 			return status;
 		}
 

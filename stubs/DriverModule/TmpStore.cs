@@ -1,7 +1,9 @@
 // Stand-in for the driver module's parameter memory: the ID-addressed protocol store that SetData/GetData
 // work on ("03 10 BBB OO LL SB BC": family, memory, 32-byte block, byte offset, byte count, start bit,
 // bit count; all decimal). Integers are big-endian inside a field; a bit field is masked and shifted.
+// While a command runs, the fields its handler reads and writes give its request and response data.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 
 namespace LORNEBEX
@@ -12,6 +14,8 @@ namespace LORNEBEX
 		public const int SIZE = 5120;
 
 		public readonly byte[] Mem = new byte[SIZE];
+		/// <summary>While a command runs (else null): the bytes of each field its handler reads (request) and writes (response), in order.</summary>
+		public List<byte> Read, Written;
 
 		internal struct Field
 		{
@@ -129,10 +133,16 @@ namespace LORNEBEX
 		}
 
 		// Convenience accessors for the stand-in's command handlers.
-		public byte B(string id) { GetValue(id, out ulong v); return (byte)v; }
-		public uint U(string id) { GetValue(id, out ulong v); return (uint)v; }
-		public byte[] Bytes(string id) { GetBytes(id, out byte[] b); return b; }
-		public void Put(string id, ulong value) { SetValue(id, value); }
-		public void Put(string id, byte[] data) { SetBytes(id, data, data.Length); }
+		public byte B(string id) { Note(Read, id); GetValue(id, out ulong v); return (byte)v; }
+		public uint U(string id) { Note(Read, id); GetValue(id, out ulong v); return (uint)v; }
+		public byte[] Bytes(string id) { Note(Read, id); GetBytes(id, out byte[] b); return b; }
+		public void Put(string id, ulong value) { SetValue(id, value); Note(Written, id); }
+		public void Put(string id, byte[] data) { SetBytes(id, data, data.Length); Note(Written, id); }
+
+		private void Note(List<byte> log, string id)
+		{
+			if (log != null && GetBytes(id, out byte[] b) == 0)
+				log.AddRange(b);
+		}
 	}
 }

@@ -210,5 +210,16 @@ namespace Sdk.Tests
 			Assert.Single(listener.QueueAnswers);
 			Assert.Equal(new byte[] { 0, 1, 0xB0, 0x95 }, listener.QueueAnswers[0]);
 		}
+
+		[Fact]
+		public void QueuedCommandAnswerCarriesItsResponseData()
+		{
+			NortavioCprCommandQueue queue = new NortavioCprCommandQueue(listener);
+			listener.CommandQueue = queue;
+			Assert.Equal(0, reader.AddCommandToQueue(queue, 0x74));
+			Assert.Equal(0, reader.SendCommandQueue(queue));
+			Assert.True(listener.Queue.WaitOne(5000));
+			Assert.Equal(SimSettings.Inputs, queue.GetLastResponseData()[0]);
+		}
 	}
 }
