@@ -422,9 +422,11 @@ namespace LORNEBEX.myAXXESS
 		{
 			try
 			{
-				IPEndPoint ep = (IPEndPoint)c.Client.RemoteEndPoint;
+				Socket socket = c.Client;
+				if (socket?.RemoteEndPoint is not IPEndPoint ep)
+					return;
 				string ip = ep.Address.IsIPv4MappedToIPv6 ? ep.Address.MapToIPv4().ToString() : ep.Address.ToString();
-				NetworkStream s = c.GetStream();
+				NetworkStream s = new NetworkStream(socket);
 				byte[] f;
 				while ((f = ReadFrame(s)) != null && Frame.Split(f, out byte bus, out byte[] body) == 0 && body.Length >= 2)
 				{
