@@ -52,6 +52,8 @@ namespace Sdk.Tests
 			Assert.Equal(7, reader.GetBusAddress());
 			// No reader answers at another bus address.
 			Assert.Equal(-4037, Assert.Throws<FeReaderDriverException>(() => reader.SendProtocol(0x74)).Errorcode);
+			Assert.Equal(-4037, Assert.Throws<FeReaderDriverException>(() => reader.ReadReaderInfo()).Errorcode);
+			Assert.Equal(-4037, Assert.Throws<FeReaderDriverException>(() => reader.ReadReaderDiagnostic()).Errorcode);
 		}
 
 		[Fact]

@@ -178,5 +178,16 @@ namespace Sdk.Tests
 			Assert.Equal(0, reader.GetTableData(idx, 2, 0x04000001L, 0, 1, out byte[] block0));
 			Assert.Equal(Hex("49534F33"), block0);
 		}
+
+		[Fact]
+		public void QueuedCommandAnswerCarriesItsResponseData()
+		{
+			NortavioCprCommandQueue queue = new NortavioCprCommandQueue(listener);
+			listener.CommandQueue = queue;
+			Assert.Equal(0, reader.AddCommandToQueue(queue, 0x74));
+			Assert.Equal(0, reader.SendCommandQueue(queue));
+			Assert.True(listener.Queue.WaitOne(5000));
+			Assert.Equal(SimSettings.Inputs, queue.GetLastResponseData()[0]);
+		}
 	}
 }
