@@ -148,6 +148,7 @@ namespace NORTAVIO.Core
 				hwInformation = new HwInfo(info);
 				samInfo = new SAMInfo(info);
 				cpuInfo = new CpuInfo(info);
+				fwComponents = new FwComponents(info);
 				cfgInfo = new CfgInfo(info);
 				lanInfo = new LanInfo(info);
 				wlanInfo = new WlanInfo(info);
@@ -757,8 +758,6 @@ namespace NORTAVIO.Core
 				/// <param name="info">The reader info structure.</param>
 				internal FwComponents(NortavioIscReaderInfo info)
 				{
-					// FwComponents is not built in the ReaderInfo constructor and has no field
-					// there, so this data is never filled in through ReaderInfo.
 					isValid = info.IsMode0x15Read;
 					if (isValid)
 					{
@@ -977,8 +976,7 @@ namespace NORTAVIO.Core
 				/// <param name="info">The reader info structure.</param>
 				internal WlanInfo(NortavioIscReaderInfo info)
 				{
-					// Same layout as LanInfo, with modes 0x54 to 0x57. The four fields are
-					// private, so the parsed data cannot be read from outside.
+					// Same layout as LanInfo, with modes 0x54 to 0x57.
 					mac = new Mac(info);
 					ip = new IpAddress(info);
 					nm = new Netmask(info);
@@ -1102,10 +1100,10 @@ namespace NORTAVIO.Core
 
 				#region Instance Variables
 
-				private Mac mac;
-				private IpAddress ip;
-				private Netmask nm;
-				private Gateway gw;
+				public Mac mac;
+				public IpAddress ip;
+				public Netmask nm;
+				public Gateway gw;
 
 				#endregion
 			}
@@ -1204,6 +1202,7 @@ namespace NORTAVIO.Core
 						rfcLicenseUhfFct = new byte[info.RfcLicenseUhfFct.Length];
 						Array.Copy(info.RfcLicenseUhfFct, 0, rfcLicenseUhfFct, 0, info.RfcLicenseUhfFct.Length);
 					}
+					scannerID = info.IsMode0x81Read ? info.ScannerID : null;
 				}
 
 				#endregion
@@ -1218,9 +1217,6 @@ namespace NORTAVIO.Core
 				public byte[] rfcLicenseFct;
 				public byte[] rfcLicenseUhfTrType;
 				public byte[] rfcLicenseUhfFct;
-				/// <summary>
-				/// scannerID is never assigned here, so it stays null.
-				/// </summary>
 				public String scannerID;
 
 				#endregion
@@ -1244,6 +1240,7 @@ namespace NORTAVIO.Core
 			public HwInfo hwInformation;
 			public SAMInfo samInfo;
 			public CpuInfo cpuInfo;
+			public FwComponents fwComponents;
 			public CfgInfo cfgInfo;
 			public LanInfo lanInfo;
 			public WlanInfo wlanInfo;
@@ -1465,11 +1462,9 @@ namespace NORTAVIO.Core
 					/// <param name="diag">The reader diagnostic structure.</param>
 					public Mux2(NortavioIscReaderDiagnostic diag)
 					{
-						// Mux2, Mux3 and Mux4 all copy the Out1 properties, the same values as
-						// Mux1.
-						MuxStatus = diag.MuxStatus_Out1;
-						MuxPhaseError_LT50R = diag.MuxPhaseError_LT50R_Out1;
-						MuxPhaseError_GT50R = diag.MuxPhaseError_GT50R_Out1;
+						MuxStatus = diag.MuxStatus_Out2;
+						MuxPhaseError_LT50R = diag.MuxPhaseError_LT50R_Out2;
+						MuxPhaseError_GT50R = diag.MuxPhaseError_GT50R_Out2;
 					}
 
 					#endregion
@@ -1492,9 +1487,9 @@ namespace NORTAVIO.Core
 					/// <param name="diag">The reader diagnostic structure.</param>
 					public Mux3(NortavioIscReaderDiagnostic diag)
 					{
-						MuxStatus = diag.MuxStatus_Out1;
-						MuxPhaseError_LT50R = diag.MuxPhaseError_LT50R_Out1;
-						MuxPhaseError_GT50R = diag.MuxPhaseError_GT50R_Out1;
+						MuxStatus = diag.MuxStatus_Out3;
+						MuxPhaseError_LT50R = diag.MuxPhaseError_LT50R_Out3;
+						MuxPhaseError_GT50R = diag.MuxPhaseError_GT50R_Out3;
 					}
 
 					#endregion
@@ -1517,9 +1512,9 @@ namespace NORTAVIO.Core
 					/// <param name="diag">The reader diagnostic structure.</param>
 					public Mux4(NortavioIscReaderDiagnostic diag)
 					{
-						muxStatus = diag.MuxStatus_Out1;
-						muxPhaseError_LT50R = diag.MuxPhaseError_LT50R_Out1;
-						muxPhaseError_GT50R = diag.MuxPhaseError_GT50R_Out1;
+						muxStatus = diag.MuxStatus_Out4;
+						muxPhaseError_LT50R = diag.MuxPhaseError_LT50R_Out4;
+						muxPhaseError_GT50R = diag.MuxPhaseError_GT50R_Out4;
 					}
 
 					#endregion

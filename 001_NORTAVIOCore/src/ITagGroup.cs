@@ -330,6 +330,10 @@ namespace NORTAVIO.Core
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRIS2K thISO15693_STM_LRIS2K = (NortavioIscTagHandler_ISO15693_STM_LRIS2K)th;
 					return new TH_ISO15693_STM_LRIS2K(thISO15693_STM_LRIS2K);
 				case 0xE00202C0:
+					if (th is NortavioIscTagHandler_ISO15693_STM_M24LRxxER)
+						return new TH_ISO15693_STM_M24LRxxER((NortavioIscTagHandler_ISO15693_STM_M24LRxxER)th);
+					if (th is NortavioIscTagHandler_ISO15693_STM_LRIS64K)
+						return new TH_ISO15693_STM_LRIS64K((NortavioIscTagHandler_ISO15693_STM_LRIS64K)th);
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_M24LR64R thISO15693_STM_M24LR64R = (NortavioIscTagHandler_ISO15693_STM_M24LR64R)th;
 					return new TH_ISO15693_STM_M24LR64R(thISO15693_STM_M24LR64R);
 				case 0xE0022400:

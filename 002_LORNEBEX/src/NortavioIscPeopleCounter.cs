@@ -86,10 +86,10 @@ public  class NortavioIscPeopleCounter {
 				returnData = new long[4];
 				// Each counter is 4 bytes, big-endian. For example, bytes 00 00 01 02 give 258.
 				// Data shorter than 16 bytes throws IndexOutOfRangeException.
-				returnData[0] = (protocol.recData[3] & 0xFF) + ((protocol.recData[2] & 0xFF)<<8) + ((protocol.recData[1] & 0xFF)<<16)  + ((protocol.recData[0] & 0xFF)<<24);
-				returnData[1] =( protocol.recData[7] & 0xFF) + ((protocol.recData[6] & 0xFF)<<8) + ((protocol.recData[5] & 0xFF)<<16)  + ((protocol.recData[4] & 0xFF)<<24);	
-				returnData[2] =( protocol.recData[11] & 0xFF) + ((protocol.recData[10] & 0xFF)<<8) + ((protocol.recData[9] & 0xFF)<<16)  + ((protocol.recData[8] & 0xFF)<<24);	
-				returnData[3] =( protocol.recData[15] & 0xFF) + ((protocol.recData[14] & 0xFF)<<8) + ((protocol.recData[13] & 0xFF)<<16)  + ((protocol.recData[12] & 0xFF)<<24);
+				returnData[0] = (protocol.recData[3] & 0xFF) + ((protocol.recData[2] & 0xFF)<<8) + ((protocol.recData[1] & 0xFF)<<16)  + ((long)(protocol.recData[0] & 0xFF)<<24);
+				returnData[1] =( protocol.recData[7] & 0xFF) + ((protocol.recData[6] & 0xFF)<<8) + ((protocol.recData[5] & 0xFF)<<16)  + ((long)(protocol.recData[4] & 0xFF)<<24);	
+				returnData[2] =( protocol.recData[11] & 0xFF) + ((protocol.recData[10] & 0xFF)<<8) + ((protocol.recData[9] & 0xFF)<<16)  + ((long)(protocol.recData[8] & 0xFF)<<24);	
+				returnData[3] =( protocol.recData[15] & 0xFF) + ((protocol.recData[14] & 0xFF)<<8) + ((protocol.recData[13] & 0xFF)<<16)  + ((long)(protocol.recData[12] & 0xFF)<<24);
 
 			}	
 		}

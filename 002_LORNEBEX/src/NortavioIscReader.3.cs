@@ -817,6 +817,13 @@ namespace LORNEBEX
                 return null;
             }
             GetTableData(index, (int)LORNEBEX.FepTables.MAT_ISO_14443, (long)TAB_ISO.TAB_ISO_UID | (long)EventMessages.NORTAVIO_TABLE_EVENT, out selectedTag);
+            foreach (NortavioIscTagHandler tagHandler in mapTagHandler.Values)
+            {
+                if (tagHandler != null)
+                {
+                    tagHandler.tabItem.isSelected = false;
+                }
+            }
             // The map is searched as last built by GetTagList and is not rebuilt here. Handlers
             // added to the table since then are not found, and this returns null.
             foreach (NortavioIscTagHandler tagHandler in mapTagHandler.Values)
@@ -829,8 +836,8 @@ namespace LORNEBEX
                 // handler's UID text exactly.
                 if (tagHandler.tabItem.GetUid() == selectedTag)
                 {
-                    // The flag is set on the matching handler's table item before it is returned.
-                    // No other item's flag is cleared here.
+                    // The flag is set on the matching handler's table item before it is returned;
+                    // the other items' flags were cleared above.
                     tagHandler.tabItem.isSelected = true;
                     return tagHandler;
                 }

@@ -4231,8 +4231,8 @@ namespace LORNEBEX
                 {
                     case NortavioIscCore.EPC_TYPE_EPC_96BIT: 
                     {
-                        return( (uid[7] & 0x0F) | (uid[8] << 24) | (uid[9] << 16) 
-                              | (uid[10] << 8) | uid[1]);
+                        return( ((long)(uid[7] & 0x0F) << 32) | ((long)uid[8] << 24) | (uid[9] << 16) 
+                              | (uid[10] << 8) | uid[11]);
                     }
                     case NortavioIscCore.EPC_TYPE_SGTIN_64BIT: 
                     {
@@ -4241,7 +4241,7 @@ namespace LORNEBEX
                     }
                     case NortavioIscCore.EPC_TYPE_GID_64BIT: 
                     {
-                        return ((uid[3] & 0x03) | (uid[4] << 24) | (uid[5] << 16) 
+                        return (((long)(uid[3] & 0x03) << 32) | ((long)uid[4] << 24) | (uid[5] << 16) 
                                 | (uid[6] << 8) | uid[7]);
                     }
                     case NortavioIscCore.EPC_TYPE_SSCC_64BIT: 

@@ -204,5 +204,39 @@ namespace Sdk.Tests
 			Assert.Equal(0x13, module.GetLastStatus());
 			Assert.Equal("login error", module.GetStatusText(0x13));
 		}
+
+		[Fact]
+		public void ReadsWlanFirmwareComponentsScannerIdAndEachMuxOutput()
+		{
+			Connect();
+			IInfoGroup.ReaderInfo info = module.IInfo.ReadReaderInfo();
+			Assert.Equal(new byte[] { 0x00, 0xA0, 0xB1, 0xC2, 0xD3, 0xE5 }, info.wlanInfo.mac.mac);
+			Assert.Equal(new byte[] { 0xC0, 0xA8, 0x00, 0x02 }, info.wlanInfo.ip.V4);
+			Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF, 0x00 }, info.wlanInfo.nm.V4);
+			Assert.Equal(new byte[] { 0xC0, 0xA8, 0x00, 0x01 }, info.wlanInfo.gw.V4);
+			Assert.Equal(new byte[] { 0x01, 0x04 }, info.fwComponents.rfStackSwVer);
+			Assert.Equal(new byte[] { 0x02, 0x01 }, info.fwComponents.iso7816StackSwVer);
+			Assert.Equal("SCAN-01", info.devInfo.scannerID);
+
+			// The shared reader has no mux outputs (diagnostic mode 0x05); a reader of its own settings has four.
+			string path = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(path, System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "reader.json"))
+				.Replace("\"diagnostic\": {", "\"diagnostic\": { \"05\": { \"1\": \"31\", \"4\": \"41\", \"7\": \"51\", \"10\": \"61\" },"));
+			ReaderModule mux = new ReaderModule();
+			Environment.SetEnvironmentVariable("NORTAVIO_READER_SETTINGS", path);
+			try
+			{
+				mux.GetReaderImpl().ConnectTCP(SimSettings.Host, SimSettings.Port);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("NORTAVIO_READER_SETTINGS", null);
+				System.IO.File.Delete(path);
+			}
+			IInfoGroup.ReaderDiagnostic.ExtMuxOutStatus outputs = mux.IInfo.ReadReaderDiagnostic().extMuxOutStatus;
+			mux.Dispose();
+			Assert.Equal(new byte[] { 0x31, 0x41, 0x51, 0x61 },
+				new[] { outputs.mux1.muxStatus, outputs.mux2.MuxStatus, outputs.mux3.MuxStatus, outputs.mux4.muxStatus });
+		}
 	}
 }

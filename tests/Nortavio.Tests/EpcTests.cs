@@ -204,5 +204,20 @@ namespace Sdk.Tests
 			Assert.Equal(0x95, sl900a.OpenArea("", 1, "01020304"));
 			Assert.Equal(0x04, sl900a.GetTagError());
 		}
+
+		[Fact]
+		public void Sl900aCalibrationDataReadsBack()
+		{
+			NortavioIsoTableItem item = reader.TagInventory(true, 0x00, 0)[SL900A].GetTabItem();
+			NortavioIscTagHandler_EPC_Class1_Gen2_IDS_SL900A sl900a = new NortavioIscTagHandler_EPC_Class1_Gen2_IDS_SL900A(reader, item);
+			NortavioIscTagHandler_EPC_Class1_Gen2_IDS_SL900A.CALIBRATION calibration = new NortavioIscTagHandler_EPC_Class1_Gen2_IDS_SL900A.CALIBRATION
+			{
+				refTc = 5, offInt = 0x41, df = 0xA5,
+			};
+
+			Assert.Equal(0, sl900a.SetCalibrationData("", calibration));
+			Assert.Equal(0, sl900a.GetCalibrationData(""));
+			Assert.Equal(new byte[] { 5, 0x41, 0xA5 }, new[] { sl900a.m_calData.refTc, sl900a.m_calData.offInt, sl900a.m_calData.df });
+		}
 	}
 }

@@ -48,7 +48,7 @@ namespace Sdk.Tests
 
 			Assert.IsType<TH_ISO15693>(tags[GENERIC]);
 			Assert.IsType<TH_ISO15693_NXP_ICODE_SLIX2>(tags[SLIX2]);
-			Assert.IsType<TH_ISO15693_STM_M24LR64R>(tags[LRIS64K]);
+			Assert.IsType<TH_ISO15693_STM_LRIS64K>(tags[LRIS64K]);
 			Assert.Same(tags[SLIX2], module.ITag.GetTagHandler(SLIX2));
 			Assert.Equal(tags.Count, module.ITag.GetTagList().Count);
 		}
@@ -162,6 +162,34 @@ namespace Sdk.Tests
 			reader.TagInventory(true, 0x00, 0);
 
 			Assert.Equal(NORTAVIO_Error_MC.NORTAVIO_ERROR_INVALID_TABLE, reader.FindTableIndex(0, 2, 0x08000002L, "E0FFFFFFFFFFFFFF"));
+		}
+
+		[Fact]
+		public void SelectingAnotherTagLeavesTheFirstOneAddressed()
+		{
+			Dictionary<string, NortavioIscTagHandler> tags = reader.TagInventory(true, 0x00, 0);
+			NortavioIscTagHandler first = tags[GENERIC];
+
+			reader.TagSelect(first, 0);
+			Assert.Same(tags[SLIX2], reader.TagSelect(tags[SLIX2], 0));
+
+			Assert.False(first.GetTabItem().isSelected);
+			Assert.Equal(0, first.ReadMultipleBlocks(0, 1, out uint blockSize, out byte[] data));
+			Assert.Equal("47454E45", FeHexConvert.ByteArrayToHexString(data));
+		}
+
+		[Fact]
+		public void IsoTableGivesTheWholeEpcSerialNumber()
+		{
+			const string EPC_36_BIT_SERIAL = "3034257BF7194E45C0FFEE01";
+			reader.TagInventory(true, 0x00, 0);
+			int idx = reader.FindTableIndex(0, 2, 0x08000002L, EPC_36_BIT_SERIAL);
+
+			Assert.Equal(0, reader.GetTableItem(idx, 2).GetData(NortavioIscCore.DATA_EPC_SNR, out long serial));
+			Assert.Equal(0x5C0FFEE01L, serial);
+			reader.SetTableData(idx, 2, NortavioIscCore.DATA_EPC_TYPE, NortavioIscCore.EPC_TYPE_GID_64BIT);
+			Assert.Equal(0, reader.GetTableItem(idx, 2).GetData(NortavioIscCore.DATA_EPC_SNR, out serial));
+			Assert.Equal(0x3F7194E45L, serial);	// bits 32-33 in byte 3, then bytes 4-7
 		}
 	}
 }

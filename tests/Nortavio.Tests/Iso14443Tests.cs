@@ -302,5 +302,25 @@ namespace Sdk.Tests
 			Assert.Null(rsp);
 			Assert.NotNull(reader.TagSelect(card, 0));
 		}
+
+		[Fact]
+		public void DesfireApplicationKeepsItsDfName()
+		{
+			NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire card = Select<NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire>(DESFIRE);
+			const string DF_NAME = "D2760000850101";
+
+			Assert.Equal(0, card.SoftCrypto.CreateApplication(0xA1, 0x0F, 0x21, 0xE1A1, DF_NAME, out byte[] rsp));
+			Assert.Equal(0, card.SamCrypto.CreateApplication(1, 0, 0xA2, 0x0F, 0x21, 0xE1A2, DF_NAME));
+			try
+			{
+				Assert.Equal(0, card.SoftCrypto.GetDFNames(out rsp));
+				Assert.Equal(Hex("00 A10000 A1E1" + DF_NAME + "A20000 A2E1" + DF_NAME), rsp);	// AID, ISO file ID, DF name of each
+			}
+			finally
+			{
+				card.SoftCrypto.DeleteApplication(0xA1, out rsp);
+				card.SoftCrypto.DeleteApplication(0xA2, out rsp);
+			}
+		}
 	}
 }

@@ -457,5 +457,31 @@ namespace Sdk.Tests
 			Assert.Equal(0, max66120.ReadSingleBlock(0x22, 0, out flags, out sec, out data));
 			Assert.Equal(Hex("4D41583636313430"), data);
 		}
+
+		[Fact]
+		public void CoreWrapsM24lrxxerAndLris64kInTheirOwnClasses()
+		{
+			const string LRIS64K = "E002440012000003";
+			System.Collections.Generic.Dictionary<string, TH_Base> tags = module.ITag.Inventory(true, 0x00, 0);
+
+			Assert.Equal(0u, Assert.IsType<TH_ISO15693_STM_M24LRxxER>(tags[M24LRXXER]).ReadCfg(out byte cfg));
+			Assert.Equal(0x03, cfg);
+			Assert.IsType<TH_ISO15693_STM_LRIS64K>(tags[LRIS64K]);
+			Assert.IsType<TH_ISO15693_STM_M24LR64R>(tags[M24LR64R]);
+		}
+
+		[Fact]
+		public void FujitsuKillTakesTheTagItIsCalledOn()
+		{
+			const string FUJITSU2 = "E008010015000002";
+			System.Collections.Generic.Dictionary<string, TH_Base> tags = module.ITag.Inventory(true, 0x00, 0);
+
+			Assert.Equal(0u, ((TH_ISO15693_Fujitsu_MB89R1xx)tags[FUJITSU]).Refresh());
+			Assert.Equal(0u, ((TH_ISO15693_Fujitsu_MB89R1xx)tags[FUJITSU2]).Kill());
+
+			tags = module.ITag.Inventory(true, 0x00, 0);
+			Assert.True(tags.ContainsKey(FUJITSU));
+			Assert.False(tags.ContainsKey(FUJITSU2));
+		}
 	}
 }

@@ -92,5 +92,21 @@ namespace Sdk.Tests
 			// no counter answers on bus address 3
 			Assert.Null(new NortavioIscPeopleCounter(reader, 3).GetCounterValues());
 		}
+
+		[Fact]
+		public void PeopleCountersFrom2To31OnAreReadPositive()
+		{
+			NortavioIscPeopleCounter counter = reader.GetPeopleCounterMap()[2];
+			long[] before = counter.GetCounterValues();
+			try
+			{
+				Assert.Equal(0, counter.SetCounterValues(3000000000, 2147483648, 4294967295, 1));
+				Assert.Equal(new long[] { 3000000000, 2147483648, 4294967295, 1 }, counter.GetCounterValues());
+			}
+			finally
+			{
+				counter.SetCounterValues(before[0], before[1], before[2], before[3]);
+			}
+		}
 	}
 }

@@ -792,7 +792,7 @@ namespace LORNEBEX.TagHandler
             }
 
             // build calibration word
-            sendData = (long)calData.refTc & 0x0F;
+            sendData = ((long)calData.refTc & 0x0F) << 3;
             sendData |= ((long)calData.offInt & 0x7F) << 7;
             sendData |= ((long)calData.ringCall & 0x1F) << 14;
             sendData |= ((long)calData.irLev & 0x03) << 19;

@@ -216,7 +216,7 @@ namespace LORNEBEX.TagHandler
             int iDFNameLen = 0;
             pucResponseData = null;
             if (sDFName != null)
-                iDFNameLen = sDFName.Length;
+                iDFNameLen = sDFName.Length / 2;
 
             byte[] pucRequestData = null;
             // Bit 0x20 of ucKeySetting2 adds two bytes for the ISO file ID. That makes the request
@@ -243,9 +243,9 @@ namespace LORNEBEX.TagHandler
             // name adds no bytes.
             if (sDFName != null && sDFName.Length > 0)
             {
-                byte[] bArrayTemp = new byte[sDFName.Length];
+                byte[] bArrayTemp = new byte[iDFNameLen];
                 GetByteArray(sDFName, ref bArrayTemp);
-                Array.Copy(bArrayTemp, 0, pucRequestData, iRetVal, sDFName.Length);
+                Array.Copy(bArrayTemp, 0, pucRequestData, iRetVal, iDFNameLen);
             }
             return parent.Apdu(pucRequestData, out pucResponseData);
         }

@@ -439,7 +439,7 @@ namespace LORNEBEX.TagHandler
             {
                 throw new NortavioException("DFName object is null!", -121);
             }
-            int DFNameLen    = sDFName.Length;
+            int DFNameLen    = sDFName.Length / 2;
 
             // always convert Application ID
             UInt32 tempID    = 0;
@@ -475,8 +475,6 @@ namespace LORNEBEX.TagHandler
             // the flag set and an empty name, the length sent is 0.
             if ((DFNameLen > 0) || ((ucPICCLevelFlags & 0x02) > 0)) 
             {
-                // The length sent is the string's character count. Because the name is hex text,
-                // that is twice the byte count of the decoded name.
                 parent.iscReader.SetData(" 03 10 76 07 01 00 00", (byte)DFNameLen);      // DFName length
 
                 // convert string data to byte array

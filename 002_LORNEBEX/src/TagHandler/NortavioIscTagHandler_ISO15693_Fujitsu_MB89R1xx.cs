@@ -154,9 +154,10 @@ namespace LORNEBEX.TagHandler
         {
             iscReader.SetData("03 10 11 00 01 00 00", (byte)0xA6);
             iscReader.SetData("03 10 11 01 01 00 00", (byte)0);
-            // This overwrites the zero just above with addressed mode, yet no UID is set before
-            // sending. The source comment marks this line as fixed.
+            // This overwrites the zero just above with addressed mode, and the tag's UID is set
+            // after it. The source comment marks this line as fixed.
             iscReader.SetData("03 10 11 01 01 00 00", (byte)NortavioIscReuestModus.ISODefinedModeAddressed ); // Do not change!
+            iscReader.SetData("03 10 11 06 08 00 00", tabItem.uid);
             iscReader.SetData("03 10 11 02 01 00 00", (byte)0x08);
 
             // Unlike the other commands, Kill never reads back the tag's error code, so
