@@ -94,7 +94,7 @@ namespace Sdk.Tests
 		}
 
 		[Fact]
-		public void PeopleCountersFrom2To31OnAreReadPositive()
+		public void PeopleCounterValuesFrom2Pow31UpStayPositive()
 		{
 			NortavioIscPeopleCounter counter = reader.GetPeopleCounterMap()[2];
 			long[] before = counter.GetCounterValues();
