@@ -56,6 +56,13 @@ namespace Sdk.Tests
 			Assert.Equal(0x56u, info.GetNoOfCfgPages());
 			Assert.Equal(new byte[] { 0x00, 0xA0, 0xB1, 0xC2, 0xD3, 0xE4 }, info.lanInfo.mac.mac);
 			Assert.Equal(new byte[] { 0x7F, 0x00, 0x00, 0x01 }, info.lanInfo.ip.V4);
+			Assert.Equal(new byte[] { 0x00, 0xA0, 0xB1, 0xC2, 0xD3, 0xE5 }, info.wlanInfo.mac.mac);
+			Assert.Equal(new byte[] { 0xC0, 0xA8, 0x00, 0x02 }, info.wlanInfo.ip.V4);
+			Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF, 0x00 }, info.wlanInfo.nm.V4);
+			Assert.Equal(new byte[] { 0xC0, 0xA8, 0x00, 0x01 }, info.wlanInfo.gw.V4);
+			Assert.Equal(new byte[] { 0x01, 0x04 }, info.fwComponents.rfStackSwVer);
+			Assert.Equal(new byte[] { 0x02, 0x01 }, info.fwComponents.iso7816StackSwVer);
+			Assert.Equal("SCAN-01", info.devInfo.scannerID);
 			Assert.False(info.cpuInfo.isValid);
 			Assert.True(info.IsISO14443Reader() && info.IsHfReader(0));
 			Assert.False(info.IsUhfReader(0));
@@ -71,7 +78,9 @@ namespace Sdk.Tests
 			IInfoGroup.ReaderDiagnostic diag = module.IInfo.ReadReaderDiagnostic();
 			Assert.True(diag.readerStatus.isValid);
 			Assert.Equal("OK", diag.fwStatus.statusText);
-			Assert.False(diag.extMuxOutStatus.isValid);
+			IInfoGroup.ReaderDiagnostic.ExtMuxOutStatus outputs = diag.extMuxOutStatus;
+			Assert.Equal(new byte[] { 0x31, 0x41, 0x51, 0x61 },
+				new[] { outputs.mux1.muxStatus, outputs.mux2.MuxStatus, outputs.mux3.MuxStatus, outputs.mux4.muxStatus });
 			Assert.Contains("Mode 0x20", diag.GetReport());
 			Assert.True(module.IInfo.GetReaderDiagnostic().cfgChange.isValid);
 		}

@@ -199,6 +199,13 @@ namespace Sdk.Tests
 			Assert.Equal(0x3FF, sl900a.m_batteryLevel);
 			Assert.Equal(0, sl900a.GetSensorValue("", 0));
 			Assert.Equal(0x123, sl900a.m_sensorValue);
+			NortavioIscTagHandler_EPC_Class1_Gen2_IDS_SL900A.CALIBRATION calibration = new NortavioIscTagHandler_EPC_Class1_Gen2_IDS_SL900A.CALIBRATION
+			{
+				refTc = 5, offInt = 0x41, df = 0xA5,
+			};
+			Assert.Equal(0, sl900a.SetCalibrationData("", calibration));
+			Assert.Equal(0, sl900a.GetCalibrationData(""));
+			Assert.Equal(new byte[] { 5, 0x41, 0xA5 }, new[] { sl900a.m_calData.refTc, sl900a.m_calData.offInt, sl900a.m_calData.df });
 
 			Assert.Equal(0, sl900a.OpenArea("", 1, "00000000"));
 			Assert.Equal(0x95, sl900a.OpenArea("", 1, "01020304"));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using LORNEBEX;
@@ -275,6 +276,10 @@ namespace Sdk.Tests
 			tag.WriteEHCfg(0x03);
 			tag.WriteDOCfg(0x00);
 			tag.SetRstEHEn(0x00);
+
+			// The Core wraps it in its own class, not as an M24LR64-R.
+			Assert.Equal(0u, Th<TH_ISO15693_STM_M24LRxxER>(M24LRXXER).ReadCfg(out cfg));
+			Assert.Equal(0x03, cfg);
 		}
 
 		[Fact]
@@ -437,6 +442,20 @@ namespace Sdk.Tests
 			NortavioIscTagHandler_ISO15693_Maxim_MAX66120 max66120 = new NortavioIscTagHandler_ISO15693_Maxim_MAX66120(reader, tabTag.GetTabItem());
 			Assert.Equal(0, max66120.ReadSingleBlock(0x22, 0, out flags, out sec, out data));
 			Assert.Equal(Hex("4D41583636313430"), data);
+		}
+
+		[Fact]
+		public void FujitsuKillTakesTheTagItIsCalledOn()
+		{
+			const string FUJITSU2 = "E008010015000002";
+			Dictionary<string, TH_Base> tags = module.ITag.Inventory(true, 0x00, 0);
+
+			Assert.Equal(0u, ((TH_ISO15693_Fujitsu_MB89R1xx)tags[FUJITSU]).Refresh());
+			Assert.Equal(0u, ((TH_ISO15693_Fujitsu_MB89R1xx)tags[FUJITSU2]).Kill());
+
+			tags = module.ITag.Inventory(true, 0x00, 0);
+			Assert.True(tags.ContainsKey(FUJITSU));
+			Assert.False(tags.ContainsKey(FUJITSU2));
 		}
 	}
 }

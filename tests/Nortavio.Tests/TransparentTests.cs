@@ -72,8 +72,8 @@ namespace Sdk.Tests
 			long[] before = counter.GetCounterValues();
 			try
 			{
-				Assert.Equal(0, counter.SetCounterValues(1, 2, 3, 70000));
-				Assert.Equal(new long[] { 1, 2, 3, 70000 }, counter.GetCounterValues());
+				Assert.Equal(0, counter.SetCounterValues(3000000000, 2147483648, 4294967295, 2500000000));
+				Assert.Equal(new long[] { 3000000000, 2147483648, 4294967295, 2500000000 }, counter.GetCounterValues());
 				Assert.Equal(0, counter.SetCounterValues(0, 0, 0, 0));
 				Assert.Equal(new long[4], counter.GetCounterValues());
 				Assert.Equal(0, counter.SetOutputsFlashing(2, 300, 0, 0, 0, 0));
