@@ -20,6 +20,5 @@ namespace Sdk.Tests
 		public static string AuthentKey { get { return root.GetProperty("authentKey").GetString(); } }
 		public static string Password { get { return root.GetProperty("password").GetString(); } }
 		public static byte Inputs { get { return root.GetProperty("inputs").GetByte(); } }
-		public static DateTime Clock { get { return root.GetProperty("clock").GetDateTime(); } }
 	}
 }
