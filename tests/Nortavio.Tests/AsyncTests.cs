@@ -348,7 +348,6 @@ namespace Sdk.Tests
 		private sealed class Listener : NortavioTaskListener, FeIscListener, FeUsbListener, INotificationListener, IInventoryListener, IScanEventListener
 		{
 			private readonly BlockingCollection<string> got = new BlockingCollection<string>();
-			public byte[] Outputs;
 			public OutputSetting[] Settings = new OutputSetting[0];
 			public Dictionary<string, TH_Base> TagList;
 
@@ -371,7 +370,7 @@ namespace Sdk.Tests
 			public void OnNewSAMResponse(int iError, byte[] responseData) { }
 			public void OnNewApduResponse(int iError) { }
 			public void OnNewQueueResponse(int iError) { }
-			public byte[] OnNewScanEvent() { got.Add("scan"); return Outputs; }
+			public byte[] OnNewScanEvent() { got.Add("scan"); return null; }
 
 			public void OnSendProtocol(NortavioIscReader r, byte[] sendProtocol) { got.Add("send " + Convert.ToHexString(sendProtocol)); }
 			public void OnReceiveProtocol(NortavioIscReader r, byte[] receiveProtocol) { got.Add("receive " + Convert.ToHexString(receiveProtocol)); }
