@@ -390,10 +390,11 @@ namespace LORNEBEX
             {
                 return;
             }
-            taskListener.OnNewSAMResponse(error, responseData);
+            NortavioTaskListener listener = taskListener;
             // A SAM response ends the task, so the listener is cleared and a new task can start
             // without a cancel.
             taskListener = null;
+            listener.OnNewSAMResponse(error, responseData);
         }
         /// <summary>
         /// Called by ScanEvent - Request.

@@ -26,7 +26,22 @@ namespace Sdk.Tests
 			public readonly List<byte[]> QueueAnswers = new List<byte[]>();
 
 			public void OnNewApduResponse(int iError) { ApduError = iError; Apdu.Set(); }
-			public void OnNewSAMResponse(int iError, byte[] responseData) { SamError = iError; SamData = responseData; Sam.Set(); }
+			/// <summary>When set, the reader on which the next asynchronous SAM command is sent from the first answer.</summary>
+			public NortavioIscReader SendNext;
+			public int NextResult = int.MinValue;
+
+			public void OnNewSAMResponse(int iError, byte[] responseData)
+			{
+				SamError = iError;
+				SamData = responseData;
+				NortavioIscReader next = SendNext;
+				SendNext = null;
+				if (next != null)
+				{
+					NextResult = next.SendSAMCommand(this, SAM_SLOT, Hex("0084000008"), 1000);
+				}
+				Sam.Set();
+			}
 
 			public void OnNewQueueResponse(int iError)
 			{
@@ -129,7 +144,10 @@ namespace Sdk.Tests
 			Assert.Equal(0, reader.SendSAMCommand(SAM_SLOT, 1000, Hex("8060000000"), ref rec, ref recLen));
 			Assert.Equal(Hex("04010103009000"), rec.AsSpan(0, recLen).ToArray());
 
+			listener.SendNext = reader;
 			Assert.Equal(0, reader.SendSAMCommand(listener, SAM_SLOT, Hex("0084000008"), 1000));
+			Assert.True(listener.Sam.WaitOne(5000));
+			Assert.Equal(0, listener.NextResult);
 			Assert.True(listener.Sam.WaitOne(5000));
 			Assert.Equal(0, listener.SamError);
 			Assert.Equal(10, listener.SamData.Length);
