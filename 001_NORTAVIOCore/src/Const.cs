@@ -96,6 +96,7 @@ namespace NORTAVIO.Core
                     case ID_ISC_LR1002:
 
                     case ID_ISC_PRH101:
+                    case ID_ISC_PRH101_U:
                     case ID_ISC_PRHD102:
                     case ID_ISC_PRH102:
                     case ID_ISC_PRH200:
