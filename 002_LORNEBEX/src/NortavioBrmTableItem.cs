@@ -1906,8 +1906,8 @@ namespace LORNEBEX
 
         /// <summary>
         /// Each of the four fields is written as uppercase hex and left-padded with zeros to the
-        /// width parsed from the digits after each '%' in the format. The first three fields carry
-        /// a trailing '.', which counts toward that width.
+        /// width parsed from the digits after each '%' in the format. The '.' between two fields is
+        /// copied from the format.
         /// </summary>
         private string sprintf(string format, int header, long domainManager, long objectClass, long uid)
         {
@@ -1918,8 +1918,8 @@ namespace LORNEBEX
 
             formatStartIndex = format.IndexOf('%') + 1;
             formatEndIndex = format.IndexOf("X", formatStartIndex);
-            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex));
-            string s = header.ToString("X").ToUpper() + ".";
+            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
+            string s = header.ToString("X").ToUpper();
             for (int i = 0; i < (cutLen - s.Length); i++)
             {
                 retVal.Append("0");
@@ -1929,13 +1929,13 @@ namespace LORNEBEX
             // cut next part (.)
             formatStartIndex = formatEndIndex + 1;
             formatEndIndex = format.IndexOf("%", formatStartIndex);
-            retVal.Append(format.Substring(formatStartIndex, formatEndIndex));
+            retVal.Append(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
 
             // cut next part
             formatStartIndex = format.IndexOf('%', formatEndIndex) + 1;
             formatEndIndex = format.IndexOf("X", formatStartIndex);
-            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex));
-            s = domainManager.ToString("X").ToUpper() + ".";
+            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
+            s = domainManager.ToString("X").ToUpper();
             for (int i = 0; i < (cutLen - s.Length); i++)
             {
                 retVal.Append("0");
@@ -1945,13 +1945,13 @@ namespace LORNEBEX
             // cut next part (.)
             formatStartIndex = formatEndIndex + 1;
             formatEndIndex = format.IndexOf("%", formatStartIndex);
-            retVal.Append(format.Substring(formatStartIndex, formatEndIndex));
+            retVal.Append(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
 
             // cut next part
             formatStartIndex = format.IndexOf('%', formatEndIndex) + 1;
             formatEndIndex = format.IndexOf("X", formatStartIndex);
-            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex));
-            s = objectClass.ToString("X").ToUpper() + ".";
+            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
+            s = objectClass.ToString("X").ToUpper();
             for (int i = 0; i < (cutLen - s.Length); i++)
             {
                 retVal.Append("0");
@@ -1961,12 +1961,12 @@ namespace LORNEBEX
             // cut next part (.)
             formatStartIndex = formatEndIndex + 1;
             formatEndIndex = format.IndexOf("%", formatStartIndex);
-            retVal.Append(format.Substring(formatStartIndex, formatEndIndex));
+            retVal.Append(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
 
             // cut next part
             formatStartIndex = format.IndexOf('%', formatEndIndex) + 1;
             formatEndIndex = format.IndexOf("X", formatStartIndex);
-            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex));
+            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
             s = uid.ToString("X").ToUpper();
             for (int i = 0; i < (cutLen - s.Length); i++)
             {
@@ -1986,7 +1986,7 @@ namespace LORNEBEX
             {
                 case 0:
                     {
-                        return sprintf("%02X.%07X.%06X.09X",
+                        return sprintf("%02X.%07X.%06X.%09X",
                             this.GetEpcHeader(),
                             this.GetEpcDomainManager(),
                             this.GetEpcObjectClass(),
@@ -1994,7 +1994,7 @@ namespace LORNEBEX
                     }
                 case 1:
                     {
-                        return sprintf("%02X.%06X.%05X.06X",
+                        return sprintf("%02X.%06X.%05X.%06X",
                             this.GetEpcHeader(),
                             this.GetEpcDomainManager(),
                             this.GetEpcObjectClass(),
@@ -2002,7 +2002,7 @@ namespace LORNEBEX
                     }
                 case 2:
                     {
-                        return sprintf("%02X.%04X.%04X.09X",
+                        return sprintf("%02X.%04X.%04X.%09X",
                             this.GetEpcHeader(),
                             this.GetEpcDomainManager(),
                             this.GetEpcObjectClass(),
@@ -2010,7 +2010,7 @@ namespace LORNEBEX
                     }
                 case 3:
                     {
-                        return sprintf("%02X.%07X.%04X.08X",
+                        return sprintf("%02X.%07X.%04X.%08X",
                             this.GetEpcHeader(),
                             this.GetEpcDomainManager(),
                             this.GetEpcObjectClass(),

@@ -58,6 +58,8 @@ namespace Sdk.Tests
 			Assert.Equal(0, reader.SendProtocol(0x22));
 			Assert.Equal(1, reader.GetTableLength(1));
 			Assert.Equal("300833B2DDD9014000000001", reader.GetTableItem(0, 1).GetUid());
+			Assert.Equal(0, reader.GetTableItem(0, 1).GetData(0x08000004L, out string epc));
+			Assert.Equal("30.0833B2D.DD9014.000000001", epc);
 			Assert.Equal(0x92, reader.SendProtocol(0x22));
 			Assert.Equal(0, reader.GetTableLength(1));
 		}
