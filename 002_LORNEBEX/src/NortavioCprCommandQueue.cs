@@ -219,14 +219,14 @@ namespace LORNEBEX
 									this.lastCommandStep = responseData[0];
 									// The length comes from the second byte, and byte 2 is
 									// skipped. For example, with responseData[1] = 9 the buffer
-									// holds 9 bytes, and only the first 4 of them are filled from
+									// holds 4 bytes, all of them filled from
 									// responseData[5..8].
 									len = responseData[1];
 									this.lastResponseCommand = responseData[3];
 									this.lastResponseStatus = responseData[4];
-									this.lastResponseData = new byte[len];
+									this.lastResponseData = new byte[len > 4 ? len - 5 : 0];
 									// When len is 4 or less, nothing is copied and the array stays
-									// all zero. A response shorter than len bytes throws during
+									// empty. A response shorter than len bytes throws during
 									// the copy.
 									if (len > 4)
 										Array.ConstrainedCopy(responseData, 5, this.lastResponseData, 0, len-5);
