@@ -256,26 +256,38 @@ namespace LORNEBEX
                     // The error code is stored on the reader before rethrowing, so a later query
                     // of the last error reports it.
                     reader.SetLastError(ex.Errorcode);
-                    mutex.ReleaseMutex();
+                    if (withSync)
+                    {
+                        mutex.ReleaseMutex();
+                    }
                     throw ex;
                 }
                 catch (FePortDriverException ex)
                 {
                     reader.SetLastError(ex.ErrorCode);
-                    mutex.ReleaseMutex();
+                    if (withSync)
+                    {
+                        mutex.ReleaseMutex();
+                    }
                     throw ex;
                 }
                 catch (FeReaderDriverException ex)
                 {
                     reader.SetLastError(ex.Errorcode);
-                    mutex.ReleaseMutex();
+                    if (withSync)
+                    {
+                        mutex.ReleaseMutex();
+                    }
                     throw ex;
                 }
                 catch (Exception ex)
                 {
                     // Exceptions without an error code are only rethrown after the lock is
                     // released.
-                    mutex.ReleaseMutex();
+                    if (withSync)
+                    {
+                        mutex.ReleaseMutex();
+                    }
                     throw ex;
                 }
             }
