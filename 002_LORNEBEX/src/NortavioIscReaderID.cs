@@ -432,7 +432,7 @@ namespace LORNEBEX
         /// S_5 is listed before TYPE_5 here, unlike the other groups. Declaration order of
         /// constants has no effect on their values.
         /// </summary>
-        public const string NORTAVIO_ISC_TMP_0x72_OUT_S_5 = "03 10 34 18 01 00 00";
+        public const string NORTAVIO_ISC_TMP_0x72_OUT_S_5 = "03 10 34 19 01 00 00";
         public const string NORTAVIO_ISC_TMP_0x72_OUT_TYPE_5 = "03 10 34 18 01 05 03";
         public const string NORTAVIO_ISC_TMP_0x72_OUT_NR_5 = "03 10 34 18 01 00 04";
         public const string NORTAVIO_ISC_TMP_0x72_OUT_MODE_5 = "03 10 34 19 01 00 02";
