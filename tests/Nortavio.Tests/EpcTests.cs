@@ -127,6 +127,9 @@ namespace Sdk.Tests
 			aes.Key = Hex("000102030405060708090A0B0C0D0E0F");
 			Assert.Equal(0, tag.Authenticate("", 0, 0, 0, msg, out byte[] rsp));
 			Assert.Equal(aes.EncryptEcb(msg, PaddingMode.None), rsp);
+			reader.TagSelect(tag, 0);
+			Assert.Equal(0, tag.Authenticate(ACCESS_PW, 0, 0, 0, msg, out rsp));
+			Assert.Equal(aes.EncryptEcb(msg, PaddingMode.None), rsp);
 			Assert.Equal(0, tag.Challenge(0, 0, 0, challenge));
 			Assert.Equal(0, tag.ReadBuffer("", 0, 128, out byte[] buffer));
 			Assert.Equal(aes.EncryptEcb(challenge, PaddingMode.None), buffer);

@@ -566,9 +566,9 @@ namespace LORNEBEX.TagHandler
             }
             else if (tabItem.isSelected)
             {
-                // A selected tag needs neither UID nor password flag, so mode 0x02 is sent even
-                // when a password is given. The password block is still appended below.
-                devData[devDataCtr++] = 0x02;
+                // A selected tag needs no UID, so mode 0x02 is sent. Bit 0x20 is added when a
+                // password block follows below.
+                devData[devDataCtr++] = (byte)(0 == password.Length ? 0x02 : 0x22);
             }
             else
             {
