@@ -57,7 +57,7 @@ namespace Sdk.Tests
 				Assert.IsType<TH_EPC_Class1_Gen2>(module.ITag.Inventory(true, 0x00, 0)[EPC]).GetTagHandlerImpl();
 			Assert.Equal(EPC, tag.GetEpcOfUid());
 			Assert.False(tag.IsUidWithTid());
-			Assert.Equal(0x30u, tag.GetProtocolControl());
+			Assert.Equal(0x3000u, tag.GetProtocolControl());
 			Assert.Equal(0x001u, tag.GetMaskDesignerID());
 			Assert.Equal(0x105u, tag.GetTagModelNumber());
 

@@ -101,9 +101,9 @@ namespace LORNEBEX.TagHandler
 		/// 
 		public uint GetProtocolControl()
 		{
-			// The two PC bytes are combined with the first byte as the low byte. Example: bytes
-			// 0x30 and 0x00 give 0x0030.
-			return (uint)(tabItem.class1Gen2PC[0] + (tabItem.class1Gen2PC[1] << 8));
+			// The two PC bytes are combined with the first byte as the high byte. Example: bytes
+			// 0x30 and 0x00 give 0x3000.
+			return (uint)((tabItem.class1Gen2PC[0] << 8) + tabItem.class1Gen2PC[1]);
 		}
 
 		/// <summary>
@@ -116,8 +116,7 @@ namespace LORNEBEX.TagHandler
 		/// 
 		public uint GetExtendedProtocolControlW1()
 		{
-			// The same byte order is used as for the PC: the first byte is low, the second byte is
-			// high.
+			// The first byte is used as the low byte, the second byte as the high byte.
 			return (uint)(tabItem.class1Gen2XPC_W1[0] + (tabItem.class1Gen2XPC_W1[1] << 8));
 		}
 
