@@ -267,6 +267,8 @@ namespace Sdk.Tests
 			max66020.WriteSingleBlock(3, new byte[8], out indicator);
 			Assert.Equal(0, max66020.ReadSingleBlockWithBlockSecurity(16, out indicator, out byte security, out block));
 			Assert.Equal(0x01, indicator);
+			Assert.Equal(0, max66020.ReadSingleBlock(16, out indicator, out block));
+			Assert.Equal(0x01, indicator);
 			Assert.Equal(0, max66020.GetSystemInformation(out indicator, out byte flags, out byte[] uid, out byte u1, out byte afi,
 				out byte blocks, out byte blockSize, out byte icRef));
 			Assert.Equal(Hex(MAX66020), uid);

@@ -31,8 +31,8 @@ namespace LORNEBEX.TagHandler
         }
 
         /// <summary>
-        /// Reads one 8-byte block. Unlike most reads here, the data bytes are copied even when
-        /// Indicator is nonzero, so MemoryData then holds whatever follows the error byte.
+        /// Reads one 8-byte block. As with the other reads here, the data bytes are copied only
+        /// when Indicator is zero; otherwise MemoryData stays zeroed.
         /// </summary>
         public int ReadSingleBlock
            (
@@ -54,14 +54,17 @@ namespace LORNEBEX.TagHandler
             {
                 return retCode;
             }
-            // A nonempty response is assumed to hold at least 9 bytes; a shorter one throws
+            // A successful response is assumed to hold at least 9 bytes; a shorter one throws
             // IndexOutOfRangeException.
             if (Data.Length > 0)
             {
                 Indicator = Data[0];
-                for (int i = 0; i < 8; i++)
+                if (Indicator == 0)
                 {
-                    MemoryData[i] = Data[1 + i];
+                    for (int i = 0; i < 8; i++)
+                    {
+                        MemoryData[i] = Data[1 + i];
+                    }
                 }
             }
             return NORTAVIO_ISC_ERROR_OK;
