@@ -42,9 +42,23 @@ namespace LORNEBEX.TagHandler
             // the tag vendor.
             iscReader.SetData("03 10 11 00 01 00 00", (byte)0xA0);
             iscReader.SetData("03 10 11 01 01 00 00", (byte)0);
-            // This overwrites the zero written just above in the same field, so ToggleEAS always
-            // runs non-addressed.
-            iscReader.SetData("03 10 11 01 01 00 00", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
+            // This sets the mode in the field zeroed just above, matching the handler's current mode.
+            if (nonAddressedMode)
+            {
+                iscReader.SetData("03 10 11 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
+            }
+            else
+            {
+                if (tabItem.isSelected == true)
+                {
+                    iscReader.SetData("03 10 11 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeSelected);
+                }
+                else
+                {
+                    iscReader.SetData("03 10 11 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed);
+                    iscReader.SetData("03 10 11 06 08 00 00", tabItem.uid);
+                }
+            }
 
             // The password is written as a four-byte field.
             iscReader.SetData("03 10 12 22 04 00 00", Password); 
