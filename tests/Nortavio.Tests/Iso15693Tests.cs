@@ -353,6 +353,10 @@ namespace Sdk.Tests
 		[Fact]
 		public void FujitsuEasAnswersOnlyWhenSet()
 		{
+			TH_ISO15693_Fujitsu_MB89R1xx unselected = Th<TH_ISO15693_Fujitsu_MB89R1xx>(FUJITSU);
+			Assert.Equal(0u, unselected.WriteEAS(0x01));
+			Assert.Equal(0u, unselected.EAS());
+			unselected.WriteEAS(0x00);
 			TH_ISO15693_Fujitsu_MB89R1xx tag = (TH_ISO15693_Fujitsu_MB89R1xx)module.ITag.Select(Th<TH_Base>(FUJITSU), 0);
 
 			Assert.Equal(0x01u, tag.EAS());

@@ -46,9 +46,17 @@ namespace LORNEBEX.TagHandler
             }
             else
             {
-                // Outside non-addressed mode EAS always uses selected mode, even when the tag is
-                // not selected. It never sends the UID.
-                iscReader.SetData("03 10 11 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeSelected);
+                // Outside non-addressed mode EAS uses selected mode for a selected tag,
+                // otherwise addressed mode with the UID.
+                if (tabItem.isSelected == true)
+                {
+                    iscReader.SetData("03 10 11 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeSelected);
+                }
+                else
+                {
+                    iscReader.SetData("03 10 11 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed);
+                    iscReader.SetData("03 10 11 06 08 00 00", tabItem.uid);
+                }
             }
             iscReader.SetData("03 10 11 02 01 00 00", (byte)0x08);
 
