@@ -83,18 +83,17 @@ namespace LORNEBEX.TagHandler
                 // reads blocks 16 to 18.
                 iRet = ReadSingleBlock(RequestFlags, (byte)(PageNumber * 4 + i), out bResponseFlags, out bSecurityStatus, out bMemoryData);
 
-                // An ISO error (149) ends the read at once and is passed up. Any other nonzero
-                // result skips that block and leaves its 8 bytes zero.
-                if (iRet == 149)
+                // Any nonzero result, including an ISO error (149), ends the read at once and is
+                // passed up.
+                if (iRet != 0)
                     return iRet;
 
                 if (iRet == 0)
                 {
-                    // If the chip reports an error flag, the method returns 0 with only the blocks
-                    // read so far. Callers cannot tell this apart from a full read by the return
-                    // value.
+                    // If the chip reports an error flag, the read ends and is reported as an ISO
+                    // error (149).
                     if (bResponseFlags != 0)
-                        return 0;
+                        return 149;
 
 
                     for (int j = 0; j < 8; j++)
