@@ -394,9 +394,9 @@ namespace LORNEBEX.TagHandler
 				return -160;
 
 			int i = 0;
-			// The output array is sized from the caller's msgLen + 1 while the copy runs over
-			// dataLen from the tag, so the two must agree.
-			msg = new byte[msgLen + 1];
+			// The output array is sized from the caller's msgLen + 1, grown to dataLen from the
+			// tag when the tag returns more bytes.
+			msg = new byte[Math.Max(msgLen + 1, dataLen)];
 			for (i = 0; i < dataLen; i++)
 			{
 				msg[i] = rspData[i + 1];
