@@ -38,7 +38,7 @@ namespace LORNEBEX
                     public const string ANT = "03 10 18 02 01 04 01";
                     public const string TIMER = "03 10 18 02 01 05 01";
                     public const string DATE = "03 10 18 02 01 06 01";
-                    public const string EXT = "03 10 18 02 01 01 01";
+                    public const string EXT = "03 10 18 02 01 07 01";
                 }
 
                 /// <summary>
