@@ -3991,8 +3991,8 @@ namespace LORNEBEX
             // 'X'. Each field is left-padded with '0' to that width.
             int start = format.IndexOf('%') + 1;
             int end = format.IndexOf("X", start);
-            int width = Int32.Parse(format.Substring(start, end));
-            String tmp = header.ToString("X").ToUpper() + ".";
+            int width = Int32.Parse(format.Substring(start, end - start));
+            String tmp = header.ToString("X").ToUpper();
             for(int i = 0; i < width - tmp.Length; i++) 
             {
                 ret += "0";
@@ -4000,11 +4000,11 @@ namespace LORNEBEX
             ret += tmp;
             start = end + 1;
             end = format.IndexOf("%", start);
-            ret += format.Substring(start, end);
+            ret += format.Substring(start, end - start);
             start = format.IndexOf('%', end) + 1;
             end = format.IndexOf("X", start);
-            width = Int32.Parse(format.Substring(start, end));
-            tmp = domainManager.ToString("X").ToUpper() + ".";
+            width = Int32.Parse(format.Substring(start, end - start));
+            tmp = domainManager.ToString("X").ToUpper();
             for(int i = 0; i < width - tmp.Length; i++) 
             {
                 ret += "0";
@@ -4012,11 +4012,11 @@ namespace LORNEBEX
             ret += tmp;
             start = end + 1;
             end = format.IndexOf("%", start);
-            ret += format.Substring(start, end);
+            ret += format.Substring(start, end - start);
             start = format.IndexOf('%', end) + 1;
             end = format.IndexOf("X", start);
-            width = Int32.Parse(format.Substring(start, end));
-            tmp = objectClass.ToString("X").ToUpper() + ".";
+            width = Int32.Parse(format.Substring(start, end - start));
+            tmp = objectClass.ToString("X").ToUpper();
             for(int i = 0; i < width - tmp.Length; i++) 
             {
                 ret += "0";
@@ -4024,10 +4024,10 @@ namespace LORNEBEX
             ret += tmp;
             start = end + 1;
             end = format.IndexOf("%", start);
-            ret += format.Substring(start, end);
+            ret += format.Substring(start, end - start);
             start = format.IndexOf('%', end) + 1;
             end = format.IndexOf("X", start);
-            width = Int32.Parse(format.Substring(start, end));
+            width = Int32.Parse(format.Substring(start, end - start));
             tmp = uid.ToString("X").ToUpper();
             for(int i = 0; i < width - tmp.Length; i++) 
             {
@@ -4056,22 +4056,22 @@ namespace LORNEBEX
                 {
                     case NortavioIscCore.EPC_TYPE_EPC_96BIT: 
                     {
-                        return sprintf("%02X.%07X.%06X.09X", GetEpcHeader(),
+                        return sprintf("%02X.%07X.%06X.%09X", GetEpcHeader(),
                             GetEpcDomainManager(), GetEpcObjectClass(), GetEpcSerialNumber());
                     }
                     case NortavioIscCore.EPC_TYPE_SGTIN_64BIT: 
                     {
-                        return sprintf("%02X.%06X.%05X.06X", GetEpcHeader(), 
+                        return sprintf("%02X.%06X.%05X.%06X", GetEpcHeader(), 
                             GetEpcDomainManager(), GetEpcObjectClass(), GetEpcSerialNumber());
                     }
                     case NortavioIscCore.EPC_TYPE_GID_64BIT: 
                     {
-                        return sprintf("%02X.%04X.%04X.09X", GetEpcHeader(),
+                        return sprintf("%02X.%04X.%04X.%09X", GetEpcHeader(),
                             GetEpcDomainManager(), GetEpcObjectClass(), GetEpcSerialNumber());
                     }
                     case NortavioIscCore.EPC_TYPE_SSCC_64BIT: 
                     {
-                        return sprintf("%02X.%07X.%04X.08X", GetEpcHeader(),
+                        return sprintf("%02X.%07X.%04X.%08X", GetEpcHeader(),
                             GetEpcDomainManager(), GetEpcObjectClass(), GetEpcSerialNumber());
                     }
                     default: 
