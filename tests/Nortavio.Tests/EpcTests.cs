@@ -57,7 +57,7 @@ namespace Sdk.Tests
 				Assert.IsType<TH_EPC_Class1_Gen2>(module.ITag.Inventory(true, 0x00, 0)[EPC]).GetTagHandlerImpl();
 			Assert.Equal(EPC, tag.GetEpcOfUid());
 			Assert.False(tag.IsUidWithTid());
-			Assert.Equal(0x30u, tag.GetProtocolControl());
+			Assert.Equal(0x3000u, tag.GetProtocolControl());
 			Assert.Equal(0x001u, tag.GetMaskDesignerID());
 			Assert.Equal(0x105u, tag.GetTagModelNumber());
 
@@ -126,6 +126,9 @@ namespace Sdk.Tests
 			using Aes aes = Aes.Create();
 			aes.Key = Hex("000102030405060708090A0B0C0D0E0F");
 			Assert.Equal(0, tag.Authenticate("", 0, 0, 0, msg, out byte[] rsp));
+			Assert.Equal(aes.EncryptEcb(msg, PaddingMode.None), rsp);
+			reader.TagSelect(tag, 0);
+			Assert.Equal(0, tag.Authenticate(ACCESS_PW, 0, 0, 0, msg, out rsp));
 			Assert.Equal(aes.EncryptEcb(msg, PaddingMode.None), rsp);
 			Assert.Equal(0, tag.Challenge(0, 0, 0, challenge));
 			Assert.Equal(0, tag.ReadBuffer("", 0, 128, out byte[] buffer));
