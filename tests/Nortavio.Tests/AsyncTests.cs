@@ -12,8 +12,8 @@ using Xunit;
 namespace Sdk.Tests
 {
 	/// <summary>
-	/// Buffered read mode (J21), asynchronous tasks through NortavioIscReader and IAsyncGroup (J22), protocol log (J26)
-	/// and USB events (J27). A TCP client on 127.0.0.1 plays the reader that sends notifications or scan frames.
+	/// Buffered read mode, asynchronous tasks through NortavioIscReader and IAsyncGroup, protocol log
+	/// and USB events. A TCP client on 127.0.0.1 plays the reader that sends notifications or scan frames.
 	/// </summary>
 	public class AsyncTests : IDisposable
 	{

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Sdk.Tests
 {
-	/// <summary>EPC Class 1 Gen 2, ISO 18000-3 Mode 3 (T18) and SL900A (T19) tag handlers on the simulated field.</summary>
+	/// <summary>EPC Class 1 Gen 2, ISO 18000-3 Mode 3 and SL900A tag handlers on the simulated field.</summary>
 	public class EpcTests : IDisposable
 	{
 		private const string EPC = "3034257BF7194E4000001A01", TID = "E2801105200000000000A001", ACCESS_PW = "11223344",

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Sdk.Tests
 {
-	/// <summary>Inventory, select, non-addressed handlers and the ISO table (J17–J20) on the simulated field.</summary>
+	/// <summary>Inventory, select, non-addressed handlers and the ISO table on the simulated field.</summary>
 	public class InventoryTests : IDisposable
 	{
 		private const string GENERIC = "E0990000A0000001", SLIX2 = "E004010811000003", LRIS64K = "E002440012000003", FUJITSU = "E008010015000001";

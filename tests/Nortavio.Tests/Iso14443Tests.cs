@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Sdk.Tests
 {
-	/// <summary>ISO 14443 tag handlers (T11–T17) of each family on the simulated field, at both levels.</summary>
+	/// <summary>ISO 14443 tag handlers of each family on the simulated field, at both levels.</summary>
 	public class Iso14443Tests : IDisposable
 	{
 		private const string JEWEL = "4A45574C00000001", SR176 = "D00204A100000002", SRIX = "D0020CA200000003", CTX = "4354580000000004",

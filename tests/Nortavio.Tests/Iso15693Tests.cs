@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Sdk.Tests
 {
-	/// <summary>ISO 15693 tag handlers (T1–T10) of each family on the simulated field, at both levels.</summary>
+	/// <summary>ISO 15693 tag handlers of each family on the simulated field, at both levels.</summary>
 	public class Iso15693Tests : IDisposable
 	{
 		private const string GENERIC = "E0990000A0000001", SLI = "E004010011000001", SLIX = "E004011011000002", SLIX2 = "E004010811000003", DNA = "E004011811000004",

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Sdk.Tests
 {
-	/// <summary>ISO 14443-4 APDUs (J14), SAM commands (J15) and the command queue (J13) at reader level.</summary>
+	/// <summary>ISO 14443-4 APDUs, SAM commands and the command queue at reader level.</summary>
 	public class TclSamQueueTests : IDisposable
 	{
 		private const string CARD_4 = "1443400000000015", CARD_3 = "1443300000000006";
