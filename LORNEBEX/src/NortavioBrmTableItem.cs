@@ -1914,13 +1914,13 @@ namespace LORNEBEX
             StringBuilder retVal = new StringBuilder("");
             int formatStartIndex = 0;
             int formatEndIndex = 0;
-            int cutLen = 0;
+            int width = 0;
 
             formatStartIndex = format.IndexOf('%') + 1;
             formatEndIndex = format.IndexOf("X", formatStartIndex);
-            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
+            width = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
             string s = header.ToString("X").ToUpper();
-            for (int i = 0; i < (cutLen - s.Length); i++)
+            for (int i = 0; i < (width - s.Length); i++)
             {
                 retVal.Append("0");
             }
@@ -1934,9 +1934,9 @@ namespace LORNEBEX
             // cut next part
             formatStartIndex = format.IndexOf('%', formatEndIndex) + 1;
             formatEndIndex = format.IndexOf("X", formatStartIndex);
-            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
+            width = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
             s = domainManager.ToString("X").ToUpper();
-            for (int i = 0; i < (cutLen - s.Length); i++)
+            for (int i = 0; i < (width - s.Length); i++)
             {
                 retVal.Append("0");
             }
@@ -1950,9 +1950,9 @@ namespace LORNEBEX
             // cut next part
             formatStartIndex = format.IndexOf('%', formatEndIndex) + 1;
             formatEndIndex = format.IndexOf("X", formatStartIndex);
-            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
+            width = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
             s = objectClass.ToString("X").ToUpper();
-            for (int i = 0; i < (cutLen - s.Length); i++)
+            for (int i = 0; i < (width - s.Length); i++)
             {
                 retVal.Append("0");
             }
@@ -1966,9 +1966,9 @@ namespace LORNEBEX
             // cut next part
             formatStartIndex = format.IndexOf('%', formatEndIndex) + 1;
             formatEndIndex = format.IndexOf("X", formatStartIndex);
-            cutLen = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
+            width = int.Parse(format.Substring(formatStartIndex, formatEndIndex - formatStartIndex));
             s = uid.ToString("X").ToUpper();
-            for (int i = 0; i < (cutLen - s.Length); i++)
+            for (int i = 0; i < (width - s.Length); i++)
             {
                 retVal.Append("0");
             }

@@ -254,9 +254,9 @@ public  class NortavioIscPeopleCounter {
 		string sendProt = null;
 		string response = null;
 		byte numOuts = 0;
-		byte type1 = 0;
-		byte type2 = 0;
-		byte type3 = 0;
+		byte freqCode1 = 0;
+		byte freqCode2 = 0;
+		byte freqCode3 = 0;
 		int  dataCounter = 0;
 		
 		
@@ -265,30 +265,30 @@ public  class NortavioIscPeopleCounter {
 			// Frequencies 1, 2, 4 and 8 map to codes 3, 2, 1 and 0 in bits 2 and 3. Any other
 			// value returns -106 before anything is sent, even if other outputs are valid.
 			switch (frequencyOut1){
-				case 1: type1 = (0x03 << 2); break;
-			    case 2: type1 = (0x02 << 2); break;
-  			    case 4: type1 = (0x01 << 2); break;
-  			    case 8: type1 = (0x00 << 2); break;
+				case 1: freqCode1 = (0x03 << 2); break;
+			    case 2: freqCode1 = (0x02 << 2); break;
+  			    case 4: freqCode1 = (0x01 << 2); break;
+  			    case 8: freqCode1 = (0x00 << 2); break;
   			    default: return -106;
 			}
 			numOuts++;
 		}
 		if (holdTime2 > 0 && holdTime2 < 65536){
 			switch (frequencyOut2){
-				case 1: type2 = (0x03 << 2); break;
-			    case 2: type2 = (0x02 << 2); break;
-  			    case 4: type2 = (0x01 << 2); break;
-  			    case 8: type2 = (0x00 << 2); break;
+				case 1: freqCode2 = (0x03 << 2); break;
+			    case 2: freqCode2 = (0x02 << 2); break;
+  			    case 4: freqCode2 = (0x01 << 2); break;
+  			    case 8: freqCode2 = (0x00 << 2); break;
   			    default: return -106;
 			}
 			numOuts++;
 		}
 		if (holdTime3 > 0 && holdTime3 < 65536){	
 			switch (frequencyOut3){
-				case 1: type3 = (0x03 << 2); break;
-			    case 2: type3 = (0x02 << 2); break;
-  			    case 4: type3 = (0x01 << 2); break;
-  			    case 8: type3 = (0x00 << 2); break;
+				case 1: freqCode3 = (0x03 << 2); break;
+			    case 2: freqCode3 = (0x02 << 2); break;
+  			    case 4: freqCode3 = (0x01 << 2); break;
+  			    case 8: freqCode3 = (0x00 << 2); break;
   			    default: return -106;
 			}
 			numOuts++;
@@ -310,21 +310,21 @@ public  class NortavioIscPeopleCounter {
 			// The mode byte is 0x03 ORed with the frequency code. For example, frequency 2 gives
 			// 0x03 | 0x08 = 0x0B.
 			protocol.sendData[dataCounter] = (byte)(0x03 & 0xFF);
-			protocol.sendData[dataCounter++] |= type1;
+			protocol.sendData[dataCounter++] |= freqCode1;
 			protocol.sendData[dataCounter++] = (byte)(holdTime1>>8);
 			protocol.sendData[dataCounter++] = (byte)(holdTime1);
 		}
 		if (holdTime2 > 0 && holdTime2 < 65536){
 			protocol.sendData[dataCounter++] = 0x02;
 			protocol.sendData[dataCounter] = (byte)(0x03 & 0xFF);
-			protocol.sendData[dataCounter++] |= type2;
+			protocol.sendData[dataCounter++] |= freqCode2;
 			protocol.sendData[dataCounter++] = (byte)(holdTime2>>8);
 			protocol.sendData[dataCounter++] = (byte)(holdTime2);
 		}
 		if (holdTime3 > 0 && holdTime3 < 65536){
 			protocol.sendData[dataCounter++] = 0x03;
 			protocol.sendData[dataCounter] = (byte)(0x03 & 0xFF);
-			protocol.sendData[dataCounter++] |= type3;
+			protocol.sendData[dataCounter++] |= freqCode3;
 			protocol.sendData[dataCounter++] = (byte)(holdTime3>>8);
 			protocol.sendData[dataCounter++] = (byte)(holdTime3);
 		}

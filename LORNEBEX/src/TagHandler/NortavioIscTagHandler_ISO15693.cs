@@ -645,18 +645,18 @@ namespace LORNEBEX.TagHandler
             // Modes 3 and 4 append the EOF pulse delay, and mode 5 appends the multi-grid value.
             // Other modes send only the command-response delay. Only the low nibble of mode is
             // checked here, but the full mode byte is passed to the native call.
-            bool bmod0 = (ucMode == 3) || (ucMode == 4);
-            bool bmod1 = (ucMode == 5);
+            bool appendEofPulseDelay = (ucMode == 3) || (ucMode == 4);
+            bool appendMultiGrids = (ucMode == 5);
 
             ReqData[iReqLen++] = (byte)((cmdRspDelay >> 8) & 0xFF);
             ReqData[iReqLen++] = (byte)((cmdRspDelay     ) & 0xFF);
 
-            if (bmod0)
+            if (appendEofPulseDelay)
             {
                 ReqData[iReqLen++] = (byte)((eofPulseDelay >> 8) & 0xFF);
                 ReqData[iReqLen++] = (byte)((eofPulseDelay     ) & 0xFF);
             }
-            else if (bmod1)
+            else if (appendMultiGrids)
             {
                 ReqData[iReqLen++] = (byte)((multiGrids >> 8) & 0xFF);
                 ReqData[iReqLen++] = (byte)((multiGrids     ) & 0xFF);

@@ -543,7 +543,7 @@ namespace LORNEBEX.TagHandler
                 return -106;
 
 
-            int iRspHeaderLen;
+            int errCode;
 
             // 14 bytes without the address flag. The address flag adds 8 UID bytes, making 22.
             int iBufLen = 14;	// flags, command code, IC mfg code, cmd extension, control byte, 8 bytes partial secret
@@ -594,21 +594,21 @@ namespace LORNEBEX.TagHandler
 
 
             ISOErrorCode = 0;
-            iRspHeaderLen = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 32, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
+            errCode = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 32, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
             // 149 means the chip returned an ISO error, whose code is the first response byte. For
             // 0, the page CRC status is taken only when the response flags are clear.
-            if (iRspHeaderLen == 149)
+            if (errCode == 149)
             {
                 ISOErrorCode = ucRspBuffer[0];
             }
-            else if (iRspHeaderLen == 0)
+            else if (errCode == 0)
             {
                 ResponseFlags = ucRspBuffer[0];
 
                 if (ResponseFlags == 0)
                     PageCRCStatus = ucRspBuffer[1];
             }
-            return iRspHeaderLen;
+            return errCode;
         }
 
 
@@ -627,7 +627,7 @@ namespace LORNEBEX.TagHandler
             if (((RequestFlags & 0x20) == 0x20) && ((RequestFlags & 0x10) == 0x10))
                 return -106;
 
-            int iRspHeaderLen;
+            int errCode;
 
             /* The data buffer need to contain the flags, the command code,
                 the UID (optional), the block number, block data */
@@ -671,18 +671,18 @@ namespace LORNEBEX.TagHandler
             }
 
             ISOErrorCode = 0;
-            iRspHeaderLen = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 24, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
-            if (iRspHeaderLen == 149)
+            errCode = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 24, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
+            if (errCode == 149)
             {
                 ISOErrorCode = ucRspBuffer[0];
             }
-            else if (iRspHeaderLen == 0)
+            else if (errCode == 0)
             {
                 ResponseFlags = ucRspBuffer[0];
 
             }
 
-            return iRspHeaderLen;
+            return errCode;
         }
 
         /// <summary>
@@ -701,7 +701,7 @@ namespace LORNEBEX.TagHandler
             if (((RequestFlags & 0x20) == 0x20) && ((RequestFlags & 0x10) == 0x10))
                 return -106;
 
-            int iRspHeaderLen;
+            int errCode;
 
             int iBufLen = 5;	// flags, command code, IC mfg code, cmd extension 
             if ((RequestFlags & 0x20) == 0x20)
@@ -730,12 +730,12 @@ namespace LORNEBEX.TagHandler
             }
 
             ISOErrorCode = 0;
-            iRspHeaderLen = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 96, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
-            if (iRspHeaderLen == 149)
+            errCode = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 96, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
+            if (errCode == 149)
             {
                 ISOErrorCode = ucRspBuffer[0];
             }
-            else if (iRspHeaderLen == 0)
+            else if (errCode == 0)
             {
                 ResponseFlags = ucRspBuffer[0];
                 if (ResponseFlags == 0)
@@ -746,7 +746,7 @@ namespace LORNEBEX.TagHandler
                 }
             }
 
-            return iRspHeaderLen;
+            return errCode;
         }
 
         /// <summary>
@@ -768,7 +768,7 @@ namespace LORNEBEX.TagHandler
             if (BlockNumber < 0 || BlockNumber > 17)
                 return -106;
 
-            int iRspHeaderLen;
+            int errCode;
 
             int iBufLen = 26;	// flags, command code, IC mfg code, cmd extension, Block number, 20 bytes MAC
             if ((RequestFlags & 0x20) == 0x20)
@@ -802,19 +802,19 @@ namespace LORNEBEX.TagHandler
                 cCommBuf[iBufLen - 20 + i] = MAC[i];
 
             ISOErrorCode = 0;
-            iRspHeaderLen = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 32, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
-            if (iRspHeaderLen == 149)
+            errCode = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 32, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
+            if (errCode == 149)
             {
                 ISOErrorCode = ucRspBuffer[0];
             }
-            else if (iRspHeaderLen == 0)
+            else if (errCode == 0)
             {
                 ResponseFlags = ucRspBuffer[0];
 
                 if (ResponseFlags == 0)
                     PageCRCStatus = ucRspBuffer[1];
             }
-            return iRspHeaderLen;
+            return errCode;
         }
 
 
@@ -839,7 +839,7 @@ namespace LORNEBEX.TagHandler
             if (BlockNumber < 0 || BlockNumber > 18)
                 return -106;
 
-            int iRspHeaderLen;
+            int errCode;
 
             														   
             int iBufLen = 5; // flags, command code, flags, ISO command code, block number
@@ -871,12 +871,12 @@ namespace LORNEBEX.TagHandler
             cCommBuf[iBufLen - 1] = BlockNumber;
 
             ISOErrorCode = 0;
-            iRspHeaderLen = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 88, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
-            if (iRspHeaderLen == 149)
+            errCode = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 88, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
+            if (errCode == 149)
             {
                 ISOErrorCode = ucRspBuffer[0];
             }
-            else if (iRspHeaderLen == 0)
+            else if (errCode == 0)
             {
                 ResponseFlags = ucRspBuffer[0];
                 if (ResponseFlags == 0)
@@ -894,7 +894,7 @@ namespace LORNEBEX.TagHandler
                 }
             }
 
-            return iRspHeaderLen;
+            return errCode;
         }
 
         /// <summary>
@@ -919,7 +919,7 @@ namespace LORNEBEX.TagHandler
             if (BlockNumber < 0 || BlockNumber > 18)
                 return -106;
 
-            int iRspHeaderLen;
+            int errCode;
 
             int iBufLen = 6; // flags, command code, IC mfg code, cmd extension, block number
             if ((RequestFlags & 0x20) == 0x20)
@@ -950,12 +950,12 @@ namespace LORNEBEX.TagHandler
             cCommBuf[iBufLen - 1] = BlockNumber;
 
             ISOErrorCode = 0;
-            iRspHeaderLen = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 1, 104, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
-            if (iRspHeaderLen == 149)
+            errCode = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 1, 104, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
+            if (errCode == 149)
             {
                 ISOErrorCode = ucRspBuffer[0];
             }
-            else if (iRspHeaderLen == 0)
+            else if (errCode == 0)
             {
                 ResponseFlags = ucRspBuffer[0];
 
@@ -976,7 +976,7 @@ namespace LORNEBEX.TagHandler
                     IntegrityBytes[1] = ucRspBuffer[10 + iIndex];
                 }
             }
-            return iRspHeaderLen;
+            return errCode;
         }
 
         /// <summary>
@@ -1000,7 +1000,7 @@ namespace LORNEBEX.TagHandler
             if (PageNumber < 0 || PageNumber > 4)
                 return -106;
 
-            int iRspHeaderLen;
+            int errCode;
 
             int iBufLen = 11;	// flags, command code, IC mfg code, cmd extension, page number, 5 bytes challenge
             if ((RequestFlags & 0x20) == 0x20)
@@ -1039,12 +1039,12 @@ namespace LORNEBEX.TagHandler
                 cCommBuf[iBufLen - 5 + i] = ucChallenge[i];
 
             ISOErrorCode = 0;
-            iRspHeaderLen = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 192, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
-            if (iRspHeaderLen == 149)
+            errCode = FEISC_0xBF_ISOTranspCmd(iscReader.GetReaderHandle(), iscReader.GetBusAddress(), 2, 192, cCommBuf, iBufLen, ucRspBuffer, iGetLen, 0);
+            if (errCode == 149)
             {
                 ISOErrorCode = ucRspBuffer[0];
             }
-            else if (iRspHeaderLen == 0)
+            else if (errCode == 0)
             {
                 ResponseFlags = ucRspBuffer[0];
                 if (ResponseFlags == 0)
@@ -1056,7 +1056,7 @@ namespace LORNEBEX.TagHandler
                         MAC[i] = ucRspBuffer[2 + i];
                 }
             }
-            return iRspHeaderLen;
+            return errCode;
         }
     }
 }
