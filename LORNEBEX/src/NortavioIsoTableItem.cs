@@ -311,7 +311,7 @@ namespace LORNEBEX
         public String GetISO15693Manufacturer()
         {
             // Only ISO 15693 tags carry the manufacturer in uid[1]. Every other type gets "".
-            if (transponderType == (byte)NortavioIscCoreConst.CFG_TABLE_ISO_TYPE_ISO15693)
+            if (transponderType == NortavioIscCoreConst.CFG_TABLE_ISO_TYPE_ISO15693)
             {
                 return GetISO15693Manufacturer(uid[1]);
             }

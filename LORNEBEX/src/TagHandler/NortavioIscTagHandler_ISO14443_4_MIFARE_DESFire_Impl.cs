@@ -500,7 +500,7 @@ namespace LORNEBEX.TagHandler
             pucRequestData[uiTemp++] = (byte)((uiValue & 0x0000ff00) >> 8);
             pucRequestData[uiTemp++] = (byte)((uiValue & 0x00ff0000) >> 16);
             pucRequestData[uiTemp++] = (byte)((uiValue & 0xff000000) >> 24);
-            pucRequestData[uiTemp++] = (byte)ucLimitedCreditEnabled;
+            pucRequestData[uiTemp++] = ucLimitedCreditEnabled;
 
             return parent.Apdu(pucRequestData, out pucResponseData);
         }

@@ -277,7 +277,7 @@ namespace LORNEBEX.TagHandler
                     throw new NortavioException("Length of New Key is insufficient!", -107);
 
 			    parent.iscReader.SetData(" 03 10 75 00 01 00 00", NORTAVIO_ISC_TAG_ISO14443_4_MIFARE_DESFire_CMD.CmdByte_ChangeKey);
-			    parent.iscReader.SetData(" 03 10 75 01 01 00 00", (byte)NORTAVIO_ISC_MIFARE_DESFIRE_CONST.NORTAVIO_ISC_MIFARE_DESFIRE_MANUAL_MODE);
+			    parent.iscReader.SetData(" 03 10 75 01 01 00 00", NORTAVIO_ISC_MIFARE_DESFIRE_CONST.NORTAVIO_ISC_MIFARE_DESFIRE_MANUAL_MODE);
                 parent.iscReader.SetData("03 10 42 03 01 00 00", ucKeyNoToBeChanged);          // Target Key No
                 // Key type is the key's byte count. For example, a 32-character key sends 16.
                 parent.iscReader.SetData("03 10 42 05 01 00 00", (byte)(sNewKey.Length / 2));  // Key Type
@@ -305,7 +305,7 @@ namespace LORNEBEX.TagHandler
 			    // SAM mode sends SAM key numbers and versions instead of key text. The key text
 			    // fields are not written in this branch.
 			    parent.iscReader.SetData(" 03 10 75 00 01 00 00", NORTAVIO_ISC_TAG_ISO14443_4_MIFARE_DESFire_CMD.CmdByte_ChangeKey);
-			    parent.iscReader.SetData(" 03 10 75 01 01 00 00", (byte)NORTAVIO_ISC_MIFARE_DESFIRE_CONST.NORTAVIO_ISC_MIFARE_DESFIRE_SAM_MODE);
+			    parent.iscReader.SetData(" 03 10 75 01 01 00 00", NORTAVIO_ISC_MIFARE_DESFIRE_CONST.NORTAVIO_ISC_MIFARE_DESFIRE_SAM_MODE);
     			parent.iscReader.SetData(" 03 10 75 02 01 00 00", ucSlot);
     			parent.iscReader.SetData(" 03 10 75 03 01 00 00", ucTimeout);
 			    parent.iscReader.SetData(" 03 10 75 25 01 00 00", ucSamKeyCompMethod);   // SAM Key Compilation Method

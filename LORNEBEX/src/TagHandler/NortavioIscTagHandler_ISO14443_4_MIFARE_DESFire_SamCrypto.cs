@@ -50,7 +50,7 @@ namespace LORNEBEX.TagHandler
         /// </summary>
         public uint GetErrorCode()
         {
-			return (uint)parent.impl_C3.m_uiErrorCode;
+			return parent.impl_C3.m_uiErrorCode;
 		}
 
         /// <summary>

@@ -666,7 +666,7 @@ namespace LORNEBEX.TagHandler
             pointer = (byte)0;
             cond = (byte)0;
             lockBits = (byte)0;
-            featureFlags = (int)0;
+            featureFlags = 0;
 
             // The request is built as a hex string: 0x04, then the command byte, then the
             // addressing-mode byte, then the UID in addressed mode.
