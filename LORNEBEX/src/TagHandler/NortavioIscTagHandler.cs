@@ -289,7 +289,7 @@ namespace LORNEBEX.TagHandler
         /// <remarks>Function calls [FEISC_0xB0_ISOCmd(0xCC, 0x05, ...)] resp. [FEISC_0xB3_EPCCmd(0xCC, 0x05, ...)] of the FEIC command interface.</remarks>
         public int ReadMultipleBlocks(uint FirstDataBlock, uint NoOfDataBlocks, out uint BlockSize, out byte[] Data)
         {
-            tabItem.logger.TraceWPara(0x00040010u, GetType() + "." + MethodBase.GetCurrentMethod().Name, TYPE_ISO14443_2_STM_SR176, "FirstDataBlock=" + FirstDataBlock + ", NoOfDataBlocks=" + NoOfDataBlocks);
+            tabItem.logger.TraceWPara(NortavioIscCore.TRACE_LEVEL_API, GetType() + "." + MethodBase.GetCurrentMethod().Name, NortavioIscCore.TRACE_LEVEL_API_PARA, "FirstDataBlock=" + FirstDataBlock + ", NoOfDataBlocks=" + NoOfDataBlocks);
 
             int errCode = 0;
 
@@ -302,17 +302,17 @@ namespace LORNEBEX.TagHandler
             if (this.nonAddressedMode == true)
             {
                 // Non-addressed mode sends no UID and does not use selection.
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x00);
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
             }
             else if (tabItem.isSelected)
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x02); // no transponder UID required
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeSelected); // no transponder UID required
             }
             else
             {
                 // When the tag is neither non-addressed nor selected, its UID must go into the
                 // request so that only that tag answers.
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x01); // transponder UID required
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed); // transponder UID required
                 iscReader.SetData("03 10 110 00 96 00 00", this.tabItem.uid);
             }
             iscReader.SetData("03 10 09 03 01 00 00", FirstDataBlock); // number of first read block
@@ -356,7 +356,7 @@ namespace LORNEBEX.TagHandler
         /// <remarks>Function calls [FEISC_0xB0_ISOCmd(0xCC, 0x05, ...)] resp. [FEISC_0xB3_EPCCmd(0xCC, 0x05, ...)] of the FEIC command interface.</remarks>
         public virtual int ReadMultipleBlocks(uint FirstDataBlock, uint NoOfDataBlocks, out uint BlockSize, out byte[] SecurityStatus, out byte[] Data)
         {
-            tabItem.logger.TraceWPara(0x00040010u, GetType() + "." + MethodBase.GetCurrentMethod().Name, TYPE_ISO14443_2_STM_SR176, "FirstDataBlock=" + FirstDataBlock + ", NoOfDataBlocks=" + NoOfDataBlocks);
+            tabItem.logger.TraceWPara(NortavioIscCore.TRACE_LEVEL_API, GetType() + "." + MethodBase.GetCurrentMethod().Name, NortavioIscCore.TRACE_LEVEL_API_PARA, "FirstDataBlock=" + FirstDataBlock + ", NoOfDataBlocks=" + NoOfDataBlocks);
 
             int errCode = 0;
 
@@ -371,15 +371,15 @@ namespace LORNEBEX.TagHandler
 
             if (this.nonAddressedMode == true)
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x00);
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
             }
             else if (tabItem.isSelected)
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x02); // no transponder UID required
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeSelected); // no transponder UID required
             }
             else
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x01); // transponder UID required
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed); // transponder UID required
                 iscReader.SetData("03 10 110 00 96 00 00", this.tabItem.uid);
             }
             iscReader.SetData("03 10 09 03 01 00 00", FirstDataBlock); // number of first read block
@@ -420,7 +420,7 @@ namespace LORNEBEX.TagHandler
         /// interface.</remarks>
         public virtual int WriteMultipleBlocks(uint FirstDataBlock, uint NoOfDataBlocks, uint BlockSize, byte[] Data)
         {
-            tabItem.logger.TraceWPara(0x00040010u, GetType() + "." + MethodBase.GetCurrentMethod().Name, TYPE_ISO14443_2_STM_SR176, "FirstDataBlock=" + FirstDataBlock + ", NoOfDataBlocks=" + NoOfDataBlocks + ", BlockSize=" + BlockSize);
+            tabItem.logger.TraceWPara(NortavioIscCore.TRACE_LEVEL_API, GetType() + "." + MethodBase.GetCurrentMethod().Name, NortavioIscCore.TRACE_LEVEL_API_PARA, "FirstDataBlock=" + FirstDataBlock + ", NoOfDataBlocks=" + NoOfDataBlocks + ", BlockSize=" + BlockSize);
 
             if (Data == null)
             {
@@ -428,7 +428,7 @@ namespace LORNEBEX.TagHandler
             }
             else if ((FirstDataBlock + NoOfDataBlocks) * BlockSize > tabItem.txPubData.Length)
             {
-                tabItem.logger.Trace(0x00000004u, GetType() + "." + MethodBase.GetCurrentMethod().Name + " - (FirstDataBlock + NoOfDataBlocks) * BlockSize > tabItem.txPubData.Length");
+                tabItem.logger.Trace(NortavioIscCore.TRACE_LEVEL_ERROR, GetType() + "." + MethodBase.GetCurrentMethod().Name + " - (FirstDataBlock + NoOfDataBlocks) * BlockSize > tabItem.txPubData.Length");
                 return -104;
             }
 
@@ -437,15 +437,15 @@ namespace LORNEBEX.TagHandler
             iscReader.SetData("03 10 08 01 01 00 00", (byte)0x00); // all tables
             if (this.nonAddressedMode == true)
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x00);
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
             }
             else if (tabItem.isSelected)
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x02); // no transponder UID required
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeSelected); // no transponder UID required
             }
             else
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)0x01); // transponder UID required
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed); // transponder UID required
                 iscReader.SetData("03 10 110 00 96 00 00", this.tabItem.uid);
             }
             iscReader.SetData("03 10 09 03 01 00 00", FirstDataBlock);
@@ -692,9 +692,9 @@ namespace LORNEBEX.TagHandler
                 int checkLen;
                 // A successful response starts with its payload length, big-endian. For example,
                 // 00 04 means 4 payload bytes follow.
-                uint rspLen2 = ((uint)rspData[0] << 8) | rspData[1];
+                uint payloadLen = ((uint)rspData[0] << 8) | rspData[1];
 
-                checkLen = (int)(2 + rspLen2);
+                checkLen = (int)(2 + payloadLen);
                 // The length the reader reported must equal the 2-byte header plus the payload.
                 // For example, 00 04 needs a total of 6 bytes, otherwise -160 is returned and rsp
                 // stays null.
@@ -704,8 +704,8 @@ namespace LORNEBEX.TagHandler
                 }
 
                 // Only the payload after the 2-byte length header is returned to the caller.
-                rsp = new byte[rspLen2];
-                for (int i = 0; i < rspLen2; i++)
+                rsp = new byte[payloadLen];
+                for (int i = 0; i < payloadLen; i++)
                 {
                     rsp[i] = rspData[2 + (i + 0)];
                 }
@@ -721,8 +721,8 @@ namespace LORNEBEX.TagHandler
         protected int Challenge(byte cmdMain, byte cmdSub, byte authMode, byte CSI, byte cryptoTime, ushort rspLen, byte[] msg)
         {
             int msgLen = msg.Length;
-            int yy = 0;
-            int zz = 0;
+            int msgIndex = 0;
+            int uidIndex = 0;
             byte[] devData = new byte[1024];
             byte[] rspData = new byte[1024];
             int devDataCtr = 0;
@@ -765,9 +765,9 @@ namespace LORNEBEX.TagHandler
                 // (mode 0x11), even for a selected tag or an 8-byte UID.
                 devData[devDataCtr++] = 0x11;
                 devData[devDataCtr++] = uidLen;
-                for (zz = 0; zz < uidLen; zz++)
+                for (uidIndex = 0; uidIndex < uidLen; uidIndex++)
                 {
-                    devData[devDataCtr++] = tabItem.uid[zz];
+                    devData[devDataCtr++] = tabItem.uid[uidIndex];
                 }
             }
 
@@ -789,9 +789,9 @@ namespace LORNEBEX.TagHandler
             // set data msg
             devData[devDataCtr++] = (byte)((msgLen >> 8) & 0xFF);
             devData[devDataCtr++] = (byte)((msgLen >> 0) & 0xFF);
-            for (yy = 0; yy < msgLen; yy++)
+            for (msgIndex = 0; msgIndex < msgLen; msgIndex++)
             {
-                devData[devDataCtr++] = msg[yy];
+                devData[devDataCtr++] = msg[msgIndex];
             }
             
             // set command and send data

@@ -356,7 +356,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 // 0x95 signals that the tag itself reported an error, whose code is then read into
                 // ISOErrorCode.
@@ -440,7 +440,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -474,10 +474,10 @@ namespace LORNEBEX.TagHandler
             {
                 // In addressed mode, the command is refused with error -118 when the table item
                 // reports this flag. Nothing is sent in that case.
-                bool oneSensor;
-                tabItem.GetData(0x80000002L, out oneSensor);
+                bool isSelected;
+                tabItem.GetData(0x80000002L, out isSelected);
 
-                if (oneSensor)
+                if (isSelected)
                 {//message: tag handler type doesn't support multiple-sensor tags
                     throw new NortavioException(iscReader.GetErrorText(-118), -118);
                 }
@@ -521,7 +521,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -665,7 +665,7 @@ namespace LORNEBEX.TagHandler
                 m_appData.brokenWordPointer = (byte)(appData & 0x00000007);
                 m_appData.noOfWordsForAppData = (appData & 0x0000FF80) >> 7;               
             }
-            else if (iError == 0x95)
+            else if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -737,7 +737,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -818,7 +818,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -873,7 +873,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -947,7 +947,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -965,10 +965,10 @@ namespace LORNEBEX.TagHandler
         public int GetLogState(string accessPassword)
         {
             int iError = 0;
-            uint systemSettings = 0;
-            uint systemInformation = 0;
+            uint systemStatus = 0;
+            uint shelfLife0 = 0;
             uint limitsCounter = 0;
-            uint shelfLife = 0;
+            uint shelfLife1 = 0;
 
             // set command code
             iscReader.SetData("03 10 37 00 01 00 00", (byte)0xA8);
@@ -1012,9 +1012,9 @@ namespace LORNEBEX.TagHandler
             if (iError == 0)
             {
                 iscReader.GetData("03 10 84 16 04 00 00", out limitsCounter);
-                iscReader.GetData("03 10 84 20 04 00 00", out systemSettings);
-                iscReader.GetData("03 10 84 24 04 00 00", out systemInformation);
-                iscReader.GetData("03 10 84 28 04 00 00", out shelfLife);
+                iscReader.GetData("03 10 84 20 04 00 00", out systemStatus);
+                iscReader.GetData("03 10 84 24 04 00 00", out shelfLife0);
+                iscReader.GetData("03 10 84 28 04 00 00", out shelfLife1);
                 iscReader.GetData("03 10 85 00 03 00 00", out m_currentShelfLife);
                 iscReader.GetData("03 10 85 03 01 00 00", out m_statusFlags);
 
@@ -1023,39 +1023,39 @@ namespace LORNEBEX.TagHandler
                 m_limitsCounter.lowerLimitsCounter = (byte)((limitsCounter & 0x00FF0000) >> 16);
                 m_limitsCounter.extremeLowerLimitsCounter = (byte)((limitsCounter & 0xFF000000) >> 24);
 
-                if ((systemSettings & 0x00000001) != 0)
+                if ((systemStatus & 0x00000001) != 0)
                     m_systemStatus.active = true;
                 else
                     m_systemStatus.active = false;
                 // Layout: bit 0 active, bits 1..15 measurement count, bits 16..21 memory
                 // replacements, bits 22..27 read into the address pointer.
-                m_systemStatus.noOfMeasurements = (systemSettings & 0x0000FFFE) >> 1;
-                m_systemStatus.noOfMemoryReplacements = (byte)((systemSettings & 0x003F0000) >> 16);
-                m_systemStatus.measurementAddressPointer = (systemSettings & 0x0FFC0000) >> 22;
+                m_systemStatus.noOfMeasurements = (systemStatus & 0x0000FFFE) >> 1;
+                m_systemStatus.noOfMemoryReplacements = (byte)((systemStatus & 0x003F0000) >> 16);
+                m_systemStatus.measurementAddressPointer = (systemStatus & 0x0FFC0000) >> 22;
 
-                m_SF1.skipLog = (byte)(shelfLife & 0x00000003);
-                if ((shelfLife & 0x00000004) != 0)
+                m_SF1.skipLog = (byte)(shelfLife1 & 0x00000003);
+                if ((shelfLife1 & 0x00000004) != 0)
                     m_SF1.enableAlgorithm = true;
                 else
                     m_SF1.enableAlgorithm = false;
-                if ((shelfLife & 0x00000008) != 0)
+                if ((shelfLife1 & 0x00000008) != 0)
                     m_SF1.enableNegativeShelfLife = true;
                 else
                     m_SF1.enableNegativeShelfLife = false;
-                m_SF1.sensorID = (byte)((shelfLife & 0x00000030) >> 4);
+                m_SF1.sensorID = (byte)((shelfLife1 & 0x00000030) >> 4);
                 // Tinit comes from bits 6..15 and SLinit from bits 16..31. This is the same layout
                 // SetShelfLife packs into its second word.
-                m_SF1.Tinit = ((int)shelfLife & unchecked((int)0x0000FFC0)) >> 6;
-                m_SF1.SLinit = (int)((shelfLife & 0xFFFF0000) >> 16);
+                m_SF1.Tinit = ((int)shelfLife1 & 0x0000FFC0) >> 6;
+                m_SF1.SLinit = (int)((shelfLife1 & 0xFFFF0000) >> 16);
 
                 // The shelf-life parameters set as the first word of SetShelfLife come back in
                 // this word, one byte per field.
-                m_SF0.activationEnergy = (byte)(systemInformation & 0x000000FF);
-                m_SF0.normalTemperature = (byte)((systemInformation & 0x0000FF00) >> 8);
-                m_SF0.minimalTemperature = (byte)((systemInformation & 0x00FF0000) >> 16);
-                m_SF0.maximalTemperature = (byte)((systemInformation & 0xFF000000) >> 24);
+                m_SF0.activationEnergy = (byte)(shelfLife0 & 0x000000FF);
+                m_SF0.normalTemperature = (byte)((shelfLife0 & 0x0000FF00) >> 8);
+                m_SF0.minimalTemperature = (byte)((shelfLife0 & 0x00FF0000) >> 16);
+                m_SF0.maximalTemperature = (byte)((shelfLife0 & 0xFF000000) >> 24);
             }
-            else if (iError == 0x95)
+            else if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -1152,7 +1152,7 @@ namespace LORNEBEX.TagHandler
                 m_sfeData.seti = (byte)((sensor & 0x000007C0) >> 6);
                 m_sfeData.rang = (byte)((sensor & 0x0000F800) >> 11);
             }
-            else if (iError == 0x95)
+            else if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -1229,7 +1229,7 @@ namespace LORNEBEX.TagHandler
                 m_batteryType = (byte)((batLevelWord & 0x00004000) >> 14);
                 m_batteryLevel = unchecked((int)batLevelWord & 0x000003FF);
             }
-            else if (iError == 0x95)
+            else if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -1312,7 +1312,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -1388,7 +1388,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -1464,7 +1464,7 @@ namespace LORNEBEX.TagHandler
                 m_rangeOrLimit = (byte)((sensorWord & 0x00007C00) >> 10);
                 m_sensorValue = unchecked((int)sensorWord & 0x000003FF);
             }
-            else if (iError == 0x95)
+            else if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -1526,7 +1526,7 @@ namespace LORNEBEX.TagHandler
             int iError = iscReader.SendProtocol((byte)0xB4);
 
             // check result
-            if (iError == 0x95)
+            if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
@@ -1556,7 +1556,7 @@ namespace LORNEBEX.TagHandler
                     throw new NortavioException(iscReader.GetErrorText(-105), -105);
             }
 
-            int sendData = 0;
+            int iError = 0;
             byte bitfield = 0;
 
             // set command code
@@ -1608,10 +1608,10 @@ namespace LORNEBEX.TagHandler
             iscReader.SetData("03 10 37 01 01 00 00", (byte)0x36);
 
             // call reader function to send command protocol
-            sendData = iscReader.SendProtocol((byte)0xB4);
+            iError = iscReader.SendProtocol((byte)0xB4);
 
             // process result
-            if (sendData == 0)
+            if (iError == 0)
             {
                 // A read replaces m_payload with the returned bytes. A status read keeps only the
                 // first returned byte.
@@ -1624,12 +1624,12 @@ namespace LORNEBEX.TagHandler
                     m_fifoStatusRegister = status[0];
                 }
             }
-            else if (sendData == 0x95)
+            else if (iError == NortavioIscCore.NORTAVIO_ISC_ERROR_ISO18000_RESPONSE)
             {
                 iscReader.GetData("03 10 11 29 01 00 00", out ISOErrorCode);
             }
 
-            return sendData;
+            return iError;
         }
         #endregion
     }

@@ -60,7 +60,7 @@ namespace LORNEBEX.TagHandler
         public int GetCardInfo(out byte CardInfoFormat, out byte[] CardInfo)
         {
             int iReadLen = 0;
-            byte[] baCmd = new byte[1] { 0x00 };
+            byte[] idLen = new byte[1] { 0x00 };
             CardInfoFormat = 0;
             CardInfo = null;
 
@@ -76,16 +76,16 @@ namespace LORNEBEX.TagHandler
 
                 case 1:
                     // Compact Information with ID written in
-                    iscReader.GetData(2051, 1, 10, out baCmd);
+                    iscReader.GetData(2051, 1, 10, out idLen);
                     // A byte is never negative, so this test always passes; a length byte of 0
                     // gives iReadLen 3.
-                    if (baCmd[0] >= 0)
+                    if (idLen[0] >= 0)
                     {
                         // Four compact bytes plus the ID length minus one, for example a length
                         // byte of 7 gives 4 + 7 - 1 = 10 bytes.
-                        iReadLen = 4 + baCmd[0] - 1;
+                        iReadLen = 4 + idLen[0] - 1;
                         CardInfo = new byte[iReadLen];
-                        iscReader.GetData(2048, iReadLen, 10, out CardInfo);
+                        iscReader.GetData((int)MB_ISO.MB_eva_tags, iReadLen, Nortavio.TMPDATA_MEM, out CardInfo);
                     }
                     break;
 
@@ -95,14 +95,14 @@ namespace LORNEBEX.TagHandler
                     // This array is replaced by the out argument of GetData; it only holds a value
                     // if that call leaves it alone.
                     CardInfo = new byte[iReadLen];
-                    iscReader.GetData(2048, iReadLen, 10, out CardInfo);
+                    iscReader.GetData((int)MB_ISO.MB_eva_tags, iReadLen, Nortavio.TMPDATA_MEM, out CardInfo);
                     break;
 
                 case 3:
                     // Untypical Information
                     iReadLen = 3;
                     CardInfo = new byte[iReadLen];
-                    iscReader.GetData(2048, iReadLen, 10, out CardInfo);
+                    iscReader.GetData((int)MB_ISO.MB_eva_tags, iReadLen, Nortavio.TMPDATA_MEM, out CardInfo);
                     break;
 
                 default:

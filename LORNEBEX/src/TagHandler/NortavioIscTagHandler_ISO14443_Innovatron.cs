@@ -89,7 +89,7 @@ namespace LORNEBEX.TagHandler
 
                 // The one-byte array set above is replaced by whatever this GetData overload
                 // returns through its out parameter.
-                iscReader.GetData((int)NORTAVIO_ISO14443_INNOVATRON_APDU_BUFFER_SIZE, 1, 10, out data);
+                iscReader.GetData((int)MB_ISO.MB_eva_tags, 1, Nortavio.TMPDATA_MEM, out data);
             }
 
             return data;

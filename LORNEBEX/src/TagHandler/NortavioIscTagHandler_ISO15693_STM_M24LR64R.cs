@@ -51,10 +51,10 @@ namespace LORNEBEX.TagHandler
             // the request setup is part of the fixed sequence.
             iscReader.SetData("03 10 08 01 01 05 01", true);
 
-            if (nonAddressedMode) iscReader.SetData("03 10 08 01 01 00 03", (byte)0);
+            if (nonAddressedMode) iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
             else
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)1);
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed);
                 // If the UID is not 8 bytes long, a flag and the UID length must be set before the
                 // UID itself is written.
                 if (tabItem.uid.Length != 8)
@@ -118,10 +118,10 @@ namespace LORNEBEX.TagHandler
             iscReader.SetData("03 10 08 01 01 00 00", (byte)0);
             iscReader.SetData("03 10 08 01 01 05 01", true);
 
-            if (nonAddressedMode) iscReader.SetData("03 10 08 01 01 00 03", (byte)0);
+            if (nonAddressedMode) iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
             else
             {
-                iscReader.SetData("03 10 08 01 01 00 03", (byte)1);
+                iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed);
                 if (tabItem.uid.Length != 8)
                 {
                     iscReader.SetData("03 10 08 01 01 04 01", true);
@@ -176,15 +176,15 @@ namespace LORNEBEX.TagHandler
             iscReader.SetData("03 10 08 01 01 00 00", (byte)0);
             iscReader.SetData("03 10 08 01 01 05 01", true);
 
-            if (nonAddressedMode) iscReader.SetData("03 10 08 01 01 00 03", (byte)0);
+            if (nonAddressedMode) iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
             else
             {
                 // When the tag is selected, mode 2 is used and no UID is sent. The UID-length flag
                 // is set only in addressed mode.
-                if (tabItem.isSelected) iscReader.SetData("03 10 08 01 01 00 03", (byte)2);
+                if (tabItem.isSelected) iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeSelected);
                 else
                 {
-                    iscReader.SetData("03 10 08 01 01 00 03", (byte)1);
+                    iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed);
                     iscReader.SetData("03 10 110 00 96 00 00", tabItem.uid);
                     if (tabItem.uid.Length != 8)
                     {
@@ -225,15 +225,15 @@ namespace LORNEBEX.TagHandler
             iscReader.SetData("03 10 08 01 01 00 00", (byte)0);
             iscReader.SetData("03 10 08 01 01 05 01", true);
 
-            if (nonAddressedMode) iscReader.SetData("03 10 08 01 01 00 03", (byte)0);
+            if (nonAddressedMode) iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeNonaddressed);
             else
             {
                 // Unlike the read and write commands, this one never sets the UID-length flag, so
                 // it assumes a UID of 8 bytes.
-                if (tabItem.isSelected) iscReader.SetData("03 10 08 01 01 00 03", (byte)2);
+                if (tabItem.isSelected) iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeSelected);
                 else
                 {
-                    iscReader.SetData("03 10 08 01 01 00 03", (byte)1);
+                    iscReader.SetData("03 10 08 01 01 00 03", (byte)NortavioIscReuestModus.ISODefinedModeAddressed);
                     iscReader.SetData("03 10 110 00 96 00 00", tabItem.uid);
                 }
             }
