@@ -193,11 +193,11 @@ namespace LORNEBEX
 
                     // The count byte bounds the loop, so only records the reader filled are
                     // copied. Bytes past the last counted record are ignored.
-                    brmTableItem.antCount = (Byte)antRSSI[0];
-                    for (i = 0; i < (Byte)antRSSI[0]; i++)
+                    brmTableItem.antCount = antRSSI[0];
+                    for (i = 0; i < antRSSI[0]; i++)
                     {
-                        brmTableItem.antNumber[i] = (Byte)antRSSI[1 + 4 * i];
-                        brmTableItem.antRSSI[i] = (Byte)antRSSI[2 + 4 * i];
+                        brmTableItem.antNumber[i] = antRSSI[1 + 4 * i];
+                        brmTableItem.antRSSI[i] = antRSSI[2 + 4 * i];
                         // The phase angle is big-endian across two bytes. For example, 0x01 then
                         // 0x9A gives 0x0100 + 0x9A = 410. The high byte is shifted first and the
                         // low byte is added on the next line, so the two statements must stay in

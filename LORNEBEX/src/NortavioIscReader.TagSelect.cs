@@ -105,7 +105,7 @@ namespace LORNEBEX
                                 // The bytes must match one of the two fixed 7-byte patterns
                                 // exactly. Any other content falls through to the generic ISO
                                 // 14443-4 handler.
-                                if (((Byte[])histBy).SequenceEqual(mifarePlusHistBytesSL3) || ((Byte[])histBy).SequenceEqual(mifarePlusHistBytesSL3_blank))
+                                if (histBy.SequenceEqual(mifarePlusHistBytesSL3) || histBy.SequenceEqual(mifarePlusHistBytesSL3_blank))
                                 {
                                     // MIFARE Plus SL3
                                     if (tagHandler.GetTagHandlerType() != (uint)NortavioIscTagHandlerType.NORTAVIO_ISC_TAGTYPE_CARD_ISO14443_4_MIFARE_PLUS_SL3)
@@ -287,7 +287,7 @@ namespace LORNEBEX
 
                                     byte[] histBy = new byte[7];
                                     Array.Copy(tempData, iOffHistBy, histBy, 0, 7);
-                                    if (((Byte[])histBy).SequenceEqual(mifarePlusHistBytesSL3) || ((Byte[])histBy).SequenceEqual(mifarePlusHistBytesSL3_blank))
+                                    if (histBy.SequenceEqual(mifarePlusHistBytesSL3) || histBy.SequenceEqual(mifarePlusHistBytesSL3_blank))
                                     {
                                         // MIFARE Plus SL3
                                         if (tagHandler.GetTagHandlerType() != (uint)NortavioIscTagHandlerType.NORTAVIO_ISC_TAGTYPE_CARD_ISO14443_4_MIFARE_PLUS_SL3)
