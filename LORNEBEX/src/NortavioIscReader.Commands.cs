@@ -714,11 +714,11 @@ namespace LORNEBEX {
                     SetData("03 10 08 01 01 07 01", false);
                     // With bAll the table is reset and the more-data flag cleared before the first
                     // request, so the results start from an empty table.
-                    ResetTable(2);
+                    ResetTable(NortavioIscReaderConst.ISO_TABLE);
                 }
                 else
                 {
-                    SetData("03 10 08 01 01 00 00", (byte)(ucMode));
+                    SetData("03 10 08 01 01 00 00", ucMode);
                 }
                 // Multi Antennen System?
                 if ((ucMode & 0x10) != 0)
@@ -757,9 +757,9 @@ namespace LORNEBEX {
                     }
                 }
 
-                for (int i = 0; i < GetTableLength(2); i++)
+                for (int i = 0; i < GetTableLength(NortavioIscReaderConst.ISO_TABLE); i++)
                 {
-                    NortavioIsoTableItem tabItem = (NortavioIsoTableItem)GetTableItem(i, 2);
+                    NortavioIsoTableItem tabItem = (NortavioIsoTableItem)GetTableItem(i, NortavioIscReaderConst.ISO_TABLE);
                     if (tabItem != null)
                     {
                         // Handler aus dem Table übernehmen
@@ -831,7 +831,7 @@ namespace LORNEBEX {
 
             if (tagHandler == null)
             {
-                logger.Trace(4, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " - " + "tagHandler == null");
+                logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " - " + "tagHandler == null");
                 mutex.ReleaseMutex();
                 return null;
             }
@@ -862,7 +862,7 @@ namespace LORNEBEX {
                 if (uiTagDriver > 0)
                 {
                     SetData("03 10 08 01 01 06 01", true);
-                    SetData("03 10 09 08 01 00 00", (uint)uiTagDriver);
+                    SetData("03 10 09 08 01 00 00", uiTagDriver);
                 }
                 else
                 {
@@ -891,7 +891,7 @@ namespace LORNEBEX {
 
                 if (handler == null)
                 {
-                    logger.Trace(4, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " - " + "GetSelectedTagHandler() return null");
+                    logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " - " + "GetSelectedTagHandler() return null");
                     mutex.ReleaseMutex();
                     return null;
                 }
@@ -996,7 +996,7 @@ namespace LORNEBEX {
 
             // Reached for transponder types not listed above and for unknown formats; the caller
             // gets null and the type is logged.
-            logger.Trace(4, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " " + "Unknown Transponder-Type 0x" + FeHexConvert.ByteToHexString(handler.tabItem.transponderType));
+            logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " " + "Unknown Transponder-Type 0x" + FeHexConvert.ByteToHexString(handler.tabItem.transponderType));
 
             mutex.ReleaseMutex();
             return null;
@@ -1021,7 +1021,7 @@ namespace LORNEBEX {
                 return null;
             }
 
-            NortavioIsoTableItem tabItem = (NortavioIsoTableItem)GetTableItem(iIdx, 2);
+            NortavioIsoTableItem tabItem = (NortavioIsoTableItem)GetTableItem(iIdx, NortavioIscReaderConst.ISO_TABLE);
             if (tabItem == null || !(tabItem.tagHandler is NortavioIscTagHandler_ISO14443))
             {
                 return null;
@@ -1033,7 +1033,7 @@ namespace LORNEBEX {
             // the matching type it is reinitialised and kept instead of replaced.
             if (uiTagDriver == 1)
             {
-                if (tagHandler.GetTagHandlerType() != 50)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_4)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_4(this, tabItem);
                     if (newTabHandler != null)
@@ -1051,7 +1051,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 2)
             {
-                if (tagHandler.GetTagHandlerType() != 43)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_CLASSIC)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_3_MIFARE_Classic(this, tabItem);
                     if (newTabHandler != null)
@@ -1067,7 +1067,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 3)
             {
-                if (tagHandler.GetTagHandlerType() != 44)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_ULTRALIGHT)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_3_MIFARE_Ultralight(this, tabItem);
                     if (newTabHandler != null)
@@ -1083,7 +1083,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 4)
             {
-                if (tagHandler.GetTagHandlerType() != 45)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_PLUS_SL1)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL1(this, tabItem);
 
@@ -1100,7 +1100,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 5)
             {
-                if (tagHandler.GetTagHandlerType() != 52)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL1)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL1(this, tabItem);
                     if (newTabHandler != null)
@@ -1116,7 +1116,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 6)
             {
-                if (tagHandler.GetTagHandlerType() != 46)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_PLUS_SL2)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL2(this, tabItem);
                     if (newTabHandler != null)
@@ -1132,7 +1132,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 7)
             {
-                if (tagHandler.GetTagHandlerType() != 53)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL2)
                 {
 
                     newTabHandler = new NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL2(this, tabItem);
@@ -1149,7 +1149,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 8)
             {
-                if (tagHandler.GetTagHandlerType() != 54)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL3)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL3(this, tabItem);
                     if (newTabHandler != null)
@@ -1165,7 +1165,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 9)
             {
-                if (tagHandler.GetTagHandlerType() != 51)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_DESFIRE)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire(this, tabItem);
 
@@ -1185,7 +1185,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 10)
             {
-                if (tagHandler.GetTagHandlerType() != 41)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_3_INFINEON_MY_D)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_3_Infineon_my_d(this, tabItem);
 
@@ -1202,7 +1202,7 @@ namespace LORNEBEX {
             }
             else if (uiTagDriver == 11)
             {
-                if (tagHandler.GetTagHandlerType() != 42)
+                if (tagHandler.GetTagHandlerType() != NortavioIscTagHandler.TYPE_ISO14443_3_INFINEON_MY_D_MOVE)
                 {
                     newTabHandler = new NortavioIscTagHandler_ISO14443_3_Infineon_my_d_move(this, tabItem);
                     if (newTabHandler != null)
@@ -1218,7 +1218,7 @@ namespace LORNEBEX {
             }
             else
             {
-                logger.Trace(4, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " " + "Unvalid TagDriver parameter");
+                logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " " + "Unvalid TagDriver parameter");
                 return null;
             }
 
@@ -1226,7 +1226,7 @@ namespace LORNEBEX {
             // (wahrscheinlich out-of-memory)
             if (newTabHandler == null)
             {
-                logger.Trace(4, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " " + "Creation of TagHandler failed");
+                logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, GetType() + "." + MethodInfo.GetCurrentMethod().Name + " " + "Creation of TagHandler failed");
                 throw new NortavioException("Creation of TagHandler failed", -121);
             }
 

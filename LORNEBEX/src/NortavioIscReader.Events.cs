@@ -25,7 +25,7 @@ namespace LORNEBEX
             // active, and -4080 is raised without touching the running task.
             if (taskListener != null)
             {
-                logger.Trace(4u, this.GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Task still running");
+                logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, this.GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - Task still running");
                 mutex.ReleaseMutex();
                 ExecuteNortavioException(-4080, "StartAsyncTask");
             }
@@ -33,7 +33,7 @@ namespace LORNEBEX
             // any other length is rejected with -107 before the listener is stored.
             if (opt.CryptoMode == true && opt.AuthentKey.Length != 32 && opt.AuthentKey.Length != 48 && opt.AuthentKey.Length != 64)
             {
-                logger.Trace(4u, this.GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - AuthentKeyLength is invalid (" + opt.AuthentKey.Length+")");
+                logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, this.GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - AuthentKeyLength is invalid (" + opt.AuthentKey.Length+")");
                 mutex.ReleaseMutex();
                 ExecuteNortavioException(-107, "StartAsyncTask");
             }
@@ -43,7 +43,7 @@ namespace LORNEBEX
                 // one being zero is rejected with -106.
                 if (opt.KeepAliveIdleTime == 0 || opt.KeepAliveIntervalTime == 0)
                 {
-                    logger.Trace(4u, this.GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - KeepAlive parameter(s) invalid");
+                    logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, this.GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " - KeepAlive parameter(s) invalid");
                     mutex.ReleaseMutex();
                     ExecuteNortavioException(-106, "StartAsyncTask");
                 }
@@ -201,21 +201,21 @@ namespace LORNEBEX
                     }
                     // The native handler is registered before the flag is set, so a failed
                     // registration leaves the flag unchanged.
-                    int x = FEISC_AddEventHandler4DotNet(reader.GetReaderHnd(), feiscDelegate, evt);
-                    if (x > -1000 && x <= -100)
+                    int error = FEISC_AddEventHandler4DotNet(reader.GetReaderHnd(), feiscDelegate, evt);
+                    if (error > -1000 && error <= -100)
                     {
                         mutex.ReleaseMutex();
-                        ExecuteNortavioException(x, "AddEventListener");
+                        ExecuteNortavioException(error, "AddEventListener");
                     }
-                    else if (x > -4100 && x < -4000)
+                    else if (error > -4100 && error < -4000)
                     {
                         mutex.ReleaseMutex();
-                        ExecuteReaderDriverException(x, "AddEventListener");
+                        ExecuteReaderDriverException(error, "AddEventListener");
                     }
-                    else if (x < 0)
+                    else if (error < 0)
                     {
                         mutex.ReleaseMutex();
-                        ExecuteNortavioException(x, "AddEventListener");
+                        ExecuteNortavioException(error, "AddEventListener");
                     }
                     ((bool[])readerEventID[index])[evt] = true;
                     mutex.ReleaseMutex();
@@ -278,21 +278,21 @@ namespace LORNEBEX
                 // Nothing happens when this listener is not registered for the event.
                 if (tmp.Equals(l) && ((bool[])readerEventID[i])[evt] == true)
                 {
-                    int x = FEISC_DelEventHandler4DotNet(reader.GetReaderHnd(), feiscDelegate, evt);
-                    if (x > -1000 && x <= -100)
+                    int ret = FEISC_DelEventHandler4DotNet(reader.GetReaderHnd(), feiscDelegate, evt);
+                    if (ret > -1000 && ret <= -100)
                     {
                         mutex.ReleaseMutex();
-                        ExecuteNortavioException(x, "RemoveEventListener");
+                        ExecuteNortavioException(ret, "RemoveEventListener");
                     }
-                    else if (x > -4100 && x < -4000)
+                    else if (ret > -4100 && ret < -4000)
                     {
                         mutex.ReleaseMutex();
-                        ExecuteReaderDriverException(x, "RemoveEventListener");
+                        ExecuteReaderDriverException(ret, "RemoveEventListener");
                     }
-                    else if (x < 0)
+                    else if (ret < 0)
                     {
                         mutex.ReleaseMutex();
-                        ExecuteNortavioException(x, "RemoveEventListener");
+                        ExecuteNortavioException(ret, "RemoveEventListener");
                     }
                     ((bool[])readerEventID[i])[evt] = false;
                     break;
@@ -347,9 +347,9 @@ namespace LORNEBEX
             {
                 return;
             }
-            byte[] reader = new byte[4];
-            this.reader.GetData("03 10 36 00 04 00 00", out reader, 4);
-            string ip = reader[0] + "." + reader[1] + "." + reader[2] + "." + reader[3];
+            byte[] ipBytes = new byte[4];
+            this.reader.GetData("03 10 36 00 04 00 00", out ipBytes, 4);
+            string ip = ipBytes[0] + "." + ipBytes[1] + "." + ipBytes[2] + "." + ipBytes[3];
             uint InputState = 0;
             GetData("03 10 36 04 02 00 00", out InputState);
             // Notification commands other than 34, 116, 110 and 119 are ignored, even though the
@@ -361,7 +361,7 @@ namespace LORNEBEX
                     break;
                 case 116:
                     byte nodeNr = 0;
-                    GetTableData(0, 1, 16777222L, out nodeNr);
+                    GetTableData(0, NortavioIscReaderConst.BRM_TABLE, NortavioIscReaderConst.DATA_INPUT, out nodeNr);
                     taskListener.OnNewInputEvent(error, nodeNr, ip, InputState);
                     break;
                 case 110:

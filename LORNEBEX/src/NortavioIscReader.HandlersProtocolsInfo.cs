@@ -61,123 +61,123 @@ namespace LORNEBEX
 				// Non-addressed handlers live in table item 0 of table 2; every case reads or
 				// replaces the handler stored there, so only one non-addressed handler exists at a
 				// time.
-				NortavioIsoTableItem tableItem = (NortavioIsoTableItem)GetTableItem(0, 2);
-				switch ((UInt32)TagHandlerType)
+				NortavioIsoTableItem tableItem = (NortavioIsoTableItem)GetTableItem(0, NortavioIscReaderConst.ISO_TABLE);
+				switch (TagHandlerType)
 				{
-					case 1:				// generic TagHandler
+					case NortavioIscTagHandler.TYPE_BASIC:				// generic TagHandler
 						// Reuse the stored handler when it already has the requested type, so
 						// repeated calls return the same object instead of replacing it.
-						if (tableItem.tagHandler.GetTagHandlerType() == 1)
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_BASIC)
 						{
-							tagHandler = (NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						// A new handler is stored back into the table item, which drops the
 						// previous one for all later callers.
-						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler((NortavioIscReader) this,1,tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler(this,NortavioIscTagHandler.TYPE_BASIC,tableItem);
+						tableItem.tagHandler = tagHandler;
 						break;
-					case 10:			// EPC Class 1 Gen 2
-						if (tableItem.tagHandler.GetTagHandlerType() == 10)
+					case NortavioIscTagHandler.TYPE_EPC_CLASS1_GEN2:			// EPC Class 1 Gen 2
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_EPC_CLASS1_GEN2)
 						{
-							tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler = tableItem.tagHandler;
 							break;
 						}
-						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_EPC_Class1_Gen2((NortavioIscReader) this, tableItem);
-						tableItem.tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tagHandler;
+						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_EPC_Class1_Gen2(this, tableItem);
+						tableItem.tagHandler = tagHandler;
 						break;
-					case 20:
-					case 30:
-					case 31:
-					case 32:
-					case 33:
-					case 40:
-					case 41:
-					case 42:
-					case 43:
-					case 44:
-					case 45:
-					case 46:
-					case 50:
-					case 51:
-					case 52:
-					case 53:
-					case 54:
+					case NortavioIscTagHandler.TYPE_ISO14443:
+					case NortavioIscTagHandler.TYPE_ISO14443_2:
+					case NortavioIscTagHandler.TYPE_ISO14443_2_INNOVISION_JEWEL:
+					case NortavioIscTagHandler.TYPE_ISO14443_2_STM_SR176:
+					case NortavioIscTagHandler.TYPE_ISO14443_2_STM_SRIxxx:
+					case NortavioIscTagHandler.TYPE_ISO14443_3:
+					case NortavioIscTagHandler.TYPE_ISO14443_3_INFINEON_MY_D:
+					case NortavioIscTagHandler.TYPE_ISO14443_3_INFINEON_MY_D_MOVE:
+					case NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_CLASSIC:
+					case NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_ULTRALIGHT:
+					case NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_PLUS_SL1:
+					case NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_PLUS_SL2:
+					case NortavioIscTagHandler.TYPE_ISO14443_4:
+					case NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_DESFIRE:
+					case NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL1:
+					case NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL2:
+					case NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL3:
 						// These types have no non-addressed handler; the message names the handler
 						// currently stored, not the requested type.
-						logger.Trace(0x04, GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " non-addressed mode is not supported by " + tableItem.tagHandler.GetTagName());
+						logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " non-addressed mode is not supported by " + tableItem.tagHandler.GetTagName());
 						// Throws, so the break below is reached only if this call returns
 						// normally, and then tagHandler stays null.
 						ExecuteNortavioException(-118, "GetNonAddressedTagHandler");
 						break;
-					case 0xE0000000:	// ISO 15693
-						if (tableItem.tagHandler.GetTagHandlerType() == 0xE0000000)
+					case NortavioIscTagHandler.TYPE_ISO15693:	// ISO 15693
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_ISO15693)
 						{
-							tagHandler = (NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
-					case 0xE0160000:	// ISO 15693 EM
-						if (tableItem.tagHandler.GetTagHandlerType() == 0xE0160000)
+					case NortavioIscTagHandler.TYPE_ISO15693_EM:	// ISO 15693 EM
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_ISO15693_EM)
 						{
-							tagHandler = (NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_EM(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
-					case 0xE0080000:	// ISO 15693 Fujitsu
-						if (tableItem.tagHandler.GetTagHandlerType() == 0xE0080000)
+					case NortavioIscTagHandler.TYPE_ISO15693_Fujitsu:	// ISO 15693 Fujitsu
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_ISO15693_Fujitsu)
 						{
-							tagHandler =  (NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler =  tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Fujitsu(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
-					case 0xE0040000:	// ISO 15693 NXP
-						if (tableItem.tagHandler.GetTagHandlerType() == 0xE0040000)
+					case NortavioIscTagHandler.TYPE_ISO15693_NXP:	// ISO 15693 NXP
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_ISO15693_NXP)
 						{
-							tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP(this, tableItem);
-						tableItem.tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0020000:	// ISO 15693 STM
-						if (tableItem.tagHandler.GetTagHandlerType() == 0xE0020000)
+					case NortavioIscTagHandler.TYPE_ISO15693_STM:	// ISO 15693 STM
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_ISO15693_STM)
 						{
-							tagHandler = (NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0070000:	// ISO 15693 TI
-						if (tableItem.tagHandler.GetTagHandlerType() == 0xE0070000)
+					case NortavioIscTagHandler.TYPE_ISO15693_TI:	// ISO 15693 TI
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_ISO15693_TI)
 						{
-							tagHandler =  (NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler =  tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI(this, tableItem);
-						tableItem.tagHandler =(NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler =tagHandler;
 						break;
 
-					case 0xE007E000:	// TI Tag-it HFI Pro
-						if (tableItem.tagHandler.GetTagHandlerType() == 0xE007E000)
+					case NortavioIscTagHandler.TYPE_ISO15693_TI_Tag_it_HFI_Pro:	// TI Tag-it HFI Pro
+						if (tableItem.tagHandler.GetTagHandlerType() == NortavioIscTagHandler.TYPE_ISO15693_TI_Tag_it_HFI_Pro)
 						{
-							tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tableItem.tagHandler;
+							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Pro(this, tableItem);
-						tableItem.tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0160004:	// EM 4034
+					case NortavioIscTagHandler.TYPE_ISO15693_EM_4034:	// EM 4034
 						// From here on the reuse check tests the concrete class rather than the
 						// type number.
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_EM_4034)
@@ -186,200 +186,200 @@ namespace LORNEBEX
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_EM_4034(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0080001:	// Fujitsu MB89R1xx
+					case NortavioIscTagHandler.TYPE_ISO15693_Fujitsu_MB89R1xx:	// Fujitsu MB89R1xx
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Fujitsu_MB89R1xx)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Fujitsu_MB89R1xx(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0050000:	// Infineon
+					case NortavioIscTagHandler.TYPE_ISO15693_Infineon:	// Infineon
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Infineon)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Infineon(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE005FFFF:	// Infineon my-d
+					case NortavioIscTagHandler.TYPE_ISO15693_Infineon_my_d:	// Infineon my-d
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Infineon_my_d)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Infineon_my_d(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
 					// ST LRI2 series
-					case 0xE0022000:
+					case NortavioIscTagHandler.TYPE_ISO15693_STM_LRI2K:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRI2K)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRI2K(this, tableItem);
-						tableItem.tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
 					// ST LRIS2 Series
-					case 0xE0020280:
+					case NortavioIscTagHandler.TYPE_ISO15693_STM_LRIS2K:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRIS2K)
 						{
 							tagHandler =  tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRIS2K(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0020440:	// ST LRIS64K
+					case NortavioIscTagHandler.TYPE_ISO15693_STM_LRIS64K:	// ST LRIS64K
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRIS64K)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRIS64K(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
 					// ST M24LR series
-					case 0xE00202C0:
+					case NortavioIscTagHandler.TYPE_ISO15693_STM_M24LR64R:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_M24LR64R)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_M24LR64R(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
 					// ST M24LRxxER
-					case 0xE00205C0:
+					case NortavioIscTagHandler.TYPE_ISO15693_STM_M24LRxxER:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_M24LRxxER)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_M24LRxxER(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
 					// ST ST25DVxx family
-					case 0xE0022400:
+					case NortavioIscTagHandler.TYPE_ISO15693_STM_ST25DVxxK:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_ST25DVxxK(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
 					// TI Tag-it HFI Plus 
-					case 0xE0078000:
+					case NortavioIscTagHandler.TYPE_ISO15693_TI_Tag_it_HFI_Plus:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Plus)
 						{
 							tagHandler =  tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Plus(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
 					// NXP ICODE SLI, SLI-S, SLI-L
-					case 0xE0040100:
+					case NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLI:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI(this, tableItem);
-						tableItem.tagHandler =  (LORNEBEX.TagHandler.NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler =  tagHandler;
 						break;
 
-					case 0xE0040300:
+					case NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLI_L:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_L)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_L(this, tableItem);
-						tableItem.tagHandler =  (LORNEBEX.TagHandler.NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler =  tagHandler;
 						break;
 
-					case 0xE0040200:
+					case NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLI_S:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_S)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_S(this, tableItem);
-						tableItem.tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
 					// NXP ICODE SLIX, SLIX-S, SLIX-L
-					case 0xE0040110:
+					case NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLIX:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0040310:
+					case NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLIX_L:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_L)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_L(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0040210:
+					case NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLIX_S:
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_S)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_S(this, tableItem);
-						tableItem.tagHandler = (LORNEBEX.TagHandler.NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 0xE0040118:	// NXP ICODE DNA
+					case NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_DNA:	// NXP ICODE DNA
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_DNA)
 						{
 							tagHandler = tableItem.tagHandler;
 							break;
 						}
 						tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_DNA(this, tableItem);
-						tableItem.tagHandler = (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler = tagHandler;
 						break;
 
-					case 100:			// ISO 18000-3 Mode 3
+					case NortavioIscTagHandler.TYPE_ISO18000_3M3:			// ISO 18000-3 Mode 3
 						if (tableItem.tagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_ISO18000_3M3)
 						{
 							tagHandler =  tableItem.tagHandler;
 							break;
 						}
                         tagHandler = new LORNEBEX.TagHandler.NortavioIscTagHandler_ISO18000_3M3(this, tableItem);
-						tableItem.tagHandler =  (NortavioIscTagHandler) tagHandler;
+						tableItem.tagHandler =  tagHandler;
 						break;
 
 					default:
 						// Any value not listed, including zero, ends here.
-						logger.Trace(0x04, GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " Unknown TagHandler Type");
+						logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " Unknown TagHandler Type");
 						ExecuteNortavioException(ERRCODE_UNKNOWN_TAGHANDLERTYPE, "GetNonAddressedTagHandler");
 						break;
 				}
@@ -452,13 +452,13 @@ namespace LORNEBEX
 				// before the manufacturer code is looked at.
 				if (!(pTagHandler is LORNEBEX.TagHandler.NortavioIscTagHandler_EPC_Class1_Gen2))
 				{
-					logger.Trace(0x04, GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + "TagHandler is not of type EPC C1G2");
+					logger.Trace((Byte)EnNortavioTrace.FTR_ERROR, GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + "TagHandler is not of type EPC C1G2");
 					ExecuteNortavioException(ERRCODE_COMBINATION_NO_SUPPORTED, "Convert_EPC_C1_G2_TagHandler");
 					return null;
 				}
 				// Every manufacturer code and target type reaches this throw, so the method never
 				// returns a handler.
-				logger.Trace(0x04,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " Unsupported manufacturer code");
+				logger.Trace((Byte)EnNortavioTrace.FTR_ERROR,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " Unsupported manufacturer code");
 				ExecuteNortavioException(ERRCODE_UNSUPPORTED_MFRCODE_OR_TAGHANDLER_TYPE,"Convert_EPC_C1_G2_TagHandler");
 				return null;
 			}
@@ -510,7 +510,7 @@ namespace LORNEBEX
 
 			switch (prt.protocolFrame)
 			{
-				case 1: 
+				case Nortavio.PRT_FRAME_STANDARD: 
 				{
 					// The standard frame keeps its total length in a single byte, so a payload
 					// over 250 bytes cannot be framed and null is returned with sendProtocol left
@@ -540,7 +540,7 @@ namespace LORNEBEX
 					break;
 				}
 
-				case 2: 
+				case Nortavio.PRT_FRAME_ADVANCED: 
 				{
 					// This check runs before the 2 extra header bytes are added, so a total of
 					// 65536 or 65537 passes and its length bytes wrap.
@@ -593,7 +593,7 @@ namespace LORNEBEX
 			// value.
 			if ((prt.recProtocol == null) || (prt.recProtocol.Length == 0))
 			{
-				logger.Trace(0x04,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " No protocol data");
+				logger.Trace((Byte)EnNortavioTrace.FTR_ERROR,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " No protocol data");
 				return (-109) ;
 			}
 
@@ -609,7 +609,7 @@ namespace LORNEBEX
 				// with trailing bytes fails here before the CRC check.
 				if (lenRecProtocol != prt.recProtocol.Length)
 				{
-					logger.Trace(0x04,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4030));
+					logger.Trace((Byte)EnNortavioTrace.FTR_ERROR,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4030));
 					return -4030;
 				}
 				// The CRC is read high byte first, matching how BuildSendProtocol writes it, and
@@ -619,7 +619,7 @@ namespace LORNEBEX
 
 				if (crc != CalcCRC16CheckSum(prt.recProtocol, CRC16_POLYNOM, CRC16_PRESET, true, false))
 				{
-					logger.Trace(0x04,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4031));
+					logger.Trace((Byte)EnNortavioTrace.FTR_ERROR,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4031));
 					return -4031;
 				}
 
@@ -657,7 +657,7 @@ namespace LORNEBEX
 				// later indexing.
 				if (lenRecProtocol != prt.recProtocol.Length)
 				{
-					logger.Trace(0x04,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4030));
+					logger.Trace((Byte)EnNortavioTrace.FTR_ERROR,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4030));
 					return -4030;
 				}
 				int crc = (((prt.recProtocol[prt.recProtocol.Length-2]&0xFF) << 8) |
@@ -665,7 +665,7 @@ namespace LORNEBEX
 
 				if (crc != CalcCRC16CheckSum(prt.recProtocol, CRC16_POLYNOM, CRC16_PRESET, true, false))
 				{
-					logger.Trace(0x04,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4031));
+					logger.Trace((Byte)EnNortavioTrace.FTR_ERROR,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4031));
 					return -4031;
 				}
 
@@ -689,7 +689,7 @@ namespace LORNEBEX
 
 			// First bytes 0, 1, 3 and 4 are no valid frame start and are reported as a length
 			// error.
-			logger.Trace(0x04,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4030));
+			logger.Trace((Byte)EnNortavioTrace.FTR_ERROR,GetType() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + GetErrorText(-4030));
 			return -4030;
 		}	// END SplitRecProtocol
 		#endregion FeIscProtocol

@@ -1231,11 +1231,11 @@ namespace LORNEBEX
 		{
 			// Only 1 and 2 are given a trace label; other values are still passed to the native
 			// layer unchanged.
-			if(protocolFrame == 1)
+			if(protocolFrame == Nortavio.PRT_FRAME_STANDARD)
 			{
 				this.logger.Trace(NORTAVIO_Logger_MC.LOGLEVEL_TCP_PORT_LAYER, GetType() + "." + MethodBase.GetCurrentMethod().Name + "(STANDARD)");
 			}
-			else if(protocolFrame == 2)
+			else if(protocolFrame == Nortavio.PRT_FRAME_ADVANCED)
 			{
 				this.logger.Trace(NORTAVIO_Logger_MC.LOGLEVEL_TCP_PORT_LAYER, GetType() + "." + MethodBase.GetCurrentMethod().Name + "(ADVANCED)");
 			}
