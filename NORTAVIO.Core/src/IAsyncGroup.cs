@@ -480,8 +480,8 @@ namespace NORTAVIO.Core
             {
                 // Diagnostic data are fetched from the reader object once the callback fires, then
                 // wrapped for the listener.
-                LORNEBEX.NortavioIscReaderDiagnostic reader = m_Parent.m_Reader.GetReaderDiagnostic();
-                m_Parent.m_NotificationListener.OnNewReaderDiagnostic(error, new IInfoGroup.ReaderDiagnostic(reader),
+                LORNEBEX.NortavioIscReaderDiagnostic diagnostic = m_Parent.m_Reader.GetReaderDiagnostic();
+                m_Parent.m_NotificationListener.OnNewReaderDiagnostic(error, new IInfoGroup.ReaderDiagnostic(diagnostic),
                                                                       remoteIP, portNr);
             }
 

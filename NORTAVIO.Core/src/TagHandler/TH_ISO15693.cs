@@ -258,10 +258,10 @@ namespace NORTAVIO.Core.TagHandler
 					for(uint j = 0; j < noOfDataBlocks; j++)
 					{
 						offset = (int)(j * blockSize);
-						uint olen = 3 + (j * (blockSize + 1));
+						uint srcOffset = 3 + (j * (blockSize + 1));
 						for(uint i = 0; i < blockSize; i++)
 						{
-							data[offset + i] = recTmp[olen + i];
+							data[offset + i] = recTmp[srcOffset + i];
 						}
 					}
 				}
@@ -352,10 +352,10 @@ namespace NORTAVIO.Core.TagHandler
 					for (uint j = 0; j < noOfDataBlocks; j++)
 					{
 						offset = (int)(j * blockSize);
-						uint olen = 3 + (j * (blockSize + 1));
+						uint srcOffset = 3 + (j * (blockSize + 1));
 						for (uint i = 0; i < blockSize; i++)
 						{
-							data[offset + i] = recTmp[olen + i];
+							data[offset + i] = recTmp[srcOffset + i];
 						}
 					}
 					
@@ -654,8 +654,7 @@ namespace NORTAVIO.Core.TagHandler
 				{
 					throw new FeException(ErrorCode.GetErrorText(ret), ret);
 				}
-				// The cast to int changes nothing, since ret is already an int.
-				return (int)ret;
+				return ret;
 			}
 			catch (LORNEBEX.NortavioException ex)
 			{
@@ -767,7 +766,7 @@ namespace NORTAVIO.Core.TagHandler
 				{
 					throw new FeException(ErrorCode.GetErrorText(ret), ret);
 				}
-				return (int)ret;
+				return ret;
 			}
 			catch (LORNEBEX.NortavioException ex)
 			{
@@ -803,7 +802,7 @@ namespace NORTAVIO.Core.TagHandler
 				{
 					throw new FeException(ErrorCode.GetErrorText(ret), ret);
 				}
-				return (int)ret;
+				return ret;
 			}
 			catch (LORNEBEX.NortavioException ex)
 			{
