@@ -106,54 +106,54 @@ namespace NORTAVIO.Core
             {
                 // -138 is thrown in place of a return code. Every command here checks the
                 // connection first.
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
 
             // The reboot command depends on the reader family. Some use 0x63 with no parameters,
             // others use 0x64 with a mode byte, and an unlisted type throws -122.
             switch (IInfo.GetReaderType())
             {
-                case 31:
-                case 33:
-                case 50:
-                case 60:
-                case 62:
-                case 76:
-                case 78:
-                case 80:
-                case 81:
-                case 82:
-                case 83:
-                case 85:
-                case 86:
+                case Const.ReaderType.ID_ISC_M02:
+                case Const.ReaderType.ID_ISC_M02_M8:
+                case Const.ReaderType.ID_ISC_MU02:
+                case Const.ReaderType.ID_ISC_PRH101:
+                case Const.ReaderType.ID_ISC_PRHD102:
+                case Const.ReaderType.ID_ISC_MR101:
+                case Const.ReaderType.ID_ISC_MR101_U:
+                case Const.ReaderType.ID_CPRM02:
+                case Const.ReaderType.ID_CPR02:
+                case Const.ReaderType.ID_CPR40_XX_U:
+                case Const.ReaderType.ID_CPR40_XX:
+                case Const.ReaderType.ID_CPR44_XX:
+                case Const.ReaderType.ID_CPR30_XX:
                     return ICmd.SendProtocol((byte)0x63);
 
-                case 43:
-                case 45:
-                case 54:
-                case 64:
-                case 77:
-                case 84:
-                case 91:
-                case 100:
-                case 101:
-                case 111:
-                case 114:
+                case Const.ReaderType.ID_ISC_LR2500_B:
+                case Const.ReaderType.ID_ISC_LR1002:
+                case Const.ReaderType.ID_ISC_MRU102:
+                case Const.ReaderType.ID_ISC_PRH200:
+                case Const.ReaderType.ID_ISC_MR102:
+                case Const.ReaderType.ID_CPR50_XX:
+                case Const.ReaderType.ID_ISC_LRU1002:
+                case Const.ReaderType.ID_MAX50_XX:
+                case Const.ReaderType.ID_MAXU1002:
+                case Const.ReaderType.ID_CPR47_XX:
+                case Const.ReaderType.ID_CPR74:
 
                     // Sets the mode byte for 0x64. It is 0 for this group and 1 for types 44 and
                     // 94.
                     ICmd.SetCommandPara("03 10 03 10 01 00 00", (byte)0);
                     return ICmd.SendProtocol((byte)0x64);
 
-                case 44:
-                case 94:
+                case Const.ReaderType.ID_ISC_LR2500_A:
+                case Const.ReaderType.ID_ISC_LRU3000:
 
                     ICmd.SetCommandPara("03 10 03 10 01 00 00", (byte)1);
                     return ICmd.SendProtocol((byte)0x64);
 
                 default:
 
-                    throw new FeException(ErrorCode.GetErrorText(-122), -122);
+                    throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNKNOWN_READER_TYPE), ErrorCode.UNKNOWN_READER_TYPE);
             }
         }
 
@@ -162,7 +162,7 @@ namespace NORTAVIO.Core
             // Port must be connected
             if(IPort.IsConnected() == false)
             {
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
             return ICmd.SendProtocol((byte)0x69);
         }
@@ -172,7 +172,7 @@ namespace NORTAVIO.Core
             // Port must be connected
             if (IPort.IsConnected() == false)
             {
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
 
             // Writing 0 as the antenna byte for 0x6A turns the field off. RfOn uses the same
@@ -189,7 +189,7 @@ namespace NORTAVIO.Core
             // Port must be connected
             if (IPort.IsConnected() == false)
             {
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
 
             // Bit 7 marks host-mode maintenance. For example, antenna 1 with the flag set gives
@@ -207,7 +207,7 @@ namespace NORTAVIO.Core
             // Port must be connected
             if (IPort.IsConnected() == false)
             {
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
 
 
@@ -216,7 +216,7 @@ namespace NORTAVIO.Core
             byte count = (byte)outputSets.Length;
             if (count == 0 || count > 8)
             {
-                throw new FeException(ErrorCode.GetErrorText(-106), -106);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.PARAMETER), ErrorCode.PARAMETER);
             }
 
             byte mode = 0x01; // write mode
@@ -253,7 +253,7 @@ namespace NORTAVIO.Core
             // Port must be connected
             if (IPort.IsConnected() == false)
             {
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
 
 
@@ -276,37 +276,37 @@ namespace NORTAVIO.Core
             // Port must be connected
             if (IPort.IsConnected() == false)
             {
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
 
             // Readers without a clock throw -118. Unlisted types throw -122.
             switch (IInfo.GetReaderType())
             {
-                case 31:
-                case 33:
-                case 50:
-                case 60:
-                case 62:
-                case 76:
-                case 78:
-                case 80:
-                case 81:
-                case 82:
-                case 83:
-                case 84:
-                case 85:
-                case 86:
-                case 114:
-                case 140:
-                     throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                case Const.ReaderType.ID_ISC_M02:
+                case Const.ReaderType.ID_ISC_M02_M8:
+                case Const.ReaderType.ID_ISC_MU02:
+                case Const.ReaderType.ID_ISC_PRH101:
+                case Const.ReaderType.ID_ISC_PRHD102:
+                case Const.ReaderType.ID_ISC_MR101:
+                case Const.ReaderType.ID_ISC_MR101_U:
+                case Const.ReaderType.ID_CPRM02:
+                case Const.ReaderType.ID_CPR02:
+                case Const.ReaderType.ID_CPR40_XX_U:
+                case Const.ReaderType.ID_CPR40_XX:
+                case Const.ReaderType.ID_CPR50_XX:
+                case Const.ReaderType.ID_CPR44_XX:
+                case Const.ReaderType.ID_CPR30_XX:
+                case Const.ReaderType.ID_CPR74:
+                case Const.ReaderType.ID_HYWEAR_COMPACT:
+                     throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
 
-                case 45:
-                case 54:
-                case 64:
-                case 77:
+                case Const.ReaderType.ID_ISC_LR1002:
+                case Const.ReaderType.ID_ISC_MRU102:
+                case Const.ReaderType.ID_ISC_PRH200:
+                case Const.ReaderType.ID_ISC_MR102:
                     return Set_0x85_SystemClock(dateAndTime);
 
-                case 91:
+                case Const.ReaderType.ID_ISC_LRU1002:
                     // Type 91 chooses between the command pairs by bit 7 of the hardware type.
                     if ((IInfo.GetReaderInfo().rfcFw.hwType & 0x80) > 0)
                     {   // the HW type 'eQuattro' requires new commands
@@ -317,15 +317,15 @@ namespace NORTAVIO.Core
                         return Set_0x85_SystemClock(dateAndTime);
                     }
 
-                case 43:
-                case 44:
-                case 94:
-                case 100:
-                case 101:
-                case 111:
+                case Const.ReaderType.ID_ISC_LR2500_B:
+                case Const.ReaderType.ID_ISC_LR2500_A:
+                case Const.ReaderType.ID_ISC_LRU3000:
+                case Const.ReaderType.ID_MAX50_XX:
+                case Const.ReaderType.ID_MAXU1002:
+                case Const.ReaderType.ID_CPR47_XX:
                     return Set_0x87_SystemClock(dateAndTime);
             }
-            throw new FeException(ErrorCode.GetErrorText(-122), -122);
+            throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNKNOWN_READER_TYPE), ErrorCode.UNKNOWN_READER_TYPE);
         }
         
 
@@ -334,35 +334,35 @@ namespace NORTAVIO.Core
             // Port must be connected
             if (IPort.IsConnected() == false)
             {
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
 
             switch (IInfo.GetReaderType())
             {
-                case 31:
-                case 33:
-                case 50:
-                case 60:
-                case 62:
-                case 76:
-                case 78:
-                case 80:
-                case 81:
-                case 82:
-                case 83:
-                case 84:
-                case 85:
-                case 86:
-                case 114:
-                    throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                case Const.ReaderType.ID_ISC_M02:
+                case Const.ReaderType.ID_ISC_M02_M8:
+                case Const.ReaderType.ID_ISC_MU02:
+                case Const.ReaderType.ID_ISC_PRH101:
+                case Const.ReaderType.ID_ISC_PRHD102:
+                case Const.ReaderType.ID_ISC_MR101:
+                case Const.ReaderType.ID_ISC_MR101_U:
+                case Const.ReaderType.ID_CPRM02:
+                case Const.ReaderType.ID_CPR02:
+                case Const.ReaderType.ID_CPR40_XX_U:
+                case Const.ReaderType.ID_CPR40_XX:
+                case Const.ReaderType.ID_CPR50_XX:
+                case Const.ReaderType.ID_CPR44_XX:
+                case Const.ReaderType.ID_CPR30_XX:
+                case Const.ReaderType.ID_CPR74:
+                    throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
 
-                case 45:
-                case 54:
-                case 64:
-                case 77:
+                case Const.ReaderType.ID_ISC_LR1002:
+                case Const.ReaderType.ID_ISC_MRU102:
+                case Const.ReaderType.ID_ISC_PRH200:
+                case Const.ReaderType.ID_ISC_MR102:
                     return Get_0x86_SystemClock(out dateAndTime);
 
-                case 91:
+                case Const.ReaderType.ID_ISC_LRU1002:
                     if ((IInfo.GetReaderInfo().rfcFw.hwType & 0x80) > 0)
                     {   // the HW type 'eQuattro' requires new commands
                         return Get_0x88_SystemClock(out dateAndTime);
@@ -372,17 +372,17 @@ namespace NORTAVIO.Core
                         return Get_0x86_SystemClock(out dateAndTime);
                     }
 
-                case 43:
-                case 44:
-                case 94:
-                case 100:
-                case 101:
-                case 111:
+                case Const.ReaderType.ID_ISC_LR2500_B:
+                case Const.ReaderType.ID_ISC_LR2500_A:
+                case Const.ReaderType.ID_ISC_LRU3000:
+                case Const.ReaderType.ID_MAX50_XX:
+                case Const.ReaderType.ID_MAXU1002:
+                case Const.ReaderType.ID_CPR47_XX:
                     return Get_0x88_SystemClock(out dateAndTime);
 
 
             }
-            throw new FeException(ErrorCode.GetErrorText(-122), -122);
+            throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNKNOWN_READER_TYPE), ErrorCode.UNKNOWN_READER_TYPE);
         }
 
 
@@ -394,7 +394,7 @@ namespace NORTAVIO.Core
             // Port must be connected
             if (IPort.IsConnected() == false)
             {
-                throw new FeException(ErrorCode.GetErrorText(-138), -138);
+                throw new FeException(ErrorCode.GetErrorText(ErrorCode.NOT_CONNECTED), ErrorCode.NOT_CONNECTED);
             }
 
             ICmd.SetCommandPara("03 10 02 10 04 00 00", password);

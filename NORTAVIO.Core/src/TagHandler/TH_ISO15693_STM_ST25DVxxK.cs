@@ -77,27 +77,27 @@ namespace NORTAVIO.Core.TagHandler
                 ret = 0;
                 // Reader type 45 uses the driver's native ST25DV command; the listed types use a
                 // transparent command built here; any other type throws error -118.
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         // Native path: the driver fills regVal and returns its result, with
                         // negative results thrown below.
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).ReadCfg(ptrAdr, out regVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 31:
-                    case 43:
-                    case 44:
-                    case 60:
-                    case 63:
-                    case 64:
-                    case 76:
-                    case 77:
-                    case 78:
-                    case 86:
-                    case 114:
+                    case Const.ReaderType.ID_ISC_M02:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
+                    case Const.ReaderType.ID_ISC_PRH101:
+                    case Const.ReaderType.ID_ISC_PRH102:
+                    case Const.ReaderType.ID_ISC_PRH200:
+                    case Const.ReaderType.ID_ISC_MR101:
+                    case Const.ReaderType.ID_ISC_MR102:
+                    case Const.ReaderType.ID_ISC_MR101_U:
+                    case Const.ReaderType.ID_CPR30_XX:
+                    case Const.ReaderType.ID_CPR74:
                         // Transparent path: the request frame is built by hand and sent through
                         // TransparentCommand.
                         ret = ReadCfgTransp(ptrAdr, out regVal);
@@ -107,7 +107,7 @@ namespace NORTAVIO.Core.TagHandler
                     default:
                         // Unsupported reader types throw before regVal is assigned, which is valid
                         // C# because the method leaves by throwing.
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -139,31 +139,31 @@ namespace NORTAVIO.Core.TagHandler
                 ret = 0;
                 // The reader type list matches ReadCfg, so any type added to one should be added
                 // to the others as well.
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).WriteCfg(ptrAdr, regVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 31:
-                    case 43:
-                    case 44:
-                    case 60:
-                    case 63:
-                    case 64:
-                    case 76:
-                    case 77:
-                    case 78:
-                    case 86:
-                    case 114:
+                    case Const.ReaderType.ID_ISC_M02:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
+                    case Const.ReaderType.ID_ISC_PRH101:
+                    case Const.ReaderType.ID_ISC_PRH102:
+                    case Const.ReaderType.ID_ISC_PRH200:
+                    case Const.ReaderType.ID_ISC_MR101:
+                    case Const.ReaderType.ID_ISC_MR102:
+                    case Const.ReaderType.ID_ISC_MR101_U:
+                    case Const.ReaderType.ID_CPR30_XX:
+                    case Const.ReaderType.ID_CPR74:
                         ret = WriteCfgTransp(ptrAdr, regVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -191,31 +191,31 @@ namespace NORTAVIO.Core.TagHandler
             {
                 ret = 0;
                 // ManageGPO supports the same reader types as ReadCfg and WriteCfg.
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).ManageGPO(gpoVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 31:
-                    case 43:
-                    case 44:
-                    case 60:
-                    case 63:
-                    case 64:
-                    case 76:
-                    case 77:
-                    case 78:
-                    case 86:
-                    case 114:
+                    case Const.ReaderType.ID_ISC_M02:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
+                    case Const.ReaderType.ID_ISC_PRH101:
+                    case Const.ReaderType.ID_ISC_PRH102:
+                    case Const.ReaderType.ID_ISC_PRH200:
+                    case Const.ReaderType.ID_ISC_MR101:
+                    case Const.ReaderType.ID_ISC_MR102:
+                    case Const.ReaderType.ID_ISC_MR101_U:
+                    case Const.ReaderType.ID_CPR30_XX:
+                    case Const.ReaderType.ID_CPR74:
                         ret = ManageGPOTransp(gpoVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -243,24 +243,24 @@ namespace NORTAVIO.Core.TagHandler
                 ret = 0;
                 // Mailbox writes support fewer reader types than the configuration commands: only
                 // 43 and 44 use the transparent path, and 45 uses the native one.
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 43:
-                    case 44:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
                         // A null msg throws NullReferenceException inside WriteMBMsgTransp, which
                         // is not one of the exception types turned into FeException below.
                         ret = WriteMBMsgTransp(msg);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).WriteMBMsg(msg);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -286,23 +286,23 @@ namespace NORTAVIO.Core.TagHandler
             try
             {
                 ret = 0;
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 // Mailbox length reads support the same reduced set of reader types as WriteMBMsg.
                 switch (rspCode)
                 {
-                    case 43:
-                    case 44:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
                         ret = ReadMBMsgLengthTransp(out msgLen);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).ReadMBMsgLength(out msgLen);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -345,24 +345,24 @@ namespace NORTAVIO.Core.TagHandler
             try
             {
                 ret = 0;
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 43:
-                    case 44:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
                         // Mailbox reads support reader types 43 and 44 on the transparent path and
                         // type 45 on the native one.
                         ret = ReadMBMsgTransp(MBPointer, reqLen, out msg);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).ReadMBMsg(MBPointer, reqLen, out msg);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -402,34 +402,34 @@ namespace NORTAVIO.Core.TagHandler
             try
             {
                 ret = 0;
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).ReadDynCfg(ptrAdr, out regVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 31:
-                    case 43:
-                    case 44:
-                    case 60:
+                    case Const.ReaderType.ID_ISC_M02:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
+                    case Const.ReaderType.ID_ISC_PRH101:
                     // Dynamic configuration and password commands also accept reader type 61,
                     // which ReadCfg, WriteCfg and ManageGPO reject.
-                    case 61:
-                    case 63:
-                    case 64:
-                    case 76:
-                    case 77:
-                    case 78:
-                    case 86:
-                    case 114:
+                    case Const.ReaderType.ID_ISC_PRH101_U:
+                    case Const.ReaderType.ID_ISC_PRH102:
+                    case Const.ReaderType.ID_ISC_PRH200:
+                    case Const.ReaderType.ID_ISC_MR101:
+                    case Const.ReaderType.ID_ISC_MR102:
+                    case Const.ReaderType.ID_ISC_MR101_U:
+                    case Const.ReaderType.ID_CPR30_XX:
+                    case Const.ReaderType.ID_CPR74:
                         ret = ReadDynCfgTransp(ptrAdr, out regVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -469,33 +469,33 @@ namespace NORTAVIO.Core.TagHandler
             try
             {
                 ret = 0;
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).WriteDynCfg(ptrAdr, regVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 31:
-                    case 43:
-                    case 44:
-                    case 60:
-                    case 61:
-                    case 63:
-                    case 64:
-                    case 76:
-                    case 77:
-                    case 78:
-                    case 86:
-                    case 114:
+                    case Const.ReaderType.ID_ISC_M02:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
+                    case Const.ReaderType.ID_ISC_PRH101:
+                    case Const.ReaderType.ID_ISC_PRH101_U:
+                    case Const.ReaderType.ID_ISC_PRH102:
+                    case Const.ReaderType.ID_ISC_PRH200:
+                    case Const.ReaderType.ID_ISC_MR101:
+                    case Const.ReaderType.ID_ISC_MR102:
+                    case Const.ReaderType.ID_ISC_MR101_U:
+                    case Const.ReaderType.ID_CPR30_XX:
+                    case Const.ReaderType.ID_CPR74:
                         // Transparent dynamic configuration write; this path includes type 61.
                         ret = WriteDynCfgTransp(ptrAdr, regVal);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -536,27 +536,27 @@ namespace NORTAVIO.Core.TagHandler
             try
             {
                 ret = 0;
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).WritePassword(
                             passwordNumber, password);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 31:
-                    case 43:
-                    case 44:
-                    case 60:
-                    case 61:
-                    case 63:
-                    case 64:
-                    case 76:
-                    case 77:
-                    case 78:
-                    case 86:
-                    case 114:
+                    case Const.ReaderType.ID_ISC_M02:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
+                    case Const.ReaderType.ID_ISC_PRH101:
+                    case Const.ReaderType.ID_ISC_PRH101_U:
+                    case Const.ReaderType.ID_ISC_PRH102:
+                    case Const.ReaderType.ID_ISC_PRH200:
+                    case Const.ReaderType.ID_ISC_MR101:
+                    case Const.ReaderType.ID_ISC_MR102:
+                    case Const.ReaderType.ID_ISC_MR101_U:
+                    case Const.ReaderType.ID_CPR30_XX:
+                    case Const.ReaderType.ID_CPR74:
                         // In transparent mode, the password is converted to bytes and sent least
                         // significant byte first.
                         ret = WritePasswordTransp(passwordNumber, password);
@@ -564,7 +564,7 @@ namespace NORTAVIO.Core.TagHandler
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -606,27 +606,27 @@ namespace NORTAVIO.Core.TagHandler
             try
             {
                 ret = 0;
-                rspCode = ((NortavioIscTagHandler)m_THImpl).GetReader().GetReaderType();
+                rspCode = m_THImpl.GetReader().GetReaderType();
                 switch (rspCode)
                 {
-                    case 45:
+                    case Const.ReaderType.ID_ISC_LR1002:
                         ret = ((NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)m_THImpl).PresentPassword(
                             passwordNumber, password);
                         if (0 > ret) throw new FeException(ErrorCode.GetErrorText(ret), ret);
                         rspCode = (uint)ret;
                         break;
-                    case 31:
-                    case 43:
-                    case 44:
-                    case 60:
-                    case 61:
-                    case 63:
-                    case 64:
-                    case 76:
-                    case 77:
-                    case 78:
-                    case 86:
-                    case 114:
+                    case Const.ReaderType.ID_ISC_M02:
+                    case Const.ReaderType.ID_ISC_LR2500_B:
+                    case Const.ReaderType.ID_ISC_LR2500_A:
+                    case Const.ReaderType.ID_ISC_PRH101:
+                    case Const.ReaderType.ID_ISC_PRH101_U:
+                    case Const.ReaderType.ID_ISC_PRH102:
+                    case Const.ReaderType.ID_ISC_PRH200:
+                    case Const.ReaderType.ID_ISC_MR101:
+                    case Const.ReaderType.ID_ISC_MR102:
+                    case Const.ReaderType.ID_ISC_MR101_U:
+                    case Const.ReaderType.ID_CPR30_XX:
+                    case Const.ReaderType.ID_CPR74:
                         // Same frame layout as WritePasswordTransp, but sent with command byte
                         // 0xB3 instead of 0xB1.
                         ret = PresentPasswordTransp(passwordNumber, password);
@@ -634,7 +634,7 @@ namespace NORTAVIO.Core.TagHandler
                         rspCode = (uint)ret;
                         break;
                     default:
-                        throw new FeException(ErrorCode.GetErrorText(-118), -118);
+                        throw new FeException(ErrorCode.GetErrorText(ErrorCode.UNSUPPORTED), ErrorCode.UNSUPPORTED);
                 }
             }
             catch (LORNEBEX.NortavioException ex) { throw new FeException(ex); }
@@ -650,24 +650,24 @@ namespace NORTAVIO.Core.TagHandler
         {
             // The 32-byte buffer only has to hold the header, the 8-byte UID and the parameters;
             // it is cut down to reqLen before sending.
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             int ret = 0;
             byte reqNum = 1;
-            uint resTO = 32;
+            uint rspBitLen = 32;
 
             // PrepareTranspCommand writes the flags, command and the 0x02 byte, plus the UID when
             // the tag is addressed, and moves reqLen past them.
-            PrepareTranspCommand(0xA0, ref resDat, ref reqLen);
-            resDat[reqLen++] = ptrAdr;
+            PrepareTranspCommand(0xA0, ref reqData, ref reqLen);
+            reqData[reqLen++] = ptrAdr;
             // The buffer is trimmed so that only reqLen bytes are sent and no zero padding follows
             // the request.
-            Array.Resize(ref resDat, reqLen);
+            Array.Resize(ref reqData, reqLen);
 
-            // The first two arguments, 1 and 32, are the request number and the response timeout
+            // The first two arguments, 1 and 32, are the request number and the response length in bits
             // given to TransparentCommand; a nonzero result is returned unchanged.
-            ret = TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            ret = TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
             if (0 != ret)
             {
                 regVal = 0;
@@ -691,20 +691,20 @@ namespace NORTAVIO.Core.TagHandler
 
         private int WriteCfgTransp(byte ptrAdr, byte regVal)
         {
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             byte reqNum = 2;
-            uint resTO = 24;
+            uint rspBitLen = 24;
 
-            PrepareTranspCommand(0xA1, ref resDat, ref reqLen);
-            resDat[reqLen++] = ptrAdr;
-            resDat[reqLen++] = regVal;
-            Array.Resize(ref resDat, reqLen);
+            PrepareTranspCommand(0xA1, ref reqData, ref reqLen);
+            reqData[reqLen++] = ptrAdr;
+            reqData[reqLen++] = regVal;
+            Array.Resize(ref reqData, reqLen);
 
-            // Writes pass request number 2 and timeout 24, and the response content is not
+            // Writes pass request number 2 and response length 24 bits, and the response content is not
             // examined; only the TransparentCommand result is returned.
-            return TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            return TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
         }
 
         /// <summary>
@@ -713,56 +713,56 @@ namespace NORTAVIO.Core.TagHandler
         /// </summary>
         int ManageGPOTransp(byte gpoVal)
         {
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             byte reqNum = 2;
-            uint resTO = 24;
+            uint rspBitLen = 24;
 
-            PrepareTranspCommand(0xA9, ref resDat, ref reqLen);
-            resDat[reqLen++] = gpoVal;
-            Array.Resize(ref resDat, reqLen);
+            PrepareTranspCommand(0xA9, ref reqData, ref reqLen);
+            reqData[reqLen++] = gpoVal;
+            Array.Resize(ref reqData, reqLen);
 
-            return TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            return TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
         }
 
         private int WriteMBMsgTransp(byte[] msg)
         {
             // The buffer gets 32 extra bytes beyond the message to leave room for the header and
             // the UID.
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32 + msg.Length));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32 + msg.Length));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             byte reqNum = 2;
-            uint resTO = 24;
+            uint rspBitLen = 24;
 
-            PrepareTranspCommand(0xAA, ref resDat, ref reqLen);
+            PrepareTranspCommand(0xAA, ref reqData, ref reqLen);
             // The length byte is sent as message length minus one; for example, a 5-byte message
             // is sent as 4. An empty message wraps around to 255.
-            resDat[reqLen++] = (byte)(msg.Length-1);
+            reqData[reqLen++] = (byte)(msg.Length-1);
             for(int i = 0; i < msg.Length; i++)
             {
-                resDat[reqLen++] = msg[i];
+                reqData[reqLen++] = msg[i];
             }
-            Array.Resize(ref resDat, reqLen);
+            Array.Resize(ref reqData, reqLen);
 
-            return TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            return TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
         }
 
 
         private int ReadMBMsgLengthTransp(out uint msgLen)
         {
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             int ret = 0;
             byte reqNum = 1;
-            uint resTO = 32;
+            uint rspBitLen = 32;
 
-            PrepareTranspCommand(0xAB, ref resDat, ref reqLen);
-            Array.Resize(ref resDat, reqLen);
+            PrepareTranspCommand(0xAB, ref reqData, ref reqLen);
+            Array.Resize(ref reqData, reqLen);
 
-            ret = TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            ret = TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
             if (0 != ret)
             {
                 msgLen = 0;
@@ -787,32 +787,32 @@ namespace NORTAVIO.Core.TagHandler
             uint parReqLen,
             out byte[] msg)
         {
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             int ret = 0;
             byte reqNum = 1;
-            uint resTO = 0;
+            uint rspBitLen = 0;
 
-            // A requested length of zero uses a fixed timeout of 32.
+            // A requested length of zero uses a fixed response length of 32 bits.
             if (0 == parReqLen)
             {
-                resTO = 32;
+                rspBitLen = 32;
             }
             else
             {
-                // The timeout grows with the requested length; for example, a 10-byte request
+                // The response length in bits grows with the requested length; for example, a 10-byte request
                 // gives (10+1)*8+24 = 112.
-                resTO = ((parReqLen + 1) * 8) + 24;
+                rspBitLen = ((parReqLen + 1) * 8) + 24;
             }
 
-            PrepareTranspCommand(0xAC, ref resDat, ref reqLen);
-            resDat[reqLen++] = MBPointer;
+            PrepareTranspCommand(0xAC, ref reqData, ref reqLen);
+            reqData[reqLen++] = MBPointer;
             // The uint length is cut to one byte, so values above 255 keep only their low 8 bits.
-            resDat[reqLen++] = (byte)parReqLen;
-            Array.Resize(ref resDat, reqLen);
+            reqData[reqLen++] = (byte)parReqLen;
+            Array.Resize(ref reqData, reqLen);
 
-            ret = TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            ret = TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
             if (0 != ret)
             {
                 msg = null;
@@ -844,18 +844,18 @@ namespace NORTAVIO.Core.TagHandler
 
         private int ReadDynCfgTransp(byte ptrAdr, out byte regVal)
         {
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             int ret = 0;
             byte reqNum = 1;
-            uint resTO = 32;
+            uint rspBitLen = 32;
 
-            PrepareTranspCommand(0xAD, ref resDat, ref reqLen);
-            resDat[reqLen++] = ptrAdr;
-            Array.Resize(ref resDat, reqLen);
+            PrepareTranspCommand(0xAD, ref reqData, ref reqLen);
+            reqData[reqLen++] = ptrAdr;
+            Array.Resize(ref reqData, reqLen);
 
-            ret = TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            ret = TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
             if (0 != ret)
             {
                 regVal = 0;
@@ -877,30 +877,30 @@ namespace NORTAVIO.Core.TagHandler
 
         private int WriteDynCfgTransp(byte ptrAdr, byte regVal)
         {
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             byte reqNum = 2;
-            uint resTO = 24;
+            uint rspBitLen = 24;
 
-            PrepareTranspCommand(0xAE, ref resDat, ref reqLen);
-            resDat[reqLen++] = ptrAdr;
-            resDat[reqLen++] = regVal;
-            Array.Resize(ref resDat, reqLen);
+            PrepareTranspCommand(0xAE, ref reqData, ref reqLen);
+            reqData[reqLen++] = ptrAdr;
+            reqData[reqLen++] = regVal;
+            Array.Resize(ref reqData, reqLen);
 
-            return TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            return TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
         }
 
         private int WritePasswordTransp(byte passwordNumber, string password)
         {
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             byte reqNum = 2;
-            uint resTO = 24;
+            uint rspBitLen = 24;
 
-            PrepareTranspCommand(0xB1, ref resDat, ref reqLen);
-            resDat[reqLen++] = passwordNumber;
+            PrepareTranspCommand(0xB1, ref reqData, ref reqLen);
+            reqData[reqLen++] = passwordNumber;
             // The password must give at least PWD_LEN bytes; a shorter array makes the loop below
             // go out of range.
             byte[] passwd = LORNEBEX.FeHexConvert.HexStringToByteArray(password);
@@ -908,31 +908,31 @@ namespace NORTAVIO.Core.TagHandler
             // first.
             for (int i = PWD_LEN - 1; 0 <= i; i--)
             {
-                resDat[reqLen++] = passwd[i];
+                reqData[reqLen++] = passwd[i];
             }
-            Array.Resize(ref resDat, reqLen);
+            Array.Resize(ref reqData, reqLen);
 
-            return TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            return TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
         }
 
         private int PresentPasswordTransp(byte passwordNumber, string password)
         {
-            byte[] resDat = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
+            byte[] reqData = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             byte[] respBuffer = Enumerable.ToArray(Enumerable.Repeat((Byte)0, 32));
             int reqLen = 0;
             byte reqNum = 2;
-            uint resTO = 24;
+            uint rspBitLen = 24;
 
-            PrepareTranspCommand(0xB3, ref resDat, ref reqLen);
-            resDat[reqLen++] = passwordNumber;
+            PrepareTranspCommand(0xB3, ref reqData, ref reqLen);
+            reqData[reqLen++] = passwordNumber;
             byte[] passwd = LORNEBEX.FeHexConvert.HexStringToByteArray(password);
             for (int i = PWD_LEN - 1; 0 <= i; i--)
             {
-                resDat[reqLen++] = passwd[i];
+                reqData[reqLen++] = passwd[i];
             }
-            Array.Resize(ref resDat, reqLen);
+            Array.Resize(ref reqData, reqLen);
 
-            return TransparentCommand(reqNum, resTO, m_cmdRspDelay, 0, 0, resDat, out respBuffer);
+            return TransparentCommand(reqNum, rspBitLen, m_cmdRspDelay, 0, 0, reqData, out respBuffer);
         }
 
         private void PrepareTranspCommand(byte cmdByte, ref byte[] reqData, ref int reqLen)
@@ -980,7 +980,7 @@ namespace NORTAVIO.Core.TagHandler
             // The UID is added only in addressed mode, which matches the 0x20 flag set above.
             if (!IsNonAddressedModeEnabled() && !IsSelected())
             {   // --- 8 bytes for uid ---
-                string uid = ((NortavioIscTagHandler)m_THImpl).GetUid();
+                string uid = m_THImpl.GetUid();
                 byte[] addr = new byte[UID_LEN];
                 addr = LORNEBEX.FeHexConvert.HexStringToByteArray(uid);
                 // A UID that does not convert to exactly 8 bytes is rejected with -153 before
@@ -988,8 +988,8 @@ namespace NORTAVIO.Core.TagHandler
                 if(addr.Length != UID_LEN)
                 {
                     throw new FeException(
-                        ErrorCode.GetErrorText(-153),
-                        -153);
+                        ErrorCode.GetErrorText(ErrorCode.UNVALID_IDD_LENGTH),
+                        ErrorCode.UNVALID_IDD_LENGTH);
                 }
 
                 // The UID string is stored most significant byte first, so it is reversed here to
