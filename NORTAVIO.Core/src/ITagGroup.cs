@@ -161,11 +161,11 @@ namespace NORTAVIO.Core
 			{
 				// Looks up the table entry the reader flagged as selected. A negative index means
 				// nothing is currently marked.
-				int index = m_Reader.FindTableIndex((byte)0, (byte)2, 0x80000002L, true);
+				int index = m_Reader.FindTableIndex(0, LORNEBEX.NortavioIscReaderConst.ISO_TABLE, LORNEBEX.NortavioIscReaderConst.DATA_IS_SELECTED, true);
 				// no actualized data found
 				if (index < 0)
 					return null;
-				m_Reader.GetTableData(index, (byte)2, 0x08000002L, out uid);
+				m_Reader.GetTableData(index, LORNEBEX.NortavioIscReaderConst.ISO_TABLE, LORNEBEX.NortavioIscReaderConst.DATA_SNR, out uid);
 
 				// A UID found in the table but never wrapped by this group gives null, so an
 				// Inventory or Select through this group must come first.
@@ -178,7 +178,7 @@ namespace NORTAVIO.Core
 				// marked as selected again.
 				if (th != null && th.GetIDD().Equals(uid))
 				{
-					((LORNEBEX.NortavioTableItem)th.GetTagHandlerImpl().GetTabItem()).SetData(0x80000002L, true);
+					th.GetTagHandlerImpl().GetTabItem().SetData(LORNEBEX.NortavioIscReaderConst.DATA_IS_SELECTED, true);
 					return th;
 				}
 			}
@@ -223,146 +223,146 @@ namespace NORTAVIO.Core
 
 			switch (driverType)
 			{
-				case 1:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_BASIC:
 					return new TH_Base(th);
-				case 0xE0000000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693 thISO15693 = (NortavioIscTagHandler_ISO15693)th;
 					return new TH_ISO15693(thISO15693);
-				case 10:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_EPC_CLASS1_GEN2:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_EPC_Class1_Gen2 thEpc = (NortavioIscTagHandler_EPC_Class1_Gen2)th;
 					return new TH_EPC_Class1_Gen2(thEpc);
-				case 20:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443:
 					NortavioIscTagHandler_ISO14443 thISO14443 = (NortavioIscTagHandler_ISO14443)th;
 					return new TH_ISO14443(thISO14443);
-				case 30:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_2:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2 thISO14443_2 = (NortavioIscTagHandler_ISO14443_2)th;
 					return new TH_ISO14443_2(thISO14443_2);
-				case 40:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_3:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3 thISO14443_3 = (NortavioIscTagHandler_ISO14443_3)th;
 					return new TH_ISO14443_3(thISO14443_3);
-				case 50:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_4:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4 thISO14443_4 = (NortavioIscTagHandler_ISO14443_4)th;
 					return new TH_ISO14443_4(thISO14443_4);
-				case 31:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_2_INNOVISION_JEWEL:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_Innovision_Jewel thISO14443_2_Innovision_Jewel = (NortavioIscTagHandler_ISO14443_2_Innovision_Jewel)th;
 					return new TH_ISO14443_2_Innovision_Jewel(thISO14443_2_Innovision_Jewel);
-				case 32:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_2_STM_SR176:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SR176 thISO14443_2_STM_SR176 = (NortavioIscTagHandler_ISO14443_2_STM_SR176)th;
 					return new TH_ISO14443_2_STM_SR176(thISO14443_2_STM_SR176);
-				case 33:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_2_STM_SRIxxx:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_2_STM_SRIxxx thISO14443_2_STM_SRIxxx = (NortavioIscTagHandler_ISO14443_2_STM_SRIxxx)th;
 					return new TH_ISO14443_2_STM_SRIxxx(thISO14443_2_STM_SRIxxx);
-				case 47:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_3_ASK_CTX:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_ASK_CTx thISO14443_3_ASK_CTx = (NortavioIscTagHandler_ISO14443_3_ASK_CTx)th;
 					return new TH_ISO14443_3_ASK_CTx(thISO14443_3_ASK_CTx);
-				case 41:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_3_INFINEON_MY_D:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_Infineon_my_d thISO14443_3_Infineon_my_d = (NortavioIscTagHandler_ISO14443_3_Infineon_my_d)th;
 					return new TH_ISO14443_3_Infineon_my_d(thISO14443_3_Infineon_my_d);
-				case 42:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_3_INFINEON_MY_D_MOVE:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_Infineon_my_d_move thISO14443_3_Infineon_my_d_move = (NortavioIscTagHandler_ISO14443_3_Infineon_my_d_move)th;
 					return new TH_ISO14443_3_Infineon_my_d_move(thISO14443_3_Infineon_my_d_move);
-				case 43:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_CLASSIC:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_MIFARE_Classic thISO14443_3_MIFARE_Classic = (NortavioIscTagHandler_ISO14443_3_MIFARE_Classic)th;
 					return new TH_ISO14443_3_MIFARE_Classic(thISO14443_3_MIFARE_Classic);
-				case 45:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_PLUS_SL1:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL1 thISO14443_3_MIFARE_Plus_SL1 = (NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL1)th;
 					return new TH_ISO14443_3_MIFARE_Plus_SL1(thISO14443_3_MIFARE_Plus_SL1);
-				case 46:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_PLUS_SL2:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL2 thISO14443_3_MIFARE_Plus_SL2 = (NortavioIscTagHandler_ISO14443_3_MIFARE_Plus_SL2)th;
 					return new TH_ISO14443_3_MIFARE_Plus_SL2(thISO14443_3_MIFARE_Plus_SL2);
-				case 44:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_3_MIFARE_ULTRALIGHT:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_3_MIFARE_Ultralight thISO14443_3_MIFARE_Ultralight = (NortavioIscTagHandler_ISO14443_3_MIFARE_Ultralight)th;
 					return new TH_ISO14443_3_MIFARE_Ultralight(thISO14443_3_MIFARE_Ultralight);
-				case 51:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_DESFIRE:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire thISO14443_4_MIFARE_DESFire = (NortavioIscTagHandler_ISO14443_4_MIFARE_DESFire)th;
 					return new TH_ISO14443_4_MIFARE_DESFire(thISO14443_4_MIFARE_DESFire);
-				case 52:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL1:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL1 thISO14443_4_MIFARE_Plus_SL1 = (NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL1)th;
 					return new TH_ISO14443_4_MIFARE_Plus_SL1(thISO14443_4_MIFARE_Plus_SL1);
-				case 53:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL2:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL2 thISO14443_4_MIFARE_Plus_SL2 = (NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL2)th;
 					return new TH_ISO14443_4_MIFARE_Plus_SL2(thISO14443_4_MIFARE_Plus_SL2);
-				case 54:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_4_MIFARE_PLUS_SL3:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL3 thISO14443_4_MIFARE_Plus_SL3 = (NortavioIscTagHandler_ISO14443_4_MIFARE_Plus_SL3)th;
 					return new TH_ISO14443_4_MIFARE_Plus_SL3(thISO14443_4_MIFARE_Plus_SL3);
-				case 21:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO14443_INNOVATRON:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO14443_Innovatron thISO14443_Innovatron = (NortavioIscTagHandler_ISO14443_Innovatron)th;
 					return new TH_ISO14443_Innovatron(thISO14443_Innovatron);
-				case 0xE005FFFF:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_Infineon_my_d:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Infineon_my_d thISO15693_Infineon_my_d = (NortavioIscTagHandler_ISO15693_Infineon_my_d)th;
 					return new TH_ISO15693_Infineon_my_d(thISO15693_Infineon_my_d);
 
-				case 0xE0160000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_EM:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_EM thISO15693_EM = (NortavioIscTagHandler_ISO15693_EM)th;
 					return new TH_ISO15693_EM(thISO15693_EM);
-				case 0xE0160004:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_EM_4034:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_EM_4034 thISO15693_EM_4034 = (NortavioIscTagHandler_ISO15693_EM_4034)th;
 					return new TH_ISO15693_EM_4034(thISO15693_EM_4034);
-				case 0xE0080000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_Fujitsu:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Fujitsu thISO15693_Fujitsu = (NortavioIscTagHandler_ISO15693_Fujitsu)th;
 					return new TH_ISO15693_Fujitsu(thISO15693_Fujitsu);
-				case 0xE0080001:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_Fujitsu_MB89R1xx:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Fujitsu_MB89R1xx thISO15693_Fujitsu_MB89R1xx = (NortavioIscTagHandler_ISO15693_Fujitsu_MB89R1xx)th;
 					return new TH_ISO15693_Fujitsu_MB89R1xx(thISO15693_Fujitsu_MB89R1xx);
-				case 0xE0050000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_Infineon:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_Infineon thISO15693_Infineon = (NortavioIscTagHandler_ISO15693_Infineon)th;
 					return new TH_ISO15693_Infineon(thISO15693_Infineon);
-				case 0xE0040000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP thISO15693_NXP = (NortavioIscTagHandler_ISO15693_NXP)th;
 					return new TH_ISO15693_NXP(thISO15693_NXP);
-				case 0xE0040118:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_DNA:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_DNA thISO15693_NXP_ICODE_DNA = (NortavioIscTagHandler_ISO15693_NXP_ICODE_DNA)th;
 					return new TH_ISO15693_NXP_ICODE_DNA(thISO15693_NXP_ICODE_DNA);
-				case 0xE0040100:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLI:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI thISO15693_NXP_ICODE_SLI = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI)th;
 					return new TH_ISO15693_NXP_ICODE_SLI(thISO15693_NXP_ICODE_SLI);
-				case 0xE0040300:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLI_L:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_L thISO15693_NXP_ICODE_SLI_L = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_L)th;
 					return new TH_ISO15693_NXP_ICODE_SLI_L(thISO15693_NXP_ICODE_SLI_L);
-				case 0xE0040200:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLI_S:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_S thISO15693_NXP_ICODE_SLI_S = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_S)th;
 					return new TH_ISO15693_NXP_ICODE_SLI_S(thISO15693_NXP_ICODE_SLI_S);
-				case 0xE0040110:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLIX:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX thISO15693_NXP_ICODE_SLIX = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX)th;
 					return new TH_ISO15693_NXP_ICODE_SLIX(thISO15693_NXP_ICODE_SLIX);
-				case 0xE0040310:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLIX_L:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_L thISO15693_NXP_ICODE_SLIX_L = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_L)th;
 					return new TH_ISO15693_NXP_ICODE_SLIX_L(thISO15693_NXP_ICODE_SLIX_L);
-				case 0xE0040210:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLIX_S:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_S thISO15693_NXP_ICODE_SLIX_S = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX_S)th;
 					return new TH_ISO15693_NXP_ICODE_SLIX_S(thISO15693_NXP_ICODE_SLIX_S);
-				case 0xE0040108:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_NXP_ICODE_SLIX2:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2 thISO15693_NXP_ICODE_SLIX2 = (NortavioIscTagHandler_ISO15693_NXP_ICODE_SLIX2)th;
 					return new TH_ISO15693_NXP_ICODE_SLIX2(thISO15693_NXP_ICODE_SLIX2);
-				case 0xE0020000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_STM:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM thISO15693_STM = (NortavioIscTagHandler_ISO15693_STM)th;
 					return new TH_ISO15693_STM(thISO15693_STM);
-				case 0xE0022000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_STM_LRI2K:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRI2K thISO15693_STM_LRI2K = (NortavioIscTagHandler_ISO15693_STM_LRI2K)th;
 					return new TH_ISO15693_STM_LRI2K(thISO15693_STM_LRI2K);
-				case 0xE0020280:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_STM_LRIS2K:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_LRIS2K thISO15693_STM_LRIS2K = (NortavioIscTagHandler_ISO15693_STM_LRIS2K)th;
 					return new TH_ISO15693_STM_LRIS2K(thISO15693_STM_LRIS2K);
-				case 0xE00202C0:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_STM_M24LR64R:
 					if (th is NortavioIscTagHandler_ISO15693_STM_M24LRxxER)
 						return new TH_ISO15693_STM_M24LRxxER((NortavioIscTagHandler_ISO15693_STM_M24LRxxER)th);
 					if (th is NortavioIscTagHandler_ISO15693_STM_LRIS64K)
 						return new TH_ISO15693_STM_LRIS64K((NortavioIscTagHandler_ISO15693_STM_LRIS64K)th);
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_M24LR64R thISO15693_STM_M24LR64R = (NortavioIscTagHandler_ISO15693_STM_M24LR64R)th;
 					return new TH_ISO15693_STM_M24LR64R(thISO15693_STM_M24LR64R);
-				case 0xE0022400:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_STM_ST25DVxxK:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_STM_ST25DVxxK thISO15693_STM_ST25DVxxK = (NortavioIscTagHandler_ISO15693_STM_ST25DVxxK)th;
 					return new TH_ISO15693_STM_ST25DVxxK(thISO15693_STM_ST25DVxxK);
-				case 0xE0070000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_TI:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI thISO15693_TI = (NortavioIscTagHandler_ISO15693_TI)th;
 					return new TH_ISO15693_TI(thISO15693_TI);
-				case 0xE0078000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_TI_Tag_it_HFI_Plus:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Plus thISO15693_TI_Tag_it_HFI_Plus = (NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Plus)th;
 					return new TH_ISO15693_TI_Tag_it_HFI_Plus(thISO15693_TI_Tag_it_HFI_Plus);
-				case 0xE007E000:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO15693_TI_Tag_it_HFI_Pro:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Pro thISO15693_TI_Tag_it_HFI_Pro = (NortavioIscTagHandler_ISO15693_TI_Tag_it_HFI_Pro)th;
 					return new TH_ISO15693_TI_Tag_it_HFI_Pro(thISO15693_TI_Tag_it_HFI_Pro);
-				case 100:
+				case LORNEBEX.TagHandler.NortavioIscTagHandler.TYPE_ISO18000_3M3:
 					LORNEBEX.TagHandler.NortavioIscTagHandler_ISO18000_3M3 thISO18000_3M3 = (NortavioIscTagHandler_ISO18000_3M3)th;
 					return new TH_ISO18000_3M3(thISO18000_3M3);
 
