@@ -412,6 +412,9 @@ namespace LORNEBEX
         {
             // Each listener is handled on its own flags, so one listener registered for several
             // flags can receive the same frame more than once.
+            // protocol is overwritten with the converted text below, so each block decodes the
+            // original hex string.
+            string hexProtocol = protocol;
             for (int index = 0; index < readerListenerList.Count; index++)
             {
                 FeIscListener tmp = ((FeIscListener)readerListenerList[index]);
@@ -424,10 +427,7 @@ namespace LORNEBEX
                             // The hex string is turned into one character per byte, for example
                             // "4142" becomes "AB", and CRLF is added. Text that cannot be
                             // converted reaches the listener as null.
-                            byte[] bPro = FeHexConvert.HexStringToByteArray(protocol);
-                            // protocol is overwritten here, so later blocks for this listener, and
-                            // any later listener, decode the converted text and not the original
-                            // hex string.
+                            byte[] bPro = FeHexConvert.HexStringToByteArray(hexProtocol);
                             protocol = "";
                             for (int i = 0; i < bPro.Length; i++)
                             {
@@ -444,7 +444,7 @@ namespace LORNEBEX
                     {
                         try
                         {
-                            byte[] bPro = FeHexConvert.HexStringToByteArray(protocol);
+                            byte[] bPro = FeHexConvert.HexStringToByteArray(hexProtocol);
                             protocol = "";
                             for (int i = 0; i < bPro.Length; i++)
                             {
@@ -464,7 +464,7 @@ namespace LORNEBEX
                     {
                         try
                         {
-                            byte[] bPro = FeHexConvert.HexStringToByteArray(protocol);
+                            byte[] bPro = FeHexConvert.HexStringToByteArray(hexProtocol);
                             protocol = "";
                             for (int i = 0; i < bPro.Length; i++)
                             {
@@ -500,7 +500,7 @@ namespace LORNEBEX
                     {
                         try
                         {
-                            byte[] bPro = FeHexConvert.HexStringToByteArray(protocol);
+                            byte[] bPro = FeHexConvert.HexStringToByteArray(hexProtocol);
                             protocol = "";
                             for (int i = 0; i < bPro.Length; i++)
                             {

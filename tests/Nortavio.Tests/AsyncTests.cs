@@ -91,17 +91,19 @@ namespace Sdk.Tests
 		{
 			reader.ConnectTCP(SimSettings.Host, SimSettings.Port);
 			reader.SetLogPara("LogProtocol", "1");
-			foreach (int evt in new[] { FeIscListenerConst.TRANSCEIVE_STRING_EVENT, FeIscListenerConst.SEND_PRT_EVENT, FeIscListenerConst.RECEIVE_PRT_EVENT })
+			foreach (int evt in new[] { FeIscListenerConst.TRANSCEIVE_STRING_EVENT, FeIscListenerConst.SEND_STRING_EVENT, FeIscListenerConst.SEND_PRT_EVENT, FeIscListenerConst.RECEIVE_PRT_EVENT })
 				reader.AddEventListener((FeIscListener)events, evt);
 			reader.SendProtocol(0x74, "", out string inputs);
 			byte[] sent = reader.BuildSendProtocol(new FeIscProtocol { busAddress = reader.GetBusAddress(), cmdByte = 0x74 });
 			byte[] received = reader.BuildSendProtocol(new FeIscProtocol { busAddress = reader.GetBusAddress(), cmdByte = 0x74, sendData = Convert.FromHexString("00" + inputs) });
+			// once for each of the listener's events that takes the sent text
+			Assert.Equal("send " + BitConverter.ToString(sent).Replace('-', ' ') + "\r\n", events.Next());
 			Assert.Equal("send " + BitConverter.ToString(sent).Replace('-', ' ') + "\r\n", events.Next());
 			Assert.Equal("send " + Convert.ToHexString(sent), events.Next());
 			Assert.Equal("receive " + BitConverter.ToString(received).Replace('-', ' ') + "\r\n", events.Next());
 			Assert.Equal("receive " + Convert.ToHexString(received), events.Next());
 
-			foreach (int evt in new[] { FeIscListenerConst.TRANSCEIVE_STRING_EVENT, FeIscListenerConst.SEND_PRT_EVENT, FeIscListenerConst.RECEIVE_PRT_EVENT })
+			foreach (int evt in new[] { FeIscListenerConst.TRANSCEIVE_STRING_EVENT, FeIscListenerConst.SEND_STRING_EVENT, FeIscListenerConst.SEND_PRT_EVENT, FeIscListenerConst.RECEIVE_PRT_EVENT })
 				reader.RemoveEventListener((FeIscListener)events, evt);
 			reader.SendProtocol(0x74, "", out inputs);
 			events.None();
