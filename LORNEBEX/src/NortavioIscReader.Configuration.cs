@@ -172,7 +172,7 @@ namespace LORNEBEX
             reader.GetReaderInfo((byte)ISC_INFO_MODE.INFO_MODE_04h, 0x02, out readerInfo.CprFctList0);
             reader.GetReaderInfo((byte)ISC_INFO_MODE.INFO_MODE_04h, 0x03, out readerInfo.CprFctList1);
             reader.GetReaderInfo((byte)ISC_INFO_MODE.INFO_MODE_04h, 0x04, out readerInfo.CprFctList2);
-            reader.GetReaderInfo((byte)ISC_INFO_MODE.INFO_MODE_04h, 0x03, out readerInfo.FwIdentifier);
+            reader.GetReaderInfo((byte)ISC_INFO_MODE.INFO_MODE_04h, 0x05, out readerInfo.FwIdentifier);
             reader.GetReaderInfo((byte)ISC_INFO_MODE.INFO_MODE_05h, 0x01, out readerInfo.BootSwVer);
             reader.GetReaderInfo((byte)ISC_INFO_MODE.INFO_MODE_06h, 0x01, out readerInfo.KeybStatus);
             reader.GetReaderInfo((byte)ISC_INFO_MODE.INFO_MODE_06h, 0x02, out readerInfo.KeybSwVer);

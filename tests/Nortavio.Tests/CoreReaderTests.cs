@@ -63,6 +63,7 @@ namespace Sdk.Tests
 			Assert.Equal(new byte[] { 0x01, 0x04 }, info.fwComponents.rfStackSwVer);
 			Assert.Equal(new byte[] { 0x02, 0x01 }, info.fwComponents.iso7816StackSwVer);
 			Assert.Equal("SCAN-01", info.devInfo.scannerID);
+			Assert.Equal(Convert.FromHexString("46573130000000000001"), info.cprFwFunction.fwIdentifier);
 			Assert.False(info.cpuInfo.isValid);
 			Assert.True(info.IsISO14443Reader() && info.IsHfReader(0));
 			Assert.False(info.IsUhfReader(0));
