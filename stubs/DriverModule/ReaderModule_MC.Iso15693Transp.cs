@@ -141,7 +141,7 @@ namespace LORNEBEX
 			return 0;
 		}
 
-		[SubCommand(0xBF, 0xC3, TagFamily.Iso15693, Mfr = NXP)]
+		[SubCommand(0xBF, 0xC2, TagFamily.Iso15693, Mfr = NXP)]
 		private int Bf_NxpPickRandomId(IsoRequest r)
 		{
 			r.Tag.SetState("randomId", 1);

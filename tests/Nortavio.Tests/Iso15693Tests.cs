@@ -218,6 +218,7 @@ namespace Sdk.Tests
 			Assert.Equal(0, dna.ReadConfig(1, 1, out byte[] config));
 			Assert.Equal(Hex("11223344CAFE0001"), config.Take(8).ToArray());
 			dna.WriteConfig(2, new byte[4]);
+			Assert.Equal(0, dna.PickRandomID());
 
 			NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_S slis = Tag<NortavioIscTagHandler_ISO15693_NXP_ICODE_SLI_S>(SLI_S);
 			Assert.Equal(0, slis.ProtectPage(2, 0x01));

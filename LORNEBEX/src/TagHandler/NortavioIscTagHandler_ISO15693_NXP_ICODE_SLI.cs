@@ -920,7 +920,7 @@ namespace LORNEBEX.TagHandler
             reqData[iReqLen++] = 0x02;
             reqData[iReqLen++] = 0x1F;
             reqData[iReqLen++] = 0x02;
-            reqData[iReqLen++] = 0xc3;
+            reqData[iReqLen++] = 0xc2;
             reqData[iReqLen++] = 0x04;
             // There is no block parameter: the request ends after the header, or after the UID in
             // addressed mode.
