@@ -143,6 +143,8 @@ namespace LORNEBEX
 						frames.Enqueue(f.ToArray());
 					}
 					return frames.Count == 0 ? new[] { OK } : Next();
+				case 0x5C:	// SetConfiguration: taken as it is
+					return new[] { OK };
 				case 0x5A:	// SelectApplication
 					return new[] { Select(a.Length >= 4 ? Le(a, 1, 3) : uint.MaxValue) };
 				case 0xFC:	// FormatPICC

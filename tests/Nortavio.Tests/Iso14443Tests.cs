@@ -197,6 +197,8 @@ namespace Sdk.Tests
 
 			Assert.Equal(0, desfire.CreateApplication(AID, 0x0F, 0x01, 0, null, out byte[] rsp));
 			Assert.Equal(Hex("00"), rsp);
+			Assert.Equal(0, desfire.SetConfiguration(Hex("00 00"), out rsp));
+			Assert.Equal(Hex("00"), rsp);
 			try
 			{
 				Assert.Equal(0, desfire.GetApplicationIDs(out rsp));

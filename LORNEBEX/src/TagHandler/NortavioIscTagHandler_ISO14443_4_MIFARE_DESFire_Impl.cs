@@ -325,7 +325,7 @@ namespace LORNEBEX.TagHandler
 
         /// <summary>
         /// A null request throws. A request longer than 0x7FF bytes returns -105 without sending
-        /// anything, so the 0x64 command byte plus data always fits the 2048-byte buffer.
+        /// anything.
         /// </summary>
         internal int SetConfiguration(byte[] pucRequestData, out byte[] pucResponseData)
         {
@@ -337,10 +337,10 @@ namespace LORNEBEX.TagHandler
             if (pucRequestData.Length > 0x7ff)
                 return -105;
 
-            byte[] pucRequestDataT = new byte[2048];
+            byte[] pucRequestDataT = new byte[pucRequestData.Length + 1];
             byte[] pucResponseDataT = new byte[2048];
             // The command byte goes first, and the caller's data is copied in starting at index 1.
-            pucRequestDataT[0] = 0x64;
+            pucRequestDataT[0] = 0x5C;
             if (pucRequestData != null)
                 Array.Copy(pucRequestData, 0, pucRequestDataT, 1, pucRequestData.Length);
             return parent.Apdu(pucRequestDataT, out pucResponseData);
