@@ -1028,10 +1028,10 @@ namespace LORNEBEX.TagHandler
                 else
                     m_systemStatus.active = false;
                 // Layout: bit 0 active, bits 1..15 measurement count, bits 16..21 memory
-                // replacements, bits 22..27 read into the address pointer.
+                // replacements, bits 22..31 address pointer.
                 m_systemStatus.noOfMeasurements = (systemStatus & 0x0000FFFE) >> 1;
                 m_systemStatus.noOfMemoryReplacements = (byte)((systemStatus & 0x003F0000) >> 16);
-                m_systemStatus.measurementAddressPointer = (systemStatus & 0x0FFC0000) >> 22;
+                m_systemStatus.measurementAddressPointer = (systemStatus & 0xFFC00000) >> 22;
 
                 m_SF1.skipLog = (byte)(shelfLife1 & 0x00000003);
                 if ((shelfLife1 & 0x00000004) != 0)
