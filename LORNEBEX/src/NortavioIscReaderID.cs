@@ -307,11 +307,7 @@ namespace LORNEBEX
         public const string NORTAVIO_ISC_TMP_ADV_BRM_TRDATA1_ANT = "03 10 18 02 01 04 01";
         public const string NORTAVIO_ISC_TMP_ADV_BRM_TRDATA1_TIME = "03 10 18 02 01 05 01";
         public const string NORTAVIO_ISC_TMP_ADV_BRM_TRDATA1_DATE = "03 10 18 02 01 06 01";
-        /// <summary>
-        /// This is the same string as NORTAVIO_ISC_TMP_ADV_BRM_TRDATA1_DB, so both names address one
-        /// entry.
-        /// </summary>
-        public const string NORTAVIO_ISC_TMP_ADV_BRM_TRDATA1_EXT = "03 10 18 02 01 01 01";
+        public const string NORTAVIO_ISC_TMP_ADV_BRM_TRDATA1_EXT = "03 10 18 02 01 07 01";
         public const string NORTAVIO_ISC_TMP_ADV_BRM_TRDATA2 = "03 10 18 03 01 00 00";
         public const string NORTAVIO_ISC_TMP_ADV_BRM_TRDATA2_IN = "03 10 18 03 01 00 01";
         public const string NORTAVIO_ISC_TMP_ADV_BRM_TRDATA2_MAC_ADR = "03 10 18 03 01 01 01";
