@@ -63,6 +63,7 @@ namespace LORNEBEX
 		private readonly SortedDictionary<uint, App> apps = new SortedDictionary<uint, App>();
 		private App current;
 		private int authKey = -1;
+		private bool formatDisabled;
 		private readonly Queue<byte[]> frames = new Queue<byte[]>();
 
 		public SimDesfire(SimTag card)
@@ -143,13 +144,19 @@ namespace LORNEBEX
 						frames.Enqueue(f.ToArray());
 					}
 					return frames.Count == 0 ? new[] { OK } : Next();
-				case 0x5C:	// SetConfiguration: taken as it is
+				case 0x5C:	// SetConfiguration: option 0x00 takes one configuration byte (bit 0: FormatPICC disabled), others as they are
+					if (a.Length < 2 || (a[1] == 0x00 && a.Length != 3))
+						return new[] { LENGTH_ERROR };
+					if (a[1] == 0x00)
+						formatDisabled = (a[2] & 0x01) != 0;
 					return new[] { OK };
 				case 0x5A:	// SelectApplication
 					return new[] { Select(a.Length >= 4 ? Le(a, 1, 3) : uint.MaxValue) };
 				case 0xFC:	// FormatPICC
 					if (current != picc || authKey != 0)
 						return new[] { AUTHENTICATION_ERROR };
+					if (formatDisabled)
+						return new[] { PERMISSION_DENIED };
 					apps.Clear();
 					return new[] { OK };
 				case 0x60:	// GetVersion: hardware, software, then UID, batch and production date
